@@ -287,6 +287,9 @@ namespace SolvoRio.SyriTia.Operations
 			frm.unstuffxml.bUnstuff = Bit(dr, "unstuffed");
 			frm.unstuffxml.UnstuffedOn = Date(dr, "unstuffon");
 			frm.unstuffxml.vessel.description = Str(dr, "vsl_name");
+			frm.refsql.SetConnection = sql.GetConnection;
+			if (frm.refsql.OpenVessel(frm.unstuffxml.SCN) && frm.refsql.dsUser.Tables["VESSEL"].Rows.Count > 0)
+				frm.unstuffxml.vessel.code = frm.refsql.dsUser.Tables["VESSEL"].Rows[0]["VSL_ID"].ToString();
 			frm.EditMode = "EDIT";
 			ShowChild(frm);
 		}

@@ -100,7 +100,7 @@ namespace SolvoRio.SyriTia.Operations
         public bool OpenMISCHdr(string Filter)
         {
             string sqlstr = " Select VoucherNo,RefNo,scn,Service,CreatedOn,ConfirmedOn,AcctHolder,Cancel,VouPrinted,VouPrintedOn,Remark,ShipAgent,Consignor,WharfNo,Confirmed,  transferdate, transferby " +
-              " From BrinenoVoucher.dbo.MiscHdr " +
+              " From BrinenoVoucher.dbo.MiscHdr hdr " +
               Filter + " Order by CreatedOn desc ";
 
             sqlstr = sqlstr.Replace("BrinenoVoucher", svoudb);

@@ -539,12 +539,12 @@ namespace SolvoRio.SyriTia.Operations
 
 		private void btnLookSCN_Click(object sender, System.EventArgs e)
 		{
-			LookUpFrm(0);
+			LookUpFrm(1);
 		}
 
 		private void btnLookShipRef_Click(object sender, System.EventArgs e)
 		{
-			LookUpFrm(1);
+			LookUpFrm(0);
 		}
 
 		/// <summary>
@@ -718,7 +718,7 @@ namespace SolvoRio.SyriTia.Operations
 			e.Layout.Bands[0].Columns[5].Format="dd/MM/yyyy";
 			dbGrid.DisplayLayout.Bands[0].Columns[5].Header.Caption="Complete";
 			dbGrid.DisplayLayout.Bands[0].Columns[5].Width=75;
-			e.Layout.Bands[0].Columns[6].Format="dd/MM/yyyy";
+			e.Layout.Bands[0].Columns[4].Format="dd/MM/yyyy";
 			dbGrid.DisplayLayout.Bands[0].Columns[6].Header.Caption="Account Holder";
 			dbGrid.DisplayLayout.Bands[0].Columns[6].Width=80;
 			dbGrid.DisplayLayout.Bands[0].Columns[7].Header.Caption="Cancelled";
@@ -864,10 +864,10 @@ namespace SolvoRio.SyriTia.Operations
 			Infragistics.Win.UltraWinGrid.UltraGridRow aRow=dbGrid.ActiveRow;
 			if(aRow !=null)
 			{
-				// An empty Cancel cell means the task is not cancelled. A cancelled task cannot be
+				// An empty or False Cancel cell means the task is not cancelled. A cancelled task cannot be
 				// confirmed.
 				string cancelled= aRow.Cells["Cancel"].Value.ToString();
-				if(cancelled=="")
+				if(cancelled=="" || cancelled==Boolean.FalseString)
 				{
 					DialogResult drsResult=MessageBox.Show("Confirm Task?","",MessageBoxButtons.YesNo);
 					if(drsResult==DialogResult.Yes)
@@ -999,7 +999,7 @@ namespace SolvoRio.SyriTia.Operations
 							string strUpd ="UPDATE BrinenoVoucher.dbo.MiscHdr SET Vouprinted = 1, VouprintedOn = '"+DateTime.Now
 								+"' where VoucherNo = '"+SqlText(sVouNo)+"' and scn = '"+SqlText(sSCN)+"' ";
 							if(!refsql.ExecuteNonQuery(strUpd))
-								MessageBox.Show(sql.GetErrorMsg);
+								MessageBox.Show(refsql.GetErrorMsg);
 						}		
 						else
 							MessageBox.Show(sql.GetErrorMsg);

@@ -1459,7 +1459,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 			lblAcctHolderCode.Text = "";
 			EnableControl(true);
 			LoadNullData();
-			string docnumber;
+			string docnumber = "";
 			// An empty voucher number loads an empty item table, which clears the grid for a new
 			// voucher. A new voucher number then comes from the running-number service.
 			if (sql.OpenChgStatusItemWithRef("") ) {
@@ -1469,7 +1469,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 				dbGrid.DataBind();
 			}
 			dbGrid.Refresh();
-			if (!refsql.GetServRunno(out docnumber)) MessageBox.Show(sql.GetErrorMsg);
+			if (!refsql.GetServRunno(ref docnumber)) MessageBox.Show(sql.GetErrorMsg);
 			else txtVoucherno.Text = docnumber;
 
 			txtRefNo.Focus();
@@ -1489,6 +1489,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 				txtContainerNo.Focus();
 				return;
 			}
+			if (!Checking()) return;
 			if (!ContainerStatusChecking()) {
 				MessageBox.Show("Invalid Container Status...");
 				return;
@@ -1585,9 +1586,8 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 
 		private void btnProcess_Click(object sender, System.EventArgs e)
 		{
-			// A non-blank new status means the voucher was already confirmed, and a confirmed
-			// voucher cannot be processed twice.
-			if (cmbStatusNew.Text != "") {
+			// A confirmed voucher shows its completion time and cannot be processed twice.
+			if (lblProcessOn.Text != "") {
 				MessageBox.Show("Task is confirmed. Access Denied.","Access Denied",MessageBoxButtons.OK,MessageBoxIcon.Information);
 				return;
 			}
@@ -1597,9 +1597,10 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 				dSubmit.Value = DateTime.Now;
 				if (MessageBox.Show("Confirm to change the status now ?","Warning",MessageBoxButtons.YesNo,MessageBoxIcon.Warning)==DialogResult.No) return;
 				// This must be set before SaveRecordHeader runs, because that method stamps
-				// CompletedOn and the completed flag from it. It is never cleared, so every later
-				// header save on this form also counts as a completion.
+				// CompletedOn and the completed flag from it; it is cleared after that save.
 				lComplete = true;
+				DataRow[] items = sql.dsUser.Tables["CHGSTATUSITEM"].Select();
+				if (items.Length > 0) cmbStatusOld.Text = items[0]["contStatus"].ToString().Trim();
 				// Only two moves are handled: FCL becomes LCL and MT becomes FCL. Any other old
 				// status skips the stored procedure and leaves the new status blank, yet the
 				// header is still saved below with completed set, because lComplete was already
@@ -1624,9 +1625,11 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 					}
 				}
 				// The header is saved after the status text is set, so newstatus and CompletedOn
-				// are written together. Since the status text is no longer blank, a second press
-				// of the button is refused at the top.
+				// are written together. Since lblProcessOn is no longer blank, a second press of
+				// the button is refused at the top.
 				if (!SaveRecordHeader()) MessageBox.Show(sql.GetErrorMsg);
+				lComplete = false;
+				RefreshGridListing();
 		}
 
 		private void btnExit_Click(object sender, System.EventArgs e)
@@ -1830,8 +1833,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 				else dr["SCN"] = txtSCN.Text;
 				dr["Location"] = txtLocation.Text;
 				dr["Operator"] = InfraCellValueUtil.GetStringVal(uCmbOperator.Value);
-				// An empty size is stored as the character '0'.
-				if (cmbContSize.Text == "") dr["Size"] = '0';
+				if (cmbContSize.Text == "") dr["Size"] = 0;
 				else dr["Size"] = cmbContSize.Text;
 				dr["contstatus"] = _contStatus;
 				// Sizes above 20, that is 40 and 45, take up two yard slots. The location is
@@ -1840,7 +1842,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 				if (u.Conv2Int(cmbContSize.Text) > 20) {
 					string phyLocationllRight = "";
 					string phyLocationLeft = "";
-					YardUtil.Get40PyhsicalLocation(txtLocation.Text,out phyLocationllRight,out phyLocationLeft);
+					YardUtil.Get40PyhsicalLocation(txtLocation.Text,ref phyLocationllRight,ref phyLocationLeft);
 					dr["phyLocationRight"] = phyLocationllRight;
 					dr["phyLocationLeft"] = phyLocationLeft;
 				}
@@ -1887,7 +1889,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 				dr["Remark"] = txtRemark.Text;
 				dr["newstatus"] = this.cmbStatusNew.Text;
 				dr["oldstatus"] = this.cmbStatusOld.Text;
-				dr["completed"] = lComplete;
+				dr["completed"] = lComplete || lblProcessOn.Text != "";
 				if (chkCharge.Checked)  dr["chargeable"] = 1;
 								else dr["chargeable"] = 0;
 				// CompletedOn is set to the time of this save, not the time shown in dSubmit, so
@@ -1896,9 +1898,8 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 					dr["CompletedOn"] = DateTime.Now;
 					this.lblProcessOn.Text = dr["CompletedOn"].ToString();
 				}
-				// In EDIT mode the row already belongs to the table, so it is only updated. In
-				// that mode oldstatus comes from unstuffxml and not from the screen, and no user
-				// log is written.
+				// In EDIT mode the row already belongs to the table, so it is only updated, and no
+				// user log is written.
 				if ( !_editMode.Equals("EDIT") ) {
 					if (dw.Length == 0) {
 						sql.dsUser.Tables["CHGSTATUSHDR"].Rows.Add(dr);
@@ -1917,11 +1918,11 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 					dr["ShipAgent"] = InfraCellValueUtil.GetStringVal(uCmbSA.Value);
 					dr["importer"] = InfraCellValueUtil.GetStringVal(uCmbExporter.Value);
 					dr["Remark"] = txtRemark.Text;
-					dr["oldstatus"] = this.unstuffxml.OldStatus;
+					dr["oldstatus"] = this.cmbStatusOld.Text;
 					dr["newstatus"] = this.cmbStatusNew.Text;
 					if (chkCharge.Checked)  dr["chargeable"] = 1;
 					else dr["chargeable"] = 0;
-					dr["completed"] = lComplete;
+					dr["completed"] = lComplete || lblProcessOn.Text != "";
 					if (!sql.UpdateDB("CHGSTATUSHDR")) MessageBox.Show(sql.GetErrorMsg );
 				}
 				bStatus = true;

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Configuration;
 using SolvoRio.SyriTia.Utilities;
-using SolvoRio.SyriTia.AccessRights;
 
 using SolvoRio.SyriTia.SqlCls;
 using SolvoRio.MSSqlConnect;
@@ -224,7 +223,7 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
 				+ "Left Outer Join BrinenoRefTable.dbo.Ref_Trader_Profile rtf On rtf.trader_code = ext.shipAgent "
 				+ "Left Outer Join BrinenoRefTable.dbo.ref_trader_profile rth On rth.trader_code = ext.AcctHolder " 
 				+ Filter + " Order By ext.refno desc";
-			
+			sql = sql.Replace("BrinenoRefTable", sreftbl);
 				bool bRes =  base.OpenTable("EXTRAHDR", sql, ref dsUser);
 				return bRes;
 		}

@@ -825,7 +825,7 @@ namespace SolvoRio.SyriTia.Operations.Shifting
 
 
         /// <summary>
-        /// Returns false only when a yard location is rejected, which keeps the entered data on
+        /// Returns false when the location is rejected or not saved, which keeps the entered data on
         /// screen. A true result lets the caller clear the form.
         /// </summary>
         private bool CheckNewLocation()
@@ -850,8 +850,7 @@ namespace SolvoRio.SyriTia.Operations.Shifting
             if (newLoc.Equals(oldLoc))
                 return true;
             
-            // Special locations skip the physical yard checks. This branch returns true whether
-            // the update succeeds or not, so the form is cleared in both cases.
+            // Special locations skip the physical yard checks.
             if (spcloc.IsSpecialLocation_Like(newLoc))
             {
                 bool bResult;
@@ -862,7 +861,7 @@ namespace SolvoRio.SyriTia.Operations.Shifting
                 {
                     MessageBox.Show("Save Successfully.");
                 }
-                return true;
+                return bResult;
 
             }
             else

@@ -170,7 +170,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
             cmd.Parameters.Add(new SqlParameter("@printed", System.Data.SqlDbType.Bit, 1, "printed"));
             cmd.Parameters.Add(new SqlParameter("@printedOn", System.Data.SqlDbType.DateTime, 8, "printedOn"));
 
-            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_vesselID", System.Data.SqlDbType.NVarChar, 5, "vesselID"));
+            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_vesselID", System.Data.SqlDbType.NVarChar, 5, System.Data.ParameterDirection.Input, true, 0, 0, "vesselID", System.Data.DataRowVersion.Original, null));
         }
 
         //StuffItem

@@ -1829,14 +1829,14 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 			// Only no20 and no40 are written; the 45 foot count reaches the listing only through
 			// the event arguments.
 			string Sql =	 "UPDATE STUFFHDR SET no20='"+SqlStr(hdr20.Text)+"',no40='"+SqlStr(hdr40.Text)+"'  " +
-							 "WHERE VESSELID='" + SqlStr(stuffxml.vessel.code) + "' " +
-							 "AND REFNo='" + SqlStr(stuffxml.Refno) + "'" ;
+							 "WHERE VESSELID='" + SqlStr(InfraCellValueUtil.GetStringVal(uCmbVessel.Value)) + "' " +
+							 "AND REFNo='" + SqlStr(txtVoucherno.Text) + "'" ;
 
 			if (!sql.ExecuteNonQuery(Sql))
 				MessageBox.Show(sql.GetErrorMsg);
 
 			if (OnStuffItmClosed != null)
-				OnStuffItmClosed(stuffxml.SCN, stuffxml.Refno, nCnt20, nCnt40, nCnt45);
+				OnStuffItmClosed(txtSCN.Text, txtVoucherno.Text, nCnt20, nCnt40, nCnt45);
 
 			// Refresh Stuffing Listing..
 			RefreshListing();
@@ -2112,6 +2112,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 						txtContainerNo1.Text = Temp.GetCode;
 						cmbContSize.Text   = Temp.GetSize.ToString();
 						lbCycle.Text       = Temp.GetCycleNo;
+						_contStatus        = Temp.GetContStatus;
 						txtLocation.Text   = Temp.GetLocation;
 						uCmbOperator.Value  = Temp.GetName;
 						break;
@@ -2192,8 +2193,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 
 		/// <summary>
 		/// Writes the header fields into the cached STUFFINGHDR table and pushes it to the
-		/// database. Returns false when the mandatory checks fail or an exception is caught, and
-		/// true otherwise.
+		/// database. Returns true when the header is stored.
 		/// </summary>
 		private bool SaveRecordHeader()
 		{
@@ -2217,12 +2217,12 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 					{
 						dr = sql.dsUser.Tables["STUFFINGHDR"].NewRow();
 						dr["refno"] = txtVoucherno.Text ;
-						dr["vesselID"] = InfraCellValueUtil.GetStringVal(uCmbVessel.Value) ;
 						dr["SubmitOn"] = System.DateTime.Now;  
 						dr["RequiredOn"] = System.DateTime.Now;  
 						lSubmit.Text = dr["SubmitOn"].ToString();
 					}
 
+					dr["vesselID"] = InfraCellValueUtil.GetStringVal(uCmbVessel.Value) ;
 					dr["printed"] = 0 ;
 					// An empty ship call number is stored as three spaces rather than an empty
 					// string. The item save and the extra-movement save follow the same rule,
@@ -2272,8 +2272,6 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 					if (row.Length == 0)
 					sql.dsUser.Tables["STUFFINGHDR"].Rows.Add(dr);
 
-					// A failed UpdateDB only shows the message; the method still returns true
-					// because result is set below regardless.
 					if (!sql.UpdateDB("STUFFINGHDR"))
 						MessageBox.Show(sql.GetErrorMsg);
 					else
@@ -2283,9 +2281,8 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
                         
 						refsql.UpdateUserLogs("Stuffing", "("+(lAdd ? "NEW" : "UPDATE") +") Stuffing details for VoucherNo : "
 							+stuffxml.Refno + ", vessel ID :"+stuffxml.vessel.code);
+						result = true;
 					}
-
-					result = true;
 
 				}
             }
@@ -2352,19 +2349,19 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 				dr["Contractor"] = uCmbContrator.Value ;
 				dr["Trader"] = uCmbExporter.Value.ToString();
 				dr["Remark"] = txtRemark.Text;
-				// lSubmit is a Label, so ToString gives the control's description rather than its
-				// Text. The date helper decides what that parses to.
-				dr["requiredon"] = InfraCellValueUtil.GetDateVal(lSubmit.ToString());
-				dr["SubmitOn"] = InfraCellValueUtil.GetDateVal(lSubmit.ToString());
+				// The dates are the stuffing header's, as SaveRecordHeader just stored them.
+				DataRow hdr = sql.dsUser.Tables["STUFFINGHDR"].Select(" refNo = '" + txtVoucherno.Text + "'")[0];
+				dr["requiredon"] = hdr["requiredon"];
+				dr["SubmitOn"] = hdr["SubmitOn"];
 				// The header is always marked completed here, whatever lComplete holds; only
 				// Processed follows lProcess.
 				dr["completed"] = true;
 				dr["Processed"] = lProcess;
                 dr["stuffRefNo"] = txtVoucherno.Text;
 
-                dr["CompletedOn"] = InfraCellValueUtil.GetDateVal(lblCompleteOn.ToString());
+                dr["CompletedOn"] = hdr["CompletedOn"];
 				if (lProcess)
-					dr["processon"] = InfraCellValueUtil.GetDateVal(lblCompleteOn.ToString());
+					dr["processon"] = hdr["stuffon"];
 				if (StuffRow.Length == 0)
 					exsql.dsUser.Tables["EXTRAHDR"].Rows.Add(dr);
 
@@ -2377,9 +2374,6 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 					contNo = "   ";
 				else
 					contNo =txtSCN.Text.ToString();
-
-				if (!exsql.UpdateExtraMovementSqlCmd("COMPLETE", contNo, hRefNo, InfraCellValueUtil.GetDateVal(lblCompleteOn.ToString()), "SU"))
-					MessageBox.Show(exsql.GetErrorMsg);
 
 				if (!exsql.UpdateTable("EXTRAHDR","hdr"))
 				{
@@ -2428,6 +2422,10 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 					MessageBox.Show(exsql.GetErrorMsg);
 					return false;
 				}
+
+				// The movement is applied once its header and items are stored.
+				if (!exsql.UpdateExtraMovementSqlCmd("COMPLETE", contNo, hRefNo, InfraCellValueUtil.GetDateVal(hdr["stuffon"]), "SU"))
+					MessageBox.Show(exsql.GetErrorMsg);
 			}
 			catch(Exception err)
 			{
@@ -2503,8 +2501,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 
 				#region "update size and container status"
 				dr["Size"] = cmbContSize.Text ;
-				// _contStatus is filled only by ContNoValidated, which is not attached to any
-				// event in the designer code. It can therefore hold an earlier or empty value.
+				// _contStatus is filled by the container lookup and by ContNoValidated.
 				dr["contstatus"] = _contStatus;
 				if (lProcess.Equals(true))
 					dr["newlocation"] = "CFS";
@@ -2780,6 +2777,8 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 						txtRemark.Text    = dr["remark"].ToString();
 						uCmbVessel.Value    = dr["vesselID"].ToString();
 						uCmbSA.Value        = dr["shipAgent"].ToString();
+						lProcess = bProcessed = dr["stuffed"].Equals(true);
+						lComplete = bCompleted = dr["completed"].Equals(true);
 						if (dr["stuffOn"].ToString() != "")
 						{
 							DateTime ProcessOn = Convert.ToDateTime(dr["stuffOn"].ToString());
@@ -2860,7 +2859,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 			lblETD.Text = "";
 			LoadNullData();
 			if (!refsql.GetServRunno(ref RefNo))
-				MessageBox.Show(sql.GetErrorMsg);
+				MessageBox.Show(refsql.GetErrorMsg);
 			else
 				txtVoucherno.Text = RefNo;
 
@@ -3082,7 +3081,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 		{
 
 			// Items can be deleted only while the voucher is neither processed nor completed.
-			// These flags are set from the edit-mode load, not by the search.
+			// These flags are set by the edit-mode load and by the search.
 			if (bProcessed == false  && bCompleted == false)
 			{
 				DialogResult result;
@@ -3465,6 +3464,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 
 		private void txtContainerNo1_Validated(object sender, System.EventArgs e)
 		{
+			ContNoValidated(sender, e);
 		}
 
 		/// <summary>

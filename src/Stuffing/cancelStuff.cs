@@ -417,6 +417,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing {
 				return ;
 			}
 
+            OldLocation = "" ;
             row.Cells["location"].Value = lbl.Name;
             int size = InfraCellValueUtil.GetIntVal(row.Cells["size"].Value);
             // Sizes above 20 are treated as 40-foot units, so the dropped slot is converted to its
@@ -538,9 +539,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing {
 						MessageBox.Show(this, "Invalid Yard Location", "Information",
 							MessageBoxButtons.OK,MessageBoxIcon.Hand);
 						row.Cells["location"].Value = OldLocation ;
-						// Returns true although nothing was saved, so a drop onto the view still
-						// relabels the slot.
-						return true ;
+						return bRet ;
 					}
 					else
 					{
@@ -608,9 +607,8 @@ namespace SolvoRio.SyriTia.Operations.Stuffing {
 			int Size = (int)row.Cells["Size"].Value ;
 			GetBookingRefNo(scn);
 			
-			// OldLocation is the value left from the last row that was clicked or keyed into, not
-			// from this row.
-			if (location.Equals("") && OldLocation.Equals("") )
+			// Every edit is saved or put back at once, so the row's own location is its old one.
+			if (location.Equals("") )
 				return bRet ;  /* No Change */
 			else
 			{
@@ -643,11 +641,6 @@ namespace SolvoRio.SyriTia.Operations.Stuffing {
 					{
 						MessageBox.Show(this, "Invalid Yard Location", "Information",
 							MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-						return bRet ;
-					}
-					if( SolvoRio.SyriTia.Yard.YardUtil.IsLocationJustAbove(OldLocation, baseLoc))
-					{
-						MessageBox.Show(this, "Invalid Yard Location 3" + baseLoc  + "  " + OldLocation );
 						return bRet ;
 					}
 					if (Size > 20 ) 

@@ -104,7 +104,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
             cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@contStatus", System.Data.SqlDbType.NVarChar, 3, "contStatus"));
             cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@operator", System.Data.SqlDbType.NVarChar, 10, "operator"));
             cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@location", System.Data.SqlDbType.NVarChar, 10, "location"));
-            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@newlocation", System.Data.SqlDbType.NVarChar, 10, "location"));
+            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@newlocation", System.Data.SqlDbType.NVarChar, 10, "newlocation"));
             cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@phyLocationRight", System.Data.SqlDbType.NVarChar, 10, "phyLocationRight"));
             cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@phyLocationLeft", System.Data.SqlDbType.NVarChar, 10, "phyLocationLeft"));
             cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@tonnage", System.Data.SqlDbType.Float, 8, "tonnage"));
@@ -317,6 +317,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
         public bool OpenUnstuffHdrLook(string Filter, ref DataSet ds)
         {
             string strSQL = "SELECT utf.doc_no as code, '' as name FROM UNSTUFFHDR utf Left Outer Join BrinenoRefTable.dbo.ref_trader_profile rtf On rtf.trader_code = utf.ShipAgent Left Outer Join BrinenoRefTable.dbo.ref_trader_profile rta On rta.trader_code = utf.AcctHolder " + Filter + " ORDER BY utf.refno desc";
+            strSQL = strSQL.Replace("BrinenoRefTable", sreftbl);
            bool bRet;
             bRet = OpenTable("UNSTUFFHDRLook", strSQL, ref ds);
             return bRet;

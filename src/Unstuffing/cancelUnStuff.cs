@@ -544,9 +544,6 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 				{
 					MessageBox.Show(this, "Invalid Yard Location", "Information", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					uRow.Cells["location"].Value = OldLocation;
-					// This path returns true even though the slot was rejected, so callers cannot
-					// tell this rejection from a successful save.
-					rst = true; 
 				}
 				else 
 				{
@@ -651,9 +648,6 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 				if(!sqlCY.CheckValidLocationForLoad40(parentLoc, newloc_b, newloc_l, newloc_f, newloc_t, refno))
 				{
 					MessageBox.Show(this, "Invalid Yard Location"+parentLoc, "information", MessageBoxButtons.OK, MessageBoxIcon.Error);
-					// As in the single-row save, a rejected 40-foot slot still returns true, so
-					// the Save loop continues past it.
-					rst = true; 
 				}
 				else 
 				{

@@ -2023,6 +2023,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 						uCmbContSize.Text =frm.GetSize.ToString();
 						uCmbBO.Value = frm.GetOperator ;
 						lbCycle.Text = frm.GetCycleNo;
+						_contStatus = frm.GetContStatus;
 						break;
 					case 3:
 						txtCargoType.Text = frm.GetCode ;
@@ -2142,18 +2143,6 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 				{
 					MessageBox.Show(sql.GetErrorMsg);		 			
 				}
-				else
-				{
-					// Open the DB Tablen	to Update				
-					if (!sql.UpdateUnStuffContStatusCmd(EditMode,txtVouNo.Text.ToString(),""))
-					{
-						MessageBox.Show(sql.GetErrorMsg);		 			
-					}	
-					else
-					{
-						refsql.UpdateUserLogs("Un-Stuffing","(COMPLETED) Un-Stuffing details for refno : "+txtUSHRefNo.Text + ", SCN :"+txtSCNNo.Text);		 			
-					}
-				}
 			}
 
 		}
@@ -2225,9 +2214,8 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 				else
 				{
 					txtCDContNo.Focus();
-					refsql.UpdateUserLogs("Un-Stuffing","("+((lAdd)?"NEW":"UPDATE")+") Un-Stuffing details for VoucherNo : "+unstuffxml.Refno+", SCN :"+unstuffxml.SCN);
+					refsql.UpdateUserLogs("Un-Stuffing","("+((lAdd)?"NEW":"UPDATE")+") Un-Stuffing details for VoucherNo : "+txtVouNo.Text+", SCN :"+txtSCNNo.Text);
 				}
-				bResult = true;
 			} 
 			catch (Exception ex)
 			{
@@ -2246,7 +2234,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 		/// </summary>
 		private bool UpdExtraMovement()
 		{
-			string RefNo="",	mTime="";
+			string RefNo="";
 			try
 			{
 				DataRow Row;
@@ -2306,25 +2294,24 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 				if (uCmbImporter.Text!="") Row["Trader"] = uCmbImporter.Value.ToString(); else Row["Trader"] =" ";
 				
 				Row["Remark"] = txtRemark.Text ;
-				Row["SubmitOn"] = InfraCellValueUtil.GetDateVal(lSubmit.ToString());
+				// The dates are the unstuffing header's, as SaveRecordHeader just stored them.
+				DataRow hdr = sql.dsUser.Tables["UNSTUFFINGHDR"].Select(" refNo = '"+SqlQuote(txtVouNo.Text)+"'")[0];
+				Row["SubmitOn"] = hdr["SubmitOn"];
 				Row["completed"] = true ;
 				Row["Processed"] = lProcess ;
 				Row["stuffRefNo"] = txtVouNo.Text ;
 
-				Row["CompletedOn"] = InfraCellValueUtil.GetDateVal(lblCompleteOn.ToString());
+				Row["CompletedOn"] = hdr["CompletedOn"];
 
 				if(lProcess)
 				{				
 					if(Row["processon"].ToString().Equals(""))
-							Row["processon"] = InfraCellValueUtil.GetDateVal(lblCompleteOn.ToString());
+							Row["processon"] = hdr["unstuffon"];
 				}
 	
 				if (Rows.Length == 0)
 					exsql.dsUser.Tables["EXTRAHDR"].Rows.Add(Row);
 
-
-				if(!exsql.UpdateExtraMovementSqlCmd("COMPLETE",mTime,RefNo,InfraCellValueUtil.GetDateVal(lblCompleteOn.ToString()),"US"))
-                     MessageBox.Show(exsql.GetErrorMsg);
 
 					if(!exsql.UpdateTable("EXTRAHDR","hdr"))
 				{
@@ -2333,7 +2320,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 				}
 
 
-				if (!exsql.OpenExtraItem(RefNo,mTime,"US")) 
+				if (!exsql.OpenExtraItem(RefNo,txtSCNNo.Text,"US")) 
 				{
 					return false;
 				}
@@ -2375,6 +2362,9 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 					return false;
 				}
 
+				// The movement is applied once its header and items are stored.
+				if(!exsql.UpdateExtraMovementSqlCmd("COMPLETE",txtSCNNo.Text,RefNo,InfraCellValueUtil.GetDateVal(hdr["unstuffon"]),"US"))
+                     MessageBox.Show(exsql.GetErrorMsg);
 
 			}
 			catch (Exception e)
@@ -2478,7 +2468,6 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 				{
 					refsql.UpdateUserLogs("Un-Stuffing List","("+((lAdd)?"NEW":"UPDATE")+") Un-Stuffing List for container no:"+txtCDContNo.Text+" refno : "+txtVouNo.Text+", SCN :"+txtSCNNo.Text);
 				}
-				bResult = true;
 			} 
 			catch (Exception ex)
 			{
@@ -2687,8 +2676,8 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 			Infragistics.Win.UltraWinGrid.UltraGridRow aRow;
 			string sString; 
 			// Deleting is refused once the loaded record was processed or completed. bProcessed
-			// and bCompleted are set only in LoadXmlData, so a job processed in this session can
-			// still be deleted.
+			// and bCompleted are set in LoadXmlData and by Search, so a job processed in this
+			// session can still be deleted.
 			if (!bProcessed && !bCompleted)
 			{
 				choice = MessageBox.Show("Are you sure you want to delete?",
@@ -2704,7 +2693,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 					sString= " Delete from unstuffItem where refNo = '"+SqlQuote(txtVouNo.Text)+"' and containerno = '"+SqlQuote(txtCDContNo.Text)+"' ";
 					if(sql.ExecuteNonQuery(sString))
 					{
-						if (sql.OpenUnstuffingItem(" refno = '"+SqlQuote(txtVouNo.Text.ToString())+"' "))
+						if (sql.OpenUnstuffingItem(" where refno = '"+SqlQuote(txtVouNo.Text.ToString())+"' "))
 						{
 							dbGrid.DataSource = sql.dsUser.Tables["UNSTUFFINGITEM"];
 							dbGrid.DataBind();
@@ -2860,6 +2849,8 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 						uCmbUSAcctHdr.Value = Row["AcctHolder"].ToString();
 						txtRemark.Text = Row["remark"].ToString();
 						uCmbSA.Value = Row["shipAgent"].ToString();
+						lProcess = bProcessed = Row["unstuffed"].Equals(true);
+						lComplete = bCompleted = Row["completed"].Equals(true);
 
 						if(Row["unstuffOn"].ToString() !="")
 						{
@@ -3009,6 +3000,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 						uCmbContSize.Text = Row["size"].ToString() =="" ?"0":Row["size"].ToString();
 						uCmbBO.Value = Row["name"].ToString();
 						lbCycle.Text = Row["cycleno"].ToString();
+						_contStatus = Row["Status"].ToString();
 					}
 				}
 			}
@@ -3071,15 +3063,6 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 			int n45 = util.Conv2Int(hdr45.Text);
 
 			DialogResult result;
-			// The counts are written and listeners are told about the close before the user is
-			// asked to save. This happens whatever the user answers.
-			string sUpdate = "UPDATE UNSTUFFHDR SET no20='"+SqlQuote(hdr20.Text)+"',no40='"+SqlQuote(hdr40.Text)+"'  WHERE  REFNo='"+SqlQuote(txtVouNo.Text)+"'";
-			if(!sql.ExecuteNonQuery(sUpdate))
-				MessageBox.Show(sql.GetErrorMsg);
-				// Subscribers receive the voucher number and the counts for 20, 40 and 45 foot
-				// containers.
-				if(OnStuffItmClosed!=null)
-				OnStuffItmClosed(txtVouNo.Text,n20,n40,n45);
 			result = MessageBox.Show("Save before Exit?",
 				"Confirmation",
 				MessageBoxButtons.YesNo,
@@ -3112,6 +3095,15 @@ if (result == DialogResult.Yes)
 
 
 				}
+			// The counts are written and listeners are told about the close after the user has
+			// answered the save question, whatever the answer.
+			string sUpdate = "UPDATE UNSTUFFHDR SET no20='"+SqlQuote(hdr20.Text)+"',no40='"+SqlQuote(hdr40.Text)+"'  WHERE  REFNo='"+SqlQuote(txtVouNo.Text)+"'";
+			if(!sql.ExecuteNonQuery(sUpdate))
+				MessageBox.Show(sql.GetErrorMsg);
+				// Subscribers receive the voucher number and the counts for 20, 40 and 45 foot
+				// containers.
+				if(OnStuffItmClosed!=null)
+				OnStuffItmClosed(txtVouNo.Text,n20,n40,n45);
 
 		}
 		#endregion

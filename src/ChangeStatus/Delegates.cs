@@ -1,0 +1,6 @@
+using System;
+
+namespace SolvoRio.SyriTia.Operations.ChangeStatus
+{
+	public delegate void ContListOnChangeDeleg();
+}

@@ -1,0 +1,6 @@
+using System;
+
+namespace SolvoRio.SyriTia.Operation
+{
+	public delegate void GridSummary(GridSummaryValue summ);
+}
