@@ -8,6 +8,7 @@ using SolvoRio.SyriTia.Operations.Stuffing;
 using SolvoRio.SyriTia.Operations.Unstuffing;
 using SolvoRio.SyriTia.Operations.ChangeStatus;
 using SolvoRio.SyriTia.Operations.Shifting;
+using SolvoRio.SyriTia.Operations.ExtraMovement;
 using ra.StandardUI;
 
 namespace SolvoRio.SyriTia.Operations
@@ -35,6 +36,11 @@ namespace SolvoRio.SyriTia.Operations
 		private System.Windows.Forms.ToolStripMenuItem mnuChgStatusNew;
 		private System.Windows.Forms.ToolStripMenuItem mnuChgStatusOpen;
 		private System.Windows.Forms.ToolStripMenuItem mnuShifting;
+		private System.Windows.Forms.ToolStripMenuItem mnuTransfer;
+		private System.Windows.Forms.ToolStripMenuItem mnuTransferStuff;
+		private System.Windows.Forms.ToolStripMenuItem mnuTransferUnstuff;
+		private System.Windows.Forms.ToolStripMenuItem mnuTransferChgStatus;
+		private System.Windows.Forms.ToolStripMenuItem mnuTransferExtra;
 		private System.ComponentModel.Container components = null;
 
 		public MainForm()
@@ -70,13 +76,18 @@ namespace SolvoRio.SyriTia.Operations
 			this.mnuChgStatusNew = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuChgStatusOpen = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuShifting = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuTransfer = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuTransferStuff = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuTransferUnstuff = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuTransferChgStatus = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuTransferExtra = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuMain.SuspendLayout();
 			this.SuspendLayout();
 			//
 			// mnuMain
 			//
 			this.mnuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-				this.mnuMisc, this.mnuStuffing, this.mnuUnstuffing, this.mnuChgStatus, this.mnuShifting});
+				this.mnuMisc, this.mnuStuffing, this.mnuUnstuffing, this.mnuChgStatus, this.mnuShifting, this.mnuTransfer});
 			this.mnuMain.Name = "mnuMain";
 			//
 			// mnuMisc
@@ -135,6 +146,25 @@ namespace SolvoRio.SyriTia.Operations
 			this.mnuShifting.Name = "mnuShifting";
 			this.mnuShifting.Text = "Non-chargeable shi&fting";
 			this.mnuShifting.Click += new System.EventHandler(this.mnuShifting_Click);
+			//
+			// mnuTransfer
+			//
+			this.mnuTransfer.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+				this.mnuTransferStuff, this.mnuTransferUnstuff, this.mnuTransferChgStatus, this.mnuTransferExtra});
+			this.mnuTransfer.Name = "mnuTransfer";
+			this.mnuTransfer.Text = "&Transfer to IPMS";
+			this.mnuTransferStuff.Name = "mnuTransferStuff";
+			this.mnuTransferStuff.Text = "&Stuffing voucher...";
+			this.mnuTransferStuff.Click += new System.EventHandler(this.mnuTransferStuff_Click);
+			this.mnuTransferUnstuff.Name = "mnuTransferUnstuff";
+			this.mnuTransferUnstuff.Text = "&Unstuffing voucher...";
+			this.mnuTransferUnstuff.Click += new System.EventHandler(this.mnuTransferUnstuff_Click);
+			this.mnuTransferChgStatus.Name = "mnuTransferChgStatus";
+			this.mnuTransferChgStatus.Text = "&Change status voucher...";
+			this.mnuTransferChgStatus.Click += new System.EventHandler(this.mnuTransferChgStatus_Click);
+			this.mnuTransferExtra.Name = "mnuTransferExtra";
+			this.mnuTransferExtra.Text = "&Extra movement voucher...";
+			this.mnuTransferExtra.Click += new System.EventHandler(this.mnuTransferExtra_Click);
 			//
 			// MainForm
 			//
@@ -336,6 +366,136 @@ namespace SolvoRio.SyriTia.Operations
 			frmXChrgShifting frm = new frmXChrgShifting();
 			frm.sql.SetConnection = sql.GetConnection;
 			ShowChild(frm);
+		}
+
+		/// <summary>
+		/// Transfer to IPMS lists the vouchers that are completed and not yet transferred (the test
+		/// UnstuffSql.checktransfer makes) through the alias a of the Sql class's header listing.
+		/// </summary>
+		private static string NotTransferred(string a)
+		{
+			return " where " + a + ".completedon is not null and (" + a + ".transfer_ipms = 0 or " + a + ".transfer_ipms is null)";
+		}
+
+		//The document date of a *_TR header, for the GL period
+		private static string DocDate(DataTable hdr)
+		{
+			return hdr.Rows.Count > 0 ? Date(hdr.Rows[0], "completedon").ToString("yyyyMMdd HH:mm:ss") : "";
+		}
+
+		//Marks the *_TR header's vouchers transferred; the Sql class's Set...SqlCommand and UpdateTB save them
+		private static void MarkTransferred(DataTable hdr)
+		{
+			foreach (DataRow dr in hdr.Rows)
+			{
+				dr["transfer_ipms"] = true;
+				dr["transferdate"] = DateTime.Now;
+				dr["transferby"] = Environment.UserName;
+			}
+		}
+
+		private void ShowTransfer(bool bDone, SqlBaseLib sqlCls, string sRefNo)
+		{
+			if (bDone)
+				MessageBox.Show(this, "Voucher " + sRefNo + " transferred to IPMS.", "Transfer to IPMS");
+			else
+				raMsgBox.GeneralError(sqlCls.GetErrorMsg, "Transfer to IPMS");
+		}
+
+		private void mnuTransferStuff_Click(object sender, System.EventArgs e)
+		{
+			StuffSql stuffSql = new StuffSql();
+			stuffSql.SetConnection = sql.GetConnection;
+			DataRow dr = PickVoucher(stuffSql.OpenStuffHdr(NotTransferred("stf")), stuffSql, stuffSql.dsUser.Tables["STUFFHDR"]);
+			if (dr == null || !stuffSql.OpenStuffHdrTB(Str(dr, "scn"), Str(dr, "refno")) || !stuffSql.OpenstuffItemTB(Str(dr, "scn"), Str(dr, "refno")))
+				return;
+			DataTable hdr = stuffSql.dsUser.Tables["STUFFHDR_TR"];
+			using (UtilIPMS util = new UtilIPMS())
+			{
+				if (!util.OpenConnectionIPMS() || !util.OpenGL_PERIOD_TABLETB(DocDate(hdr)) || !util.OpenBL_SHP_MISC_HDR_FILETB() || !util.OpenBL_SHP_MISC_DTL_FILETB()
+					|| !util.AddBL_SHP_MISC_FILERows(hdr, stuffSql.dsUser.Tables["STUFFITEM_TR"])
+					|| !util.UpdateIPMS_BL_SHP_MISC_HDR_FILE() || !util.UpdateTB("BL_SHP_MISC_HDR_FILE")
+					|| !util.UpdateIPMS_BL_SHP_MISC_DTL_FILE() || !util.UpdateTB("BL_SHP_MISC_DTL_FILE"))
+				{
+					ShowTransfer(false, util, "");
+					return;
+				}
+			}
+			MarkTransferred(hdr);
+			stuffSql.SetstuffSqlCommand();
+			ShowTransfer(stuffSql.UpdateTB("STUFFHDR_TR"), stuffSql, Str(dr, "refno"));
+		}
+
+		private void mnuTransferUnstuff_Click(object sender, System.EventArgs e)
+		{
+			UnstuffSql unstuffSql = new UnstuffSql();
+			unstuffSql.SetConnection = sql.GetConnection;
+			DataRow dr = PickVoucher(unstuffSql.OpenUnstuffHdr(NotTransferred("utf")), unstuffSql, unstuffSql.dsUser.Tables["UNSTUFFHDR"]);
+			if (dr == null || !unstuffSql.OpenUnStuffHdrTB(Str(dr, "scn"), Str(dr, "refno")) || !unstuffSql.OpenunstuffItemTB(Str(dr, "scn"), Str(dr, "refno")))
+				return;
+			DataTable hdr = unstuffSql.dsUser.Tables["UNSTUFFHDR_TR"];
+			using (reportUtilIPMS util = new reportUtilIPMS())
+			{
+				if (!util.OpenConnectionIPMS() || !util.OpenGL_PERIOD_TABLETB(DocDate(hdr)) || !util.OpenBL_SHP_MISC_HDR_FILETB() || !util.OpenBL_SHP_MISC_DTL_FILETB()
+					|| !util.AddBL_SHP_MISC_FILERows(hdr, unstuffSql.dsUser.Tables["UNSTUFFITEM_TR"])
+					|| !util.UpdateIPMS_BL_SHP_MISC_HDR_FILE() || !util.UpdateTB("BL_SHP_MISC_HDR_FILE")
+					|| !util.UpdateIPMS_BL_SHP_MISC_DTL_FILE() || !util.UpdateTB("BL_SHP_MISC_DTL_FILE"))
+				{
+					ShowTransfer(false, util, "");
+					return;
+				}
+			}
+			MarkTransferred(hdr);
+			unstuffSql.SetunstuffSqlCommand();
+			ShowTransfer(unstuffSql.UpdateTB("UNSTUFFHDR_TR"), unstuffSql, Str(dr, "refno"));
+		}
+
+		private void mnuTransferChgStatus_Click(object sender, System.EventArgs e)
+		{
+			ChgStatusSql chgSql = new ChgStatusSql();
+			chgSql.SetConnection = sql.GetConnection;
+			DataRow dr = PickVoucher(chgSql.OpenChgStatusHdr(NotTransferred("chs")), chgSql, chgSql.dsUser.Tables["CHGSTATUSHDR"]);
+			if (dr == null || !chgSql.OpenChgHdrTB(Str(dr, "scn"), Str(dr, "refno")) || !chgSql.OpenchgItemTB(Str(dr, "scn"), Str(dr, "refno")))
+				return;
+			DataTable hdr = chgSql.dsUser.Tables["CHGSTATUSHDR_TR"];
+			using (ChgUtilIPMS util = new ChgUtilIPMS())
+			{
+				if (!util.OpenConnectionIPMSforCHG() || !util.OpenGL_PERIOD_TABLETBC(DocDate(hdr)) || !util.OpenBL_SHP_MISC_HDR_FILETBC() || !util.OpenBL_SHP_MISC_DTL_FILETBC()
+					|| !util.AddBL_SHP_MISC_FILERows(hdr, chgSql.dsUser.Tables["CHGSTATUSITEM_TR"])
+					|| !util.UpdateCHG_IPMS_BL_SHP_MISC_HDR_FILE() || !util.UpdateTBC("BL_SHP_MISC_HDR_FILE")
+					|| !util.UpdateCHG_IPMS_BL_SHP_MISC_DTL_FILE() || !util.UpdateTBC("BL_SHP_MISC_DTL_FILE"))
+				{
+					ShowTransfer(false, util, "");
+					return;
+				}
+			}
+			MarkTransferred(hdr);
+			chgSql.SetchgSqlCommand();
+			ShowTransfer(chgSql.UpdateTB("CHGSTATUSHDR_TR"), chgSql, Str(dr, "refno"));
+		}
+
+		private void mnuTransferExtra_Click(object sender, System.EventArgs e)
+		{
+			ExtraMoveSql extraSql = new ExtraMoveSql();
+			extraSql.SetConnection = sql.GetConnection;
+			DataRow dr = PickVoucher(extraSql.OpenExtraHdr(NotTransferred("ext")), extraSql, extraSql.dsUser.Tables["EXTRAHDR"]);
+			if (dr == null || !extraSql.OpenExtraHdrTB(Str(dr, "scn"), Str(dr, "refno")) || !extraSql.OpenextraItemTB(Str(dr, "scn"), Str(dr, "refno")))
+				return;
+			DataTable hdr = extraSql.dsUser.Tables["EXTRAHDR_TR"];
+			using (ExtraUtilIPMS util = new ExtraUtilIPMS())
+			{
+				if (!util.OpenConnectionIPMSforExtra() || !util.OpenGL_PERIOD_TABLETBX(DocDate(hdr)) || !util.OpenBL_SHP_MISC_HDR_FILETBX() || !util.OpenBL_SHP_MISC_DTL_FILETBX()
+					|| !util.AddBL_SHP_MISC_FILERows(hdr, extraSql.dsUser.Tables["EXTRAITEM_TR"])
+					|| !util.UpdatetoIPMS_BL_SHP_MISC_HDR_FILE() || !util.UpdateTBX("BL_SHP_MISC_HDR_FILE")
+					|| !util.UpdateEXTRA_IPMS_BL_SHP_MISC_DTL_FILE() || !util.UpdateTBS("BL_SHP_MISC_DTL_FILE"))
+				{
+					ShowTransfer(false, util, "");
+					return;
+				}
+			}
+			MarkTransferred(hdr);
+			extraSql.SetextraSqlCommand();
+			ShowTransfer(extraSql.UpdateTB("EXTRAHDR_TR"), extraSql, Str(dr, "refno"));
 		}
 	}
 }
