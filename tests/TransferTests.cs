@@ -65,7 +65,7 @@ namespace Operations.Tests
 			DateTime now = DateTime.Now;
 			Assert.Equal("KP CASH " + ipmsHdr + " " + now.Year + " " + now.Month + " " + Environment.UserName, Rows("SELECT COMPANY_CODE, BANK_CODE, AH_CODE, VOYAGE_CODE, VESSEL_CODE, WKPT_CODE, TOTAL_AMT, YEAR_NO, PERIOD_NO, ENTRY_ID FROM IPMS.dbo.BL_SHP_MISC_HDR_FILE WHERE DOC_NO = '" + refno + "'"));
 			Assert.Equal(ipmsLines, Rows("SELECT COMPANY_CODE, AH_CODE, CC_CODE, TRF_CODE, TRF_RATE, AMT FROM IPMS.dbo.BL_SHP_MISC_DTL_FILE WHERE DOC_NO = '" + refno + "' ORDER BY LINE_NO"));
-			Assert.Equal("True " + Environment.UserName + " True", Rows("SELECT transfer_ipms, transferby, transferdate IS NOT NULL FROM " + table + " WHERE refno = '" + refno + "'"));
+			Assert.Equal("True " + Environment.UserName, Rows("SELECT transfer_ipms, transferby FROM " + table + " WHERE refno = '" + refno + "' AND transferdate IS NOT NULL"));
 			List<string> listed = new List<string>();
 			Assert.Empty(Transfer(entry, null, listed));
 			Assert.DoesNotContain(refno, listed);
@@ -77,7 +77,7 @@ namespace Operations.Tests
 			Exec("INSERT INTO STUFFHDR (refno, vesselID, scn, shipAgent, AcctHolder, stuffon, completedon, stuffed, completed, transfer_ipms) VALUES ('TRS01', 'V0001', 'SCN0001', 'SA001', 'SA001', GETDATE(), GETDATE(), 1, 1, 0)",
 				"INSERT INTO STUFFITEM (refno, vesselID, scn, containerno, cycleno, [size], cargotype) VALUES ('TRS01', 'V0001', 'SCN0001', 'TRSU1000011', 'T1', 20, 'GEN')",
 				"INSERT INTO STUFFITEM (refno, vesselID, scn, containerno, cycleno, [size], cargotype) VALUES ('TRS01', 'V0001', 'SCN0001', 'TRSU4000012', 'T2', 40, 'DG')");
-			Transfers("mnuTransferStuff_Click", "STUFFHDR", "TRS01", "AH0001 SCN0001 V0001 W01 510", "KP AH0001 201 5101 150 150 | KP AH0001 401 5102 360 360");
+			Transfers("mnuTransferStuff_Click", "STUFFHDR", "TRS01", "AH0001 SCN0001 V0001 W01 510.00", "KP AH0001 201 5101 150.00 150.00 | KP AH0001 401 5102 360.00 360.00");
 		}
 
 		[Fact]
@@ -86,7 +86,7 @@ namespace Operations.Tests
 			Exec("INSERT INTO UNSTUFFHDR (refno, scn, shipAgent, AcctHolder, unstuffon, completedon, unstuffed, completed, transfer_ipms) VALUES ('TRU01', 'SCN0002', 'SA002', 'SA002', GETDATE(), GETDATE(), 1, 1, 0)",
 				"INSERT INTO UNSTUFFITEM (refno, scn, cycleno, containerno, [size], cargotype) VALUES ('TRU01', 'SCN0002', 'T3', 'TRSU2000021', 20, 'GEN')",
 				"INSERT INTO UNSTUFFITEM (refno, scn, cycleno, containerno, [size], cargotype) VALUES ('TRU01', 'SCN0002', 'T4', 'TRSU2000022', 20, 'GEN')");
-			Transfers("mnuTransferUnstuff_Click", "UNSTUFFHDR", "TRU01", "AH0002 SCN0002 V0002 W02 300", "KP AH0002 201 5101 150 300");
+			Transfers("mnuTransferUnstuff_Click", "UNSTUFFHDR", "TRU01", "AH0002 SCN0002 V0002 W02 300.00", "KP AH0002 201 5101 150.00 300.00");
 		}
 
 		[Fact]
@@ -95,7 +95,7 @@ namespace Operations.Tests
 			Exec("INSERT INTO CHGSTATUSHDR (refno, scn, shipAgent, AcctHolder, completedon, completed, oldstatus, newstatus, chargeable, transfer_ipms) VALUES ('TRC01', 'SCN0002', 'SA002', 'SA002', GETDATE(), 1, 'FCL', 'LCL', 1, 0)",
 				"INSERT INTO CHGSTATUSITEM (refno, scn, cycleno, containerno, contStatus, [size], newcontStatus) VALUES ('TRC01', 'SCN0002', 'T5', 'TRSU2000031', 'FCL', 20, 'LCL')",
 				"INSERT INTO CHGSTATUSITEM (refno, scn, cycleno, containerno, contStatus, [size], newcontStatus) VALUES ('TRC01', 'SCN0002', 'T6', 'TRSU4000032', 'FCL', 40, 'LCL')");
-			Transfers("mnuTransferChgStatus_Click", "CHGSTATUSHDR", "TRC01", "AH0002 SCN0002 V0002 W02 150", "KP AH0002 201 5103 60 60 | KP AH0002 401 5103 90 90");
+			Transfers("mnuTransferChgStatus_Click", "CHGSTATUSHDR", "TRC01", "AH0002 SCN0002 V0002 W02 150.00", "KP AH0002 201 5103 60.00 60.00 | KP AH0002 401 5103 90.00 90.00");
 		}
 
 		[Fact]
@@ -103,20 +103,21 @@ namespace Operations.Tests
 		{
 			Exec("INSERT INTO EXTRAHDR (refno, scn, vesselID, type, stuffRefNo, shipAgent, AcctHolder, processon, completedon, processed, completed, transfer_ipms) VALUES ('TRX01', 'SCN0001', 'V0001', 'SU', 'TRS00', 'SA001', 'TR001', GETDATE(), GETDATE(), 1, 1, 0)",
 				"INSERT INTO EXTRAITEM (refno, scn, type, containerno, [size]) VALUES ('TRX01', 'SCN0001', 'SU', 'TRSU4000041', 40)");
-			Transfers("mnuTransferExtra_Click", "EXTRAHDR", "TRX01", "AH0003 SCN0001 V0001 W01 65", "KP AH0003 401 5104 65 65");
+			Transfers("mnuTransferExtra_Click", "EXTRAHDR", "TRX01", "AH0003 SCN0001 V0001 W01 65.00", "KP AH0003 401 5104 65.00 65.00");
 		}
 
 		[Fact]
 		public void VoucherOutsideEveryGlPeriodStaysUntransferredAndNotCompletedOnesAreNotListed()
 		{
 			Exec("INSERT INTO STUFFHDR (refno, vesselID, scn, shipAgent, AcctHolder, stuffon, completedon, stuffed, completed, transfer_ipms) VALUES ('TRS02', 'V0001', 'SCN0001', 'SA001', 'SA001', GETDATE(), DATEADD(day, -400, GETDATE()), 1, 1, 0)",
-				"INSERT INTO STUFFITEM (refno, vesselID, scn, containerno, cycleno, [size], cargotype) VALUES ('TRS02', 'V0001', 'SCN0001', 'TRSU1000051', 'T7', 20, 'GEN')");
+				"INSERT INTO STUFFITEM (refno, vesselID, scn, containerno, cycleno, [size], cargotype) VALUES ('TRS02', 'V0001', 'SCN0001', 'TRSU1000051', 'T7', 20, 'GEN')",
+				"INSERT INTO STUFFHDR (refno, vesselID, scn, shipAgent, AcctHolder, stuffon, stuffed, completed, transfer_ipms) VALUES ('TRS03', 'V0001', 'SCN0001', 'SA001', 'SA001', GETDATE(), 1, 0, 0)");
 			Assert.Equal(new[] { "No GL period covers the document date." }, Transfer("mnuTransferStuff_Click", "TRS02"));
 			Assert.Equal("0", Desk.Scalar("SELECT COUNT(*) FROM IPMS.dbo.BL_SHP_MISC_DTL_FILE WHERE DOC_NO = 'TRS02'").ToString());
 			List<string> listed = new List<string>();
 			Transfer("mnuTransferStuff_Click", null, listed);
 			Assert.Contains("TRS02", listed);
-			Assert.DoesNotContain("SV900001", listed);
+			Assert.DoesNotContain("TRS03", listed);
 		}
 	}
 }

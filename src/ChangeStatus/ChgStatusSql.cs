@@ -378,7 +378,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
         {
             string strBuilder = null;
             strBuilder = "SELECT chs.refNo, chs.completedon, ms.berth_no, rta.ah_code as AcctHolder,";
-            strBuilder = strBuilder + "chs.scn, ms.vsl_id, isnull(sum(cd.rate), 0) as ttlamt ";
+            strBuilder = strBuilder + "chs.scn, ms.vsl_id, chs.transfer_ipms, chs.transferdate, chs.transferby, isnull(sum(cd.rate), 0) as ttlamt ";
             strBuilder = strBuilder + "FROM CHGSTATUSHDR chs ";
             strBuilder = strBuilder + "Left Outer Join " + sreftbl + ".dbo.Ref_Trader_Profile rtf ";
             strBuilder = strBuilder + "On rtf.trader_code = chs.shipAgent ";
@@ -392,7 +392,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
             strBuilder = strBuilder + "where chs.completedOn IS NOT Null ";
             strBuilder = strBuilder + "And chs.refno in ('" + SqlTextList(srefno) + "') ";
             strBuilder = strBuilder + "And chs.scn ='" + SqlText(sscn) + "'";
-            strBuilder = strBuilder + "group by chs.refNo,chs.scn, chs.completedon, ms.berth_no, rta.ah_code , ms.vsl_id ";
+            strBuilder = strBuilder + "group by chs.refNo,chs.scn, chs.completedon, ms.berth_no, rta.ah_code , ms.vsl_id, chs.transfer_ipms, chs.transferdate, chs.transferby ";
             strBuilder = strBuilder.Replace("KPCEGATEWAY", sGateWay);
             strBuilder = strBuilder.Replace("BrinenoRefTable", sreftbl);
             if (!OpenTable("CHGSTATUSHDR_TR", strBuilder, ref dsUser))

@@ -694,7 +694,7 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
 			string sSql=null;
 			 
 			sSql= "select sh.refno, sh.completedon, ms.berth_no, t.AH_code as AcctHolder, sh.scn, "
-				+ " ms.vsl_id, isnull(sum(cd.rate), 0) as ttlamt"
+				+ " ms.vsl_id, sh.transfer_ipms, sh.transferdate, sh.transferby, isnull(sum(cd.rate), 0) as ttlamt"
 				+ " from extrahdr sh"   
 				+ " inner join KPCeGateway.dbo.master_scn ms on sh.scn = ms.scn_no"
 				+ " inner join extraitem si on sh.scn = si.scn and sh.refno=si.refno"
@@ -702,7 +702,7 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
 				+ " left outer join KPCREFTABLE.dbo.Ref_Tariff_Code cd on (si.size = cd.size and cd.type='EXM')"
 				+ " where sh.scn = '" + QuoteSqlValue(sscn) + "' and sh.refno = '" + QuoteSqlValue(srefno) + "'"
 				+ " group by sh.refno, sh.completedon, ms.berth_no, t.AH_code, sh.scn, "
-				+ " ms.vsl_id " ;
+				+ " ms.vsl_id, sh.transfer_ipms, sh.transferdate, sh.transferby " ;
 
 			sSql= sSql.Replace("KPCeGateway", sGateWay);
 			sSql= sSql.Replace("KPCREFTABLE", sreftbl);

@@ -982,13 +982,13 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
         {
             string SQL = null;
             SQL = "select sh.refno, sh.completedon, ms.berth_no, t.AH_code as AcctHolder, sh.scn, "+
-                " ms.vsl_id, isnull(sum(td.rate), 0) as ttlamt from Stuffhdr sh inner join KPCEGATEWAY.dbo.master_scn ms on sh.scn = ms.scn_no "+
+                " ms.vsl_id, sh.transfer_ipms, sh.transferdate, sh.transferby, isnull(sum(td.rate), 0) as ttlamt from Stuffhdr sh inner join KPCEGATEWAY.dbo.master_scn ms on sh.scn = ms.scn_no "+
                 " inner join Stuffitem si on sh.scn = si.scn and sh.refno=si.refno "+
                 " left outer join KPCREFTABLE.dbo.REF_TRADER_PROFILE t on ( sh.AcctHolder = t.trader_code ) "+
                 " left outer join KPCREFTABLE.dbo.OPR_Cargo ccd on ( si.cargotype = ccd.code ) "+
                 " left outer join KPCREFTABLE.dbo.Ref_Tariff_Code td on (( ccd.chrgcode = td.code or ccd.chrgcode4 = td.code) and si.size = td.size) "+
                 " where sh.scn = '" + EscapeSqlValue(sscn) + "' and sh.refno = '" + EscapeSqlValue(srefno) + "' group by sh.refno, sh.completedon, ms.berth_no, t.AH_code, "+
-                " sh.scn, ms.vsl_id ";
+                " sh.scn, ms.vsl_id, sh.transfer_ipms, sh.transferdate, sh.transferby ";
 
             SQL = SQL.Replace("KPCEGATEWAY", sGateWay);
             SQL = SQL.Replace("KPCREFTABLE", sreftbl);

@@ -619,7 +619,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
         {
             string strSQL = null;
             strSQL = "select sh.refno, sh.completedon, ms.berth_no, t.AH_code as AcctHolder, sh.scn, " +
-                            " ms.vsl_id, sh.transfer_ipms, isnull(sum(td.rate), 0) as ttlamt " +
+                            " ms.vsl_id, sh.transfer_ipms, sh.transferdate, sh.transferby, isnull(sum(td.rate), 0) as ttlamt " +
                             " from unStuffhdr sh inner join KPCEGATEWAY.dbo.master_scn ms on sh.scn = ms.scn_no inner join " +
                             " unStuffitem si on sh.scn = si.scn and sh.refno=si.refno " +
                             " left outer join KPCREFTABLE.dbo.REF_TRADER_PROFILE t on ( sh.AcctHolder = t.trader_code ) " +
@@ -627,7 +627,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
                             " left outer join KPCREFTABLE.dbo.Ref_Tariff_Code td on (( ccd.chrgcode = td.code or ccd.chrgcode4 = td.code) and si.size = td.size) " +
                             " where sh.scn = '" + EscapeSql(sscn) + "' and sh.refno = '" + EscapeSql(srefno) + "'" +
                             " group by sh.refno, sh.completedon, ms.berth_no, t.AH_code, sh.scn, " +
-                            " ms.vsl_id, sh.transfer_ipms ";
+                            " ms.vsl_id, sh.transfer_ipms, sh.transferdate, sh.transferby ";
             strSQL = strSQL.Replace("KPCEGATEWAY", sGateWay);
             strSQL = strSQL.Replace("KPCREFTABLE", sreftbl);
 
