@@ -610,6 +610,105 @@ GO
 -- Stored procedures
 -- (each job appends below the procedures it calls; they run in SyriTiaV2)
 
+-- Stuffing
+USE SyriTiaV2
+GO
+
+-- Stuffing Process: @Valid = 1 when a container of the stuffing voucher already stands at CFS.
+CREATE PROCEDURE UDF_CheckStuffContCFSIsValid
+    @refno nvarchar(20),
+    @Valid bit OUTPUT
+AS
+BEGIN
+    SET @Valid = 0
+    IF EXISTS (SELECT 1 FROM STUFFITEM i INNER JOIN contCurrentCY c ON c.containerno = i.containerno AND c.cycleno = i.cycleno
+               WHERE i.refno = @refno AND c.location = 'CFS')
+        SET @Valid = 1
+END
+GO
+
+-- Stuffing Process: the voucher's items are out for stuffing at the CFS (the extra movement
+-- of type SU moves the containers there).
+CREATE PROCEDURE UDF_OutForStuffing_Insert
+    @scn nvarchar(10),
+    @vesselID nvarchar(5),
+    @refno nvarchar(17),
+    @stuffOn datetime
+AS
+BEGIN
+    UPDATE STUFFITEM SET newlocation = 'CFS', CFSLoc = 'CFS' WHERE refno = @refno
+END
+GO
+
+-- Extra movement (SU stuffing, US unstuffing): the movement's containers go to their new
+-- location and the movement is marked processed.
+CREATE PROCEDURE UDF_ExtraMovement_Insert
+    @scn nvarchar(10),
+    @refno nvarchar(10),
+    @changeOn datetime,
+    @operationDesc nvarchar(50)
+AS
+BEGIN
+    UPDATE contCurrentCY SET phyLocationRight = '', phyLocationLeft = '',
+        location = (SELECT MAX(i.newlocation) FROM EXTRAITEM i WHERE i.refno = @refno AND i.type = @operationDesc
+                    AND i.containerno = contCurrentCY.containerno AND i.cycleno = contCurrentCY.cycleno)
+    WHERE EXISTS (SELECT 1 FROM EXTRAITEM i WHERE i.refno = @refno AND i.type = @operationDesc
+                  AND i.containerno = contCurrentCY.containerno AND i.cycleno = contCurrentCY.cycleno)
+    UPDATE EXTRAHDR SET processed = 1, processon = @changeOn WHERE refno = @refno AND type = @operationDesc
+END
+GO
+
+-- Stuffing Complete: the voucher's containers are stuffed (FCL); the activity is recorded.
+CREATE PROCEDURE UDF_UpdateStuffContStatus
+    @refno nvarchar(20),
+    @activity nvarchar(3)
+AS
+BEGIN
+    UPDATE contCurrentCY SET status = 'FCL'
+    WHERE EXISTS (SELECT 1 FROM STUFFITEM i WHERE i.refno = @refno AND i.containerno = contCurrentCY.containerno AND i.cycleno = contCurrentCY.cycleno)
+    INSERT INTO contActivities (containerno, cycleno, scn, refno, activity, activityOn, location, newlocation, remark)
+    SELECT i.containerno, i.cycleno, i.scn, i.refno, @activity, h.completedon, i.location, i.newlocation, 'STUFFED'
+    FROM STUFFITEM i INNER JOIN STUFFHDR h ON h.refno = i.refno WHERE i.refno = @refno
+END
+GO
+
+-- Cancel stuffing/unstuffing: @ValidLoc = 0 when another container holds the location.
+CREATE PROCEDURE UDF_CheckValidCYLoc
+    @location nvarchar(10),
+    @containerno nvarchar(20),
+    @ValidLoc bit OUTPUT
+AS
+BEGIN
+    SET @ValidLoc = 1
+    IF EXISTS (SELECT 1 FROM contCurrentCY WHERE containerno <> @containerno
+               AND (location = @location OR phyLocationRight = @location OR phyLocationLeft = @location))
+        SET @ValidLoc = 0
+END
+GO
+
+-- Cancel stuffing/unstuffing: the container goes back to a yard slot (or special location)
+-- with its status before the job; the voucher's item row records the location.
+CREATE PROCEDURE UDF_CancelStuffing
+    @refno nvarchar(10),
+    @scn nvarchar(10),
+    @physicalRight nvarchar(10),
+    @physicalLeft nvarchar(10),
+    @cylocation nvarchar(10),
+    @contstatus nvarchar(3),
+    @cycleno nvarchar(10),
+    @containerno nvarchar(17),
+    @size int,
+    @mode nvarchar(4)
+AS
+BEGIN
+    UPDATE contCurrentCY SET location = @cylocation, phyLocationRight = @physicalRight,
+        phyLocationLeft = @physicalLeft, status = @contstatus
+    WHERE containerno = @containerno AND cycleno = @cycleno
+    UPDATE STUFFITEM SET location = @cylocation WHERE refno = @refno AND containerno = @containerno
+    UPDATE UNSTUFFITEM SET location = @cylocation WHERE refno = @refno AND containerno = @containerno
+END
+GO
+
 -- Change container status
 USE SyriTiaV2
 GO
