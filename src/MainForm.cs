@@ -280,6 +280,9 @@ namespace SolvoRio.SyriTia.Operations
 			frm.stuffxml.ProcessOn = Date(dr, "stuffon");
 			frm.stuffxml.vessel.code = Str(dr, "vesselID");
 			frm.stuffxml.vessel.description = Str(dr, "vsl_name");
+			frm.ShipCallNo = frm.stuffxml.SCN;
+			frm.RefNo = frm.stuffxml.Refno;
+			frm.VesselID = frm.stuffxml.vessel.code;
 			frm.EditMode = "EDIT";
 			ShowChild(frm);
 		}
