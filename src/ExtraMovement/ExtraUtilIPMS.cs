@@ -295,46 +295,8 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
         /// </summary>
         public bool AddBL_SHP_MISC_FILERows(System.Data.DataTable dtHdr, System.Data.DataTable dtItem)
         {
-            System.Data.DataTable dtPeriod = dsSet.Tables["GL_PERIOD_TABLE"];
-            if (dtPeriod.Rows.Count == 0)
-            {
-                SetErrorMsg = "No GL period covers the document date.";
-                return false;
-            }
-            foreach (System.Data.DataRow drHdr in dtHdr.Rows)
-            {
-                System.Data.DataRow dr = dsSet.Tables["BL_SHP_MISC_HDR_FILE"].NewRow();
-                dr["COMPANY_CODE"] = sCompCode;
-                dr["DOC_NO"] = drHdr["refno"];
-                dr["DOC_DATE"] = drHdr["completedon"];
-                dr["WKPT_CODE"] = drHdr["berth_no"];
-                dr["AH_CODE"] = drHdr["AcctHolder"];
-                dr["VOYAGE_CODE"] = drHdr["scn"];
-                dr["VESSEL_CODE"] = drHdr["vsl_id"];
-                dr["BANK_CODE"] = sBankCode;
-                dr["TOTAL_AMT"] = dr["OS_AMT"] = drHdr["ttlamt"];
-                dr["YEAR_NO"] = dtPeriod.Rows[0]["YEAR_NO"];
-                dr["PERIOD_NO"] = dtPeriod.Rows[0]["PERIOD_NO"];
-                dr["ENTRY_ID"] = Environment.UserName;
-                dr["DATE_ADD"] = dr["DATE_UPDATE"] = DateTime.Now;
-                dsSet.Tables["BL_SHP_MISC_HDR_FILE"].Rows.Add(dr);
-            }
-            short nLine = 0;
-            foreach (System.Data.DataRow drItem in dtItem.Rows)
-            {
-                System.Data.DataRow dr = dsSet.Tables["BL_SHP_MISC_DTL_FILE"].NewRow();
-                dr["COMPANY_CODE"] = sCompCode;
-                dr["DOC_NO"] = drItem["refno"];
-                dr["AH_CODE"] = drItem["AcctHolder"];
-                dr["LINE_NO"] = ++nLine;
-                dr["SERVICE_DATE"] = drItem["completedon"];
-                dr["CC_CODE"] = drItem["cc_code"];
-                dr["TRF_CODE"] = drItem["trf_code"];
-                dr["TRF_RATE"] = drItem["rate"];
-                dr["AMT"] = drItem["amt"];
-                dsSet.Tables["BL_SHP_MISC_DTL_FILE"].Rows.Add(dr);
-            }
-            return true;
+            SetErrorMsg = SolvoRio.SyriTia.Operations.IPMSFile.AddRows(dsSet, sCompCode, sBankCode, dtHdr, dtItem);
+            return GetErrorMsg == "";
         }
     }
 }
