@@ -672,16 +672,31 @@ BEGIN
 END
 GO
 
--- Cancel stuffing/unstuffing: @ValidLoc = 0 when another container holds the location.
+-- Cancel stuffing/unstuffing: @ValidLoc = 0 when another container holds the location or,
+-- for a 40-foot location (even bay), either of its two 20-foot slots.
 CREATE PROCEDURE UDF_CheckValidCYLoc
     @location nvarchar(10),
     @containerno nvarchar(20),
     @ValidLoc bit OUTPUT
 AS
 BEGIN
+    DECLARE @bay int
+    DECLARE @right nvarchar(10)
+    DECLARE @left nvarchar(10)
     SET @ValidLoc = 1
+    SET @right = @location
+    SET @left = @location
+    IF LEN(@location) > 5
+    BEGIN
+        SET @bay = CAST(SUBSTRING(@location, LEN(@location) - 4, 2) AS int)
+        IF @bay % 2 = 0
+        BEGIN
+            SET @right = LEFT(@location, LEN(@location) - 5) + RIGHT('0' + CAST(@bay - 1 AS nvarchar(2)), 2) + RIGHT(@location, 3)
+            SET @left = LEFT(@location, LEN(@location) - 5) + RIGHT('0' + CAST(@bay + 1 AS nvarchar(2)), 2) + RIGHT(@location, 3)
+        END
+    END
     IF EXISTS (SELECT 1 FROM contCurrentCY WHERE containerno <> @containerno
-               AND (location = @location OR phyLocationRight = @location OR phyLocationLeft = @location))
+               AND (location IN (@location, @right, @left) OR phyLocationRight IN (@right, @left) OR phyLocationLeft IN (@right, @left)))
         SET @ValidLoc = 0
 END
 GO

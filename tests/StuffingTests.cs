@@ -220,16 +220,22 @@ namespace Operations.Tests
 			UltraGrid grid = Ctl<UltraGrid>(frm, "dbGrid");
 			Assert.Equal(5, grid.Rows.Count);
 
-			// A taken slot and one over an empty slot are refused; the row keeps its location.
+			// A taken slot (also under a 40-foot location) and one over an empty slot are refused;
+			// the row keeps its location. A free slot typed is taken at once.
 			Assert.Equal("Invalid Yard Location S07011", Type(frm, grid, 0, "S05021"));
+			Assert.Equal("Invalid Yard Location S02021", Type(frm, grid, 2, "S06021"));
 			Assert.Equal("Invalid Yard Location S07011", Type(frm, grid, 0, "S03012"));
 			Assert.Equal("FCL CFS  ", Cont("SSTU2000030"));
+			Assert.Equal(" S09021", Type(frm, grid, 1, "S09021"));
 
-			// Save puts every row with a location back, whichever row was clicked last.
+			// Save puts every row with a location back, whichever row was clicked last, the typed
+			// one too; a second Save finds each in its own slot.
+			Click(frm, "uBtnClose_Click");
 			Click(frm, "uBtnClose_Click");
 			Assert.Equal("MT S07011  ", Cont("SSTU2000030"));
-			Assert.Equal("MT S07012  ", Cont("SSTU2000031"));
+			Assert.Equal("MT S09021  ", Cont("SSTU2000031"));
 			Assert.Equal("MT S02021 S01021 S03021", Cont("SSTU4000040"));
+			Assert.Equal("Invalid Yard Location S07011", Type(frm, grid, 0, "S03021"));
 			Assert.NotNull(Desk.Scalar("SELECT Description FROM UserLogs WHERE Description LIKE '%(S02021) for container no:SSTU4000040%'"));
 
 			// View Location shows block S; its slots dragged onto the row without a location.

@@ -32,7 +32,8 @@ namespace SolvoRio.SyriTia.Sql
             return CheckSlots(new string[] { Location, NearLocation });
         }
 
-        //Each slot lies in its block's bays, rows and tiers, holds no container, and above tier 1 stands on one
+        //Each slot lies in its block's bays, rows and tiers and above tier 1 stands on a container;
+        //whether another container holds it is UDF_CheckValidCYLoc's check (StuffSql.CheckValidCYLocSqlCmd)
         private bool CheckSlots(string[] slots)
         {
             string blk;
@@ -67,7 +68,7 @@ namespace SolvoRio.SyriTia.Sql
                     string b;
                     if (!SplitLoc(slot, out b, out bay, out row, out tier) || b != blk || bay % 2 == 0
                         || bay < 1 || bay > nBay || row < 1 || row > nRow || tier < 1 || tier > nTier
-                        || taken.Contains(Slot(b, bay, row, tier)) || (tier > 1 && !taken.Contains(Slot(b, bay, row, tier - 1))))
+                        || (tier > 1 && !taken.Contains(Slot(b, bay, row, tier - 1))))
                         return Refuse(slot);
                 }
                 return true;

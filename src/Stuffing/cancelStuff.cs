@@ -534,7 +534,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing {
 
 				if (Size > 20 ) 
 				{
-					if (! this.sqlCY.CheckValidLocationForLoad40( baseLoc , stier, sBlk, sRow ,sNearLoc ,this.bookrefno))
+					if (!sql.CheckValidCYLocSqlCmd(location, containerno) || ! this.sqlCY.CheckValidLocationForLoad40( baseLoc , stier, sBlk, sRow ,sNearLoc ,this.bookrefno))
 					{
 						MessageBox.Show(this, "Invalid Yard Location", "Information",
 							MessageBoxButtons.OK,MessageBoxIcon.Hand);
@@ -559,7 +559,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing {
 				else
 				{
 					
-					if (!this.sqlCY.CheckValidLocationForLoad20(location, sBlk, sRow ,this.bookrefno))
+					if (!sql.CheckValidCYLocSqlCmd(location, containerno) || !this.sqlCY.CheckValidLocationForLoad20(location, sBlk, sRow ,this.bookrefno))
 					{
 						MessageBox.Show(this,"Invalid Yard Location");
 						row.Cells["location"].Value = OldLocation ;

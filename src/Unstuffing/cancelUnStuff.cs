@@ -540,7 +540,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 			if (csize > 20)
 			{
 				
-				if(!sqlCY.CheckValidLocationForLoad40(parentLoc, newloc_b, newloc_l, newloc_f, newloc_t, refno))
+				if(!sqlS.CheckValidCYLocSqlCmd(loc, conno) || !sqlCY.CheckValidLocationForLoad40(parentLoc, newloc_b, newloc_l, newloc_f, newloc_t, refno))
 				{
 					MessageBox.Show(this, "Invalid Yard Location", "Information", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					uRow.Cells["location"].Value = OldLocation;
@@ -560,7 +560,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 			}
 			else
 			{
-				if(!sqlCY.CheckValidLocationForLoad20(loc, newloc_l, newloc_f, refno))
+				if(!sqlS.CheckValidCYLocSqlCmd(loc, conno) || !sqlCY.CheckValidLocationForLoad20(loc, newloc_l, newloc_f, refno))
 				{
 					MessageBox.Show(this, "Invalid Yard Location");
 					uRow.Cells["location"].Value = OldLocation;
