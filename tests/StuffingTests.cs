@@ -81,16 +81,17 @@ namespace Operations.Tests
 			open();
 		}
 
-		// Types the container and presses Enter, or picks it from the container lookup.
-		static void AddItem(StuffingEntriesForm frm, string cont, bool lookup)
+		// Types the container and leaves the box with Enter or Tab, or picks it from the lookup.
+		static void AddItem(StuffingEntriesForm frm, string cont, string how)
 		{
 			TextBox txt = Ctl<TextBox>(frm, "txtContainerNo1");
-			if (lookup)
+			if (how == "lookup")
 				Pick(cont, () => Desk.Call(frm, "btnCont_Click", null, EventArgs.Empty));
 			else
 			{
 				txt.Text = cont;
-				Desk.Call(frm, "txtContainerNo1_KeyDown", txt, new KeyEventArgs(Keys.Return));
+				if (how == "Enter")
+					Desk.Call(frm, "txtContainerNo1_KeyDown", txt, new KeyEventArgs(Keys.Return));
 				Desk.Call(frm, "txtContainerNo1_Validated", txt, EventArgs.Empty);
 			}
 			Ctl<TextBox>(frm, "txtCargoType").Text = "GEN";
@@ -112,8 +113,8 @@ namespace Operations.Tests
 			Header(frm, doc, "SCN0001", "second");
 			Assert.Equal("V0001 SA001 SA001 second", string.Join(" ", Desk.Rows("SELECT vesselID, shipAgent, AcctHolder, remark FROM STUFFHDR WHERE refno = '" + refno + "'").Rows[0].ItemArray));
 
-			AddItem(frm, "SSTU2000010", false);
-			AddItem(frm, "SSTU4000020", true);
+			AddItem(frm, "SSTU2000010", "Enter");
+			AddItem(frm, "SSTU4000020", "Tab");
 			Assert.Equal("1 1 0", Ctl<Label>(frm, "hdr20").Text + " " + Ctl<Label>(frm, "hdr40").Text + " " + Ctl<Label>(frm, "hdr45").Text);
 			DataTable items = Desk.Rows("SELECT containerno, cycleno, [size], location, contStatus, phyLocationRight FROM STUFFITEM WHERE refno = '" + refno + "' ORDER BY [size]");
 			Assert.Equal("SSTU2000010 C2000010 20 S01011 MT ", string.Join(" ", items.Rows[0].ItemArray));
@@ -132,8 +133,9 @@ namespace Operations.Tests
 
 			// Complete: the containers are stuffed (FCL), activity 06.
 			Assert.StartsWith("Task is Completed on ", Desk.Closing(() => Desk.Call(frm, "btnComplete_Click", null, EventArgs.Empty))[0]);
+			Assert.Equal("FCL CFS  ", Cont("SSTU2000010"));
 			Assert.Equal("FCL CFS  ", Cont("SSTU4000020"));
-			Assert.Equal(2L, Convert.ToInt64(Desk.Scalar("SELECT COUNT(*) FROM contActivities WHERE activity = '06' AND refno = '" + refno + "'")));
+			Assert.Equal("C2000010|C4000020", string.Join("|", Desk.Rows("SELECT cycleno FROM contActivities WHERE activity = '06' AND refno = '" + refno + "' ORDER BY cycleno").Select().Select(r => r[0])));
 
 			// Close writes the counts of the voucher on screen and tells the listing.
 			string closed = "";
@@ -161,16 +163,23 @@ namespace Operations.Tests
 		}
 
 		[Fact]
-		public void ContainerPickedFromTheLookupIsStoredWithItsStatus()
+		public void ContainerPickedOrEnteredInEditModeIsStoredWithItsStatus()
 		{
 			Container("SSTU2000080", 20, "MT", "S09011", "", "");
+			Container("SSTU2000090", 20, "MT", "S09012", "", "");
 			StuffingEntriesForm frm = OpenStuffing();
 			Click(frm, "btnNewHdr_Click");
 			string refno = Ctl<TextBox>(frm, "txtVoucherno").Text;
 			Header(frm, "DOC-" + refno, "SCN0001", "");
-			AddItem(frm, "SSTU2000080", true);
-			Assert.Equal("MT", Desk.Scalar("SELECT contStatus FROM STUFFITEM WHERE refno = '" + refno + "'"));
+			AddItem(frm, "SSTU2000080", "lookup");
 			Desk.Answering(DialogResult.No, frm.Close);
+
+			MainForm main = new MainForm();
+			Assert.Empty(Desk.Closing(() => { main.Show(); Desk.Pump(); }));
+			Pick(refno, () => Desk.Call(main, "mnuStuffOpen_Click", main, EventArgs.Empty));
+			AddItem((StuffingEntriesForm)main.MdiChildren.Single(), "SSTU2000090", "Enter");
+			Assert.Equal("MT C2000080|MT C2000090", string.Join("|", Desk.Rows("SELECT contStatus, cycleno FROM STUFFITEM WHERE refno = '" + refno + "' ORDER BY cycleno").Select().Select(r => r[0] + " " + r[1])));
+			Desk.Answering(DialogResult.No, main.Close);
 		}
 
 		static Point At(UltraGrid grid, int i)

@@ -145,6 +145,11 @@ namespace Operations.Tests
 			Desk.Call(frm, "txtCDContNo_Validated", null, EventArgs.Empty);
 			Ctl<TextBox>(frm, "txtCargoType").Text = "GEN";
 			Click(frm, "btnItmSave_Click", "Record saved...");
+			// An item picked in the grid is saved with its own location and slots.
+			grid.ActiveRow = grid.Rows.First(r => r.Cells["containerno"].Value.Equals("UUNS4000020"));
+			Desk.Call(frm, "dbGrid_AfterSelectChange", grid, null);
+			Click(frm, "btnItmSave_Click", "Record saved...");
+			Assert.Equal("U04011 U03011 U05011 LCL", Row("SELECT location, phyLocationRight, phyLocationLeft, contStatus FROM UNSTUFFITEM WHERE containerno = 'UUNS4000020'"));
 
 			// Process: the extra movement US takes both containers from their slots to the CFS;
 			// saving again keeps one movement line a container.

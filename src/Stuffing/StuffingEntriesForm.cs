@@ -2501,7 +2501,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 
 				#region "update size and container status"
 				dr["Size"] = cmbContSize.Text ;
-				// _contStatus is filled by the container lookup and by ContNoValidated.
+				// _contStatus is filled with lbCycle by the container lookup, Checking and ContNoValidated.
 				dr["contstatus"] = _contStatus;
 				if (lProcess.Equals(true))
 					dr["newlocation"] = "CFS";
@@ -2604,6 +2604,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 		{
 			txtContainerNo1.Text = aRow.Cells["ContainerNo"].Value.ToString();
 			txtLocation.Text     = aRow.Cells["Location"].Value.ToString();
+			_contStatus          = aRow.Cells["contStatus"].Value.ToString();
 			uCmbOperator.Value    = aRow.Cells["Operator"].Value.ToString();
 			txtPackList.Text     = aRow.Cells["iedno"].Value.ToString();
 			txtMarking.Text      = aRow.Cells["Marking"].Value.ToString();
@@ -2989,7 +2990,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 				{
 					txtContainerNo1.Text = "";
 					cmbContSize.Text         = "20";
-					_cycleno                 = "";
+					lbCycle.Text             = "";
 					_contStatus               = "";
 					txtLocation.Text         = ""; 
 					uCmbOperator.Value        = "";
@@ -3006,7 +3007,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 						MessageBox.Show("Invalid Container No or Container's status is not MT...");
 						txtContainerNo1.Text = "";
 						cmbContSize.Text         = "20";
-						_cycleno                 = "";
+						lbCycle.Text             = "";
 						_contStatus               = "";
 						txtLocation.Text         = ""; 
 						uCmbOperator.Value        = "";
@@ -3017,7 +3018,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 						DataRow temp = rows[0];
 						txtContainerNo1.Text = temp["code"].ToString();
 						cmbContSize.Text         = (temp["size"].ToString() == "" ? "0" : temp["size"].ToString());
-						_cycleno                 = temp["cycleno"].ToString();
+						lbCycle.Text             = temp["cycleno"].ToString();
 						_contStatus               = temp["Status"].ToString();
 						txtLocation.Text         = temp["Location"].ToString();
 						uCmbOperator.Value        = temp["name"].ToString();
@@ -3491,6 +3492,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 				txtLocation.Text         = ""; 
 				uCmbOperator.Value        = "";
 				lbCycle.Text             = "";
+				_contStatus              = "";
 				txtContainerNo1.Focus();
 			}
 			else
@@ -3503,6 +3505,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 				txtLocation.Text         = temp["Location"].ToString();
 				uCmbOperator.Value        = temp["name"].ToString();
 				lbCycle.Text             = temp["cycleno"].ToString();
+				_contStatus              = temp["Status"].ToString();
 				result = true;
 			}
 			return result;

@@ -2518,6 +2518,8 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 		private void ShowContainerDetail(Infragistics.Win.UltraWinGrid.UltraGridRow aRow)
 		{
 			txtCDContNo.Text = aRow.Cells["ContainerNo"].Value.ToString();
+			txtLocation.Text = aRow.Cells["Location"].Value.ToString();
+			_contStatus = aRow.Cells["contStatus"].Value.ToString();
 			uCmbBO.Value = aRow.Cells["Operator"].Value.ToString() ;
 			txtIDENo.Text = aRow.Cells["IED"].Value.ToString(); 
 			txtCargoMark.Text =  aRow.Cells["Marking"].Value.ToString(); 
