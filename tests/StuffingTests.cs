@@ -135,6 +135,9 @@ namespace Operations.Tests
 			Assert.StartsWith("Task is Completed on ", Desk.Closing(() => Desk.Call(frm, "btnComplete_Click", null, EventArgs.Empty))[0]);
 			Assert.Equal("FCL CFS  ", Cont("SSTU2000010"));
 			Assert.Equal("FCL CFS  ", Cont("SSTU4000020"));
+			DataRow done = Desk.Rows("SELECT h.completedon, x.completedon FROM STUFFHDR h INNER JOIN EXTRAHDR x ON x.stuffRefNo = h.refno AND x.type = 'SU' WHERE h.refno = '" + refno + "'").Rows[0];
+			Assert.NotEqual(DBNull.Value, done[1]);
+			Assert.Equal(done[0], done[1]);
 			Assert.Equal("C2000010|C4000020", string.Join("|", Desk.Rows("SELECT cycleno FROM contActivities WHERE activity = '06' AND refno = '" + refno + "' ORDER BY cycleno").Select().Select(r => r[0])));
 
 			// Close writes the counts of the voucher on screen and tells the listing.

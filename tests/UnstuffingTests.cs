@@ -167,6 +167,9 @@ namespace Operations.Tests
 			// Complete: the containers are unstuffed (MT), activity 07.
 			Assert.StartsWith("Task is Completed on ", Desk.Closing(() => Desk.Call(frm, "btnComplete_Click", null, EventArgs.Empty)).Single());
 			Assert.Equal("MT CFS  ", Cont("UUNS2000010"));
+			DataRow done = Desk.Rows("SELECT h.completedon, x.completedon FROM UNSTUFFHDR h INNER JOIN EXTRAHDR x ON x.stuffRefNo = h.refno AND x.type = 'US' WHERE h.refno = '" + refno + "'").Rows[0];
+			Assert.NotEqual(DBNull.Value, done[1]);
+			Assert.Equal(done[0], done[1]);
 			Assert.Equal(2L, Convert.ToInt64(Desk.Scalar("SELECT COUNT(*) FROM contActivities WHERE activity = '07' AND refno = '" + refno + "'")));
 
 			// Close writes the counts and tells the listing.

@@ -2579,7 +2579,8 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 					MessageBox.Show(sql.GetErrorMsg); 
 				else 
 				{	
-					refsql.UpdateUserLogs("STUFFING","(COMPLETED) Extra Movement details for SCN :" + txtSCN.Text);
+					if (UpdExtraMovement())
+						refsql.UpdateUserLogs("STUFFING","(COMPLETED) Extra Movement details for SCN :" + txtSCN.Text);
 					refsql.UpdateUserLogs("Stuffing","(COMPLETED) Stuffing details for refno : " + txtVoucherno.Text + ", SCN :" + txtSCN.Text);	
 				}	
 				// This message and the button disabling run even when the status update failed;

@@ -2572,7 +2572,8 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 				}	
 				else
 				{
-					refsql.UpdateUserLogs("UNSTUFFING","(COMPLETED) Extra Movement details for SCN :"+txtSCNNo.Text);		 			
+					if (UpdExtraMovement())
+						refsql.UpdateUserLogs("UNSTUFFING","(COMPLETED) Extra Movement details for SCN :"+txtSCNNo.Text);		 			
 					refsql.UpdateUserLogs("UnStuffing","(COMPLETED) Stuffing details for refno : "+txtVouNo.Text + ", SCN :"+txtSCNNo.Text);		 			
 				}
 
