@@ -41,11 +41,18 @@ namespace Operations.Tests
 			return (frmXChrgShifting)main.ActiveMdiChild;
 		}
 
-		/// <summary>Gives the shown container its new location and clicks Save.</summary>
-		static List<string> Save(frmXChrgShifting frm, string loc)
+		/// <summary>Gives the shown container its new location and clicks Save, or presses Enter.</summary>
+		static List<string> Save(frmXChrgShifting frm, string loc, bool enter = false)
 		{
-			Ctl<TextBox>(frm, "txtNewLoc").Text = loc;
-			return Desk.Closing(() => Desk.Call(frm, "btnSave_Click", null, EventArgs.Empty));
+			TextBox txt = Ctl<TextBox>(frm, "txtNewLoc");
+			txt.Text = loc;
+			return Desk.Closing(() =>
+			{
+				if (enter)
+					Desk.Call(frm, "txtNewLoc_KeyDown", txt, new KeyEventArgs(Keys.Return));
+				else
+					Desk.Call(frm, "btnSave_Click", null, EventArgs.Empty);
+			});
 		}
 
 		static string Listed(frmXChrgShifting frm, string cont)
@@ -91,14 +98,14 @@ namespace Operations.Tests
 		}
 
 		[Fact]
-		public void ShiftToCfsIsSavedAndAnUnreadableLocationIsRefused()
+		public void ShiftToCfsSavedWithEnterIsListedAndAnUnreadableLocationIsRefused()
 		{
 			Container("SHFT2000033", 20, "N09011", "", "");
 			Container("SHFT4000044", 40, "N10011", "N09021", "N11021");
 			MainForm main;
 			frmXChrgShifting frm = Open(out main);
 			Ctl<TextBox>(frm, "txtSCContNo").Text = "SHFT2000033";
-			Assert.Equal(new[] { "Save Successfully." }, Save(frm, "CFS"));
+			Assert.Equal(new[] { "Save Successfully." }, Save(frm, "CFS", true));
 			Assert.Equal("CFS  ", Yard("SHFT2000033"));
 			Assert.Equal("N09011 CFS 12 20 N09011 - Non-Chargeable Shifting", Shifts("SHFT2000033"));
 			Assert.Equal("CFS", Listed(frm, "SHFT2000033"));

@@ -961,8 +961,7 @@ namespace SolvoRio.SyriTia.Operations.Shifting
         }
 
         /// <summary>
-        /// Pressing Enter in the new-location box runs the same checks as Save, but without
-        /// reloading the listing afterwards.
+        /// Pressing Enter in the new-location box runs the same checks and reload as Save.
         /// </summary>
         private void CommonKeyDown(Object sender, System.Windows.Forms.KeyEventArgs e)
         {
@@ -985,6 +984,7 @@ namespace SolvoRio.SyriTia.Operations.Shifting
                     if (!CheckNewLocation())
                         return;
 
+                    RefreshListing("contno=''", "");
                     InitRec();
 
                 }
