@@ -116,8 +116,9 @@ GO
 INSERT INTO ExportHdr (refno, SCN, shipAgent, createdOn) VALUES ('BK0001', 'SCN0001', 'SA001', DATEADD(day, -7, GETDATE()))
 GO
 
--- A gate-out pass still open, for the misc voucher's container lookup
+-- Gate-out passes still open (20 and 40 ft), for the misc voucher's container lookup
 INSERT INTO gatepass (gatepassno, scn, containerno, [size], contType, contstatus, operator, iid_refno, gateType, checkedin, gateOn) VALUES ('GP0001', 'SCN0002', 'GGRN2000014', 20, 'GP', 'FCL', 'SA002', 'IID0001', 'OUT', 0, GETDATE())
+INSERT INTO gatepass (gatepassno, scn, containerno, [size], contType, contstatus, operator, iid_refno, gateType, checkedin, gateOn) VALUES ('GP0002', 'SCN0002', 'GGRN4000025', 40, 'GP', 'FCL', 'SA002', 'IID0001', 'OUT', 0, GETDATE())
 GO
 
 -- A processed stuffing voucher (container at the CFS) and a processed unstuffing voucher,

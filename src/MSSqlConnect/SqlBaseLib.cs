@@ -15,11 +15,15 @@ namespace SolvoRio.MSSqlConnect
         private SqlConnection conn;
         private bool bOwnConn;
         private string sErrorMsg = "";
+        private string sServerName;
+        private string sDatabaseName;
+        private string sUserName;
+        private string sUserPass;
 
-        public string SqlServerName { get; set; }
-        public string SqlDatabaseName { get; set; }
-        public string SqlUserName { get; set; }
-        public string SqlUserPass { get; set; }
+        public string SqlServerName { get { return sServerName; } set { sServerName = value; } }
+        public string SqlDatabaseName { get { return sDatabaseName; } set { sDatabaseName = value; } }
+        public string SqlUserName { get { return sUserName; } set { sUserName = value; } }
+        public string SqlUserPass { get { return sUserPass; } set { sUserPass = value; } }
 
         public SqlConnection GetConnection { get { return conn; } }
         public SqlConnection SetConnection { set { conn = value; bOwnConn = false; } }

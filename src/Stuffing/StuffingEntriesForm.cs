@@ -2779,8 +2779,10 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 						txtRemark.Text    = dr["remark"].ToString();
 						uCmbVessel.Value    = dr["vesselID"].ToString();
 						uCmbSA.Value        = dr["shipAgent"].ToString();
-						lProcess = bProcessed = dr["stuffed"].Equals(true);
-						lComplete = bCompleted = dr["completed"].Equals(true);
+						bProcessed  = dr["stuffed"].Equals(true);
+						lProcess    = dr["stuffed"].Equals(true);
+						bCompleted  = dr["completed"].Equals(true);
+						lComplete   = dr["completed"].Equals(true);
 						if (dr["stuffOn"].ToString() != "")
 						{
 							DateTime ProcessOn = Convert.ToDateTime(dr["stuffOn"].ToString());

@@ -2852,8 +2852,10 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 						uCmbUSAcctHdr.Value = Row["AcctHolder"].ToString();
 						txtRemark.Text = Row["remark"].ToString();
 						uCmbSA.Value = Row["shipAgent"].ToString();
-						lProcess = bProcessed = Row["unstuffed"].Equals(true);
-						lComplete = bCompleted = Row["completed"].Equals(true);
+						bProcessed = Row["unstuffed"].Equals(true);
+						lProcess = Row["unstuffed"].Equals(true);
+						bCompleted = Row["completed"].Equals(true);
+						lComplete = Row["completed"].Equals(true);
 
 						if(Row["unstuffOn"].ToString() !="")
 						{

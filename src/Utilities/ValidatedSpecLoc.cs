@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data;
 using SolvoRio.SyriTia.Sql;
 
@@ -6,7 +7,7 @@ namespace SolvoRio.SyriTia.Utilities
 {
 	/// <summary>
 	/// Special locations (CFS and the like) where a container goes without a yard slot, from
-	/// KPCREFTABLE.dbo.Ref_Special_Location. refsql gets the caller's connection before
+	/// Ref_Special_Location of the reference database (the RefDatabase setting). refsql gets the caller's connection before
 	/// OpenSpecLocation.
 	/// </summary>
 	public class ValidatedSpecLoc
@@ -21,7 +22,7 @@ namespace SolvoRio.SyriTia.Utilities
 
 		public bool OpenSpecLocation()
 		{
-			return refsql.OpenTable("SPECLOC", "SELECT code FROM KPCREFTABLE.dbo.Ref_Special_Location", ref dsSpecLoc);
+			return refsql.OpenTable("SPECLOC", "SELECT code FROM " + ConfigurationManager.AppSettings["RefDatabase"] + ".dbo.Ref_Special_Location", ref dsSpecLoc);
 		}
 
 		//The location is a special location's code
