@@ -20,8 +20,8 @@ namespace SolvoRio.SyriTia.Report
 			{"contstatus","Status"}, {"DocRefNo","ISD No"}, {"TariffCode","Tariff Code"}, {"TariffDesc","Description"}, {"Rate","Rate"} };
 
 		/// <summary>
-		/// Shows the report ReportName over ds in a preview window owned by owner; bPrint prints it
-		/// straight to the default printer instead.
+		/// Shows the report ReportName over ds in a preview window owned by owner; its Print button
+		/// prints it. Every caller passes false for bPrint.
 		/// </summary>
 		public void callReport(string ReportName, bool bPrint, Form owner, ref DataSet ds)
 		{
@@ -38,12 +38,6 @@ namespace SolvoRio.SyriTia.Report
 			int nNext = 0;
 			doc.BeginPrint += delegate { nNext = 0; };
 			doc.PrintPage += delegate(object sender, PrintPageEventArgs e) { nNext = PrintPage(e, hdr, dtItem, nNext); };
-			if (bPrint)
-			{
-				Print(doc, false);
-				return;
-			}
-
 			Form frm = new Form();
 			frm.Text = "Preview - " + ReportName;
 			frm.ClientSize = new Size(720, 480);
@@ -78,7 +72,7 @@ namespace SolvoRio.SyriTia.Report
 			Button btnPrint = new Button();
 			btnPrint.Text = "Print";
 			btnPrint.Location = new Point(8, 6);
-			btnPrint.Click += delegate { Print(doc, true); };
+			btnPrint.Click += delegate { Print(doc); };
 			Button btnClose = new Button();
 			btnClose.Text = "Close";
 			btnClose.Location = new Point(90, 6);
@@ -92,13 +86,13 @@ namespace SolvoRio.SyriTia.Report
 			frm.Dispose();
 		}
 
-		private static void Print(PrintDocument doc, bool bAsk)
+		private static void Print(PrintDocument doc)
 		{
 			try
 			{
 				PrintDialog dlg = new PrintDialog();
 				dlg.Document = doc;
-				if (!bAsk || dlg.ShowDialog() == DialogResult.OK)
+				if (dlg.ShowDialog() == DialogResult.OK)
 					doc.Print();
 			}
 			catch (Exception e)
