@@ -23,7 +23,6 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 	public class UltraMaskedEdit : TextBox, ISupportInitialize
 	{
 		public bool Nullable = true;
-		public string InputMask = "";
 
 		/// <summary>The text; DBNull when it is empty and the editor is Nullable.</summary>
 		public object Value
@@ -39,7 +38,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 namespace Infragistics.Win.UltraWinEditors
 {
-	public enum NumericType { Integer, Double, Decimal }
+	public enum NumericType { Double }
 
 	public class UltraNumericEditor : TextBox, ISupportInitialize
 	{
@@ -56,8 +55,8 @@ namespace Infragistics.Win.UltraWinEditors
 		}
 
 		/// <summary>
-		/// The number typed, as an int, double or decimal after NumericType; an empty box gives
-		/// DBNull when Nullable, else 0.
+		/// The number typed, as a double (every editor of the screens is NumericType.Double); an
+		/// empty box gives DBNull when Nullable, else 0.
 		/// </summary>
 		public object Value
 		{
@@ -72,10 +71,6 @@ namespace Infragistics.Win.UltraWinEditors
 				}
 				else if (!double.TryParse(Text, NumberStyles.Any, CultureInfo.CurrentCulture, out d))
 					d = 0;
-				if (NumericType == NumericType.Integer)
-					return (int)Math.Round(d);
-				if (NumericType == NumericType.Decimal)
-					return (decimal)d;
 				return d;
 			}
 			set { Text = value == null || value is DBNull ? "" : Convert.ToString(value, CultureInfo.CurrentCulture); }

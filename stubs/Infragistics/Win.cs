@@ -10,7 +10,7 @@ namespace Infragistics.Win
 	public enum UIElementBorderStyle { Default, None, Dotted }
 	public enum UIElementButtonStyle { Default, WindowsXPCommandButton, WindowsVista }
 	public enum EmbeddableElementDisplayStyle { Default, Office2000, Office2007 }
-	public enum HAlign { Default, Left, Center, Right }
+	public enum HAlign { Default, Left }
 
 	public class FontData
 	{

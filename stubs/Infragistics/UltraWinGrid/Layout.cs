@@ -31,11 +31,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridLayout Layout { get; private set; }
 	}
 
-	public class AfterSelectChangeEventArgs : EventArgs
-	{
-		public AfterSelectChangeEventArgs(Type type) { Type = type; }
-		public Type Type { get; private set; }
-	}
+	public class AfterSelectChangeEventArgs : EventArgs { }
 
 	public interface ICustomSummaryCalculator
 	{
@@ -353,7 +349,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			SummarySettings s = new SummarySettings
 			{
-				SummaryType = summaryType,
 				CustomSummaryCalculator = customSummaryCalculator,
 				SourceColumn = sourceColumn,
 				SummaryPosition = summaryPosition
@@ -370,7 +365,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public class SummarySettings
 	{
-		public SummaryType SummaryType;
 		public ICustomSummaryCalculator CustomSummaryCalculator;
 		public UltraGridColumn SourceColumn;
 		public SummaryPosition SummaryPosition;
@@ -380,15 +374,13 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public class SummaryValue
 	{
-		internal SummaryValue(SummarySettings settings, object value, string text)
+		internal SummaryValue(SummarySettings settings, string text)
 		{
 			SummarySettings = settings;
-			Value = value;
 			SummaryText = text;
 		}
 
 		public SummarySettings SummarySettings { get; private set; }
-		public object Value { get; private set; }
 		public string SummaryText { get; private set; }
 	}
 
@@ -396,7 +388,6 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		internal readonly List<SummaryValue> items = new List<SummaryValue>();
 		public int Count { get { return items.Count; } }
-		public SummaryValue this[int index] { get { return items[index]; } }
 		public IEnumerator<SummaryValue> GetEnumerator() { return items.GetEnumerator(); }
 		IEnumerator IEnumerable.GetEnumerator() { return items.GetEnumerator(); }
 	}
@@ -420,7 +411,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public class UltraGridRow
 	{
-		internal readonly UltraGridBase grid;
 		internal readonly DataRow row;
 		internal readonly UltraGridBand band;
 		internal object[] snap;
@@ -429,16 +419,14 @@ namespace Infragistics.Win.UltraWinGrid
 		internal bool expanded, filteredOut;
 		internal int index;
 
-		internal UltraGridRow(UltraGridBase grid, UltraGridBand band, DataRow row)
+		internal UltraGridRow(UltraGridBand band, DataRow row)
 		{
-			this.grid = grid;
 			this.band = band;
 			this.row = row;
 			Cells = new CellsCollection(this);
 		}
 
 		public UltraGridBand Band { get { return band; } }
-		public int Index { get { return index; } }
 		public CellsCollection Cells { get; private set; }
 
 		internal bool HasChildren

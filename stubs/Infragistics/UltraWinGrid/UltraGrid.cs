@@ -145,7 +145,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				Activate(row);
 				if (AfterSelectChange != null)
-					AfterSelectChange(this, new AfterSelectChangeEventArgs(typeof(UltraGridRow)));
+					AfterSelectChange(this, new AfterSelectChangeEventArgs());
 			}
 			return true;
 		}
