@@ -27,7 +27,7 @@ sealed class Tds : IOut
 					case 0x12: PreLogin(); break;
 					case 0x10: if (Login(data)) continue; break;
 					case 0x01: case 0x03:
-						if ((status & 0x08) != 0) { ses.Db = ses.LoginDb; ses.FmtOnly = false; }
+						if ((status & 0x08) != 0) ses.Db = ses.LoginDb;
 						lock (eng) { if (type == 0x01) Batch(data); else Rpc(data); }
 						break;
 					case 0x06: Done(0xFD, 0x20, 0, 0); break;
@@ -171,7 +171,7 @@ sealed class Tds : IOut
 	void Call(string name, List<P> ps)
 	{
 		var c = NewCtx(); int status = 0;
-		if (name.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase) || name.EndsWith(".sp_executesql", StringComparison.OrdinalIgnoreCase))
+		if (name == "sp_executesql")
 		{
 			foreach (var x in ps.Skip(2)) c.V[x.Name] = new Var { Type = x.Decl, V = x.V };
 			eng.RunBatch(Conv.Str(ps[0].V), c);
@@ -179,7 +179,7 @@ sealed class Tds : IOut
 		}
 		else
 		{
-			var args = ps.Select(x => (x.Name == "" ? null : x.Name, x.V, x.Out)).ToList();
+			var args = ps.Select(x => (x.Name, x.V, x.Out)).ToList();
 			status = eng.Call(eng.FindProc(name, ses.Db), args, c);
 			for (int i = 0; i < ps.Count; i++) ps[i].V = args[i].Item2;
 		}
@@ -193,43 +193,32 @@ sealed class Tds : IOut
 		Done(0xFE, 0, 0, 0);
 	}
 
+	// One parameter of the types SqlClient sends for the program's SqlDbTypes: INTN (Int, SmallInt), BITN, FLTN (Float),
+	// DATETIMN (DateTime), NUMERICN (Decimal), NVARCHAR and CHAR.
 	static P Param(byte[] d, ref int p)
 	{
 		var r = new P(); int nl = d[p++]; r.Name = Encoding.Unicode.GetString(d, p, nl * 2); p += nl * 2;
 		r.Out = (d[p++] & 1) != 0;
 		byte t = d[p++]; var c = new Col(); r.Type = c;
-		int U16(ref int q) { int v = BitConverter.ToUInt16(d, q); q += 2; return v; }
-		long Le(int at, int n) { long v = 0; for (int i = n - 1; i >= 0; i--) v = (v << 8) | d[at + i]; return v; }
 		int len;
 		switch (t)
 		{
-			case 0x30: case 0x32: case 0x34: case 0x38: case 0x7F: case 0x3B: case 0x3E: case 0x3D: case 0x3A: case 0x3C: case 0x7A:
-			case 0x26: case 0x68: case 0x6D: case 0x6E: case 0x6F: case 0x24:
+			case 0x26: case 0x68: case 0x6D: case 0x6F:
 				{
-					int max;
-					if (t == 0x26 || t == 0x68 || t == 0x6D || t == 0x6E || t == 0x6F || t == 0x24) { max = d[p++]; len = d[p++]; }
-					else
-					{
-						max = len = t switch { 0x30 or 0x32 => 1, 0x34 => 2, 0x38 or 0x3B or 0x3A or 0x7A => 4, _ => 8 };
-						t = t switch { 0x30 or 0x34 or 0x38 or 0x7F => (byte)0x26, 0x32 => (byte)0x68, 0x3B or 0x3E => (byte)0x6D, 0x3D or 0x3A => (byte)0x6F, _ => (byte)0x6E };
-					}
+					int max = d[p++]; len = d[p++];
 					if (len == 0) r.V = null;
-					else if (t == 0x26) { r.V = len switch { 1 => (long)d[p], 2 => (long)BitConverter.ToInt16(d, p), 4 => (long)BitConverter.ToInt32(d, p), _ => BitConverter.ToInt64(d, p) }; }
+					else if (t == 0x26) r.V = len == 2 ? (long)BitConverter.ToInt16(d, p) : (long)BitConverter.ToInt32(d, p);
 					else if (t == 0x68) r.V = d[p] != 0;
-					else if (t == 0x6D) r.V = len == 4 ? BitConverter.ToSingle(d, p) : BitConverter.ToDouble(d, p);
-					else if (t == 0x6E) r.V = len == 4 ? BitConverter.ToInt32(d, p) / 10000m : (((long)BitConverter.ToInt32(d, p) << 32) | BitConverter.ToUInt32(d, p + 4)) / 10000m;
-					else if (t == 0x6F) r.V = len == 4 ? new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(d, p)).AddMinutes(BitConverter.ToUInt16(d, p + 2))
-						: new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(d, p)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(d, p + 4) * 10 / 3.0));
-					else r.V = new Guid(d.AsSpan(p, 16)).ToString().ToUpperInvariant();
+					else if (t == 0x6D) r.V = BitConverter.ToDouble(d, p);
+					else r.V = new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(d, p)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(d, p + 4) * 10 / 3.0));
 					p += len;
 					(c.T, r.Decl) = t switch
 					{
-						0x26 => (max switch { 1 => CT.TinyInt, 2 => CT.SmallInt, 8 => CT.BigInt, _ => CT.Int }, max switch { 1 => "tinyint", 2 => "smallint", 8 => "bigint", _ => "int" }),
-						0x68 => (CT.Bit, "bit"), 0x6D => (max == 4 ? CT.Real : CT.Float, max == 4 ? "real" : "float"), 0x6E => (CT.Money, "money"), 0x6F => (CT.DateTime, "datetime"), _ => (CT.NVarChar, "nvarchar(36)")
+						0x26 => max == 2 ? (CT.SmallInt, "smallint") : (CT.Int, "int"), 0x68 => (CT.Bit, "bit"), 0x6D => (CT.Float, "float"), _ => (CT.DateTime, "datetime")
 					};
 					break;
 				}
-			case 0x6A: case 0x6C:
+			case 0x6C:
 				{
 					p++; c.P = d[p++]; c.S = d[p++]; len = d[p++]; c.T = CT.Decimal; r.Decl = $"decimal({c.P},{c.S})";
 					if (len > 0)
@@ -240,52 +229,11 @@ sealed class Tds : IOut
 					}
 					p += len; break;
 				}
-			case 0x28: case 0x29: case 0x2A: case 0x2B:
+			case 0xE7: case 0xAF:
 				{
-					int scale = t == 0x28 ? 0 : d[p++]; len = d[p++]; c.T = CT.DateTime; r.Decl = "datetime";
-					if (len > 0)
-					{
-						int tb = t == 0x28 ? 0 : len - (t == 0x29 ? 0 : t == 0x2B ? 5 : 3);
-						long ticks = Le(p, tb); for (int i = scale; i < 7; i++) ticks *= 10;
-						if (t == 0x29) { r.V = new TimeSpan(ticks).ToString(); c.T = CT.NVarChar; r.Decl = "nvarchar(20)"; }
-						else
-						{
-							var dt = new DateTime(1, 1, 1).AddDays(Le(p + tb, 3)).AddTicks(ticks);
-							if (t == 0x2B) dt = dt.AddMinutes((short)Le(p + tb + 3, 2));
-							r.V = dt;
-						}
-					}
-					p += len; break;
-				}
-			case 0xE7: case 0xEF: case 0xA7: case 0xAF: case 0xA5: case 0xAD: case 0x63: case 0x23: case 0x22: case 0xF1:
-				{
-					bool text = t != 0xA5 && t != 0xAD && t != 0x22 && t != 0xF1, uni = t == 0xE7 || t == 0xEF || t == 0x63 || t == 0xF1;
-					byte[] raw = null; bool plp = false;
-					if (t == 0x63 || t == 0x23 || t == 0x22)
-					{
-						p += 4; if (text) p += 5;
-						int l = BitConverter.ToInt32(d, p); p += 4;
-						if (l >= 0) { raw = d[p..(p + l)]; p += l; }
-					}
-					else
-					{
-						int max = t == 0xF1 ? 0xFFFF : U16(ref p);
-						if (t == 0xF1) p++; else if (text) p += 5;
-						if (max == 0xFFFF)
-						{
-							plp = true; ulong total = BitConverter.ToUInt64(d, p); p += 8;
-							if (total != ulong.MaxValue)
-							{
-								var m = new MemoryStream();
-								while (true) { int cl = BitConverter.ToInt32(d, p); p += 4; if (cl == 0) break; m.Write(d, p, cl); p += cl; }
-								raw = m.ToArray();
-							}
-						}
-						else { int l = U16(ref p); if (l != 0xFFFF) { raw = d[p..(p + l)]; p += l; } }
-					}
-					c.Max = plp;
-					if (text) { c.T = CT.NVarChar; r.Decl = "nvarchar"; r.V = raw == null ? null : (uni ? Encoding.Unicode : Encoding.Latin1).GetString(raw); }
-					else { c.T = CT.VarBinary; r.Decl = "varbinary"; r.V = raw; }
+					p += 2 + 5; len = BitConverter.ToUInt16(d, p); p += 2;
+					c.T = CT.NVarChar; r.Decl = "nvarchar";
+					if (len != 0xFFFF) { r.V = (t == 0xE7 ? Encoding.Unicode : Encoding.Latin1).GetString(d, p, len); p += len; }
 					break;
 				}
 			default: throw new SqlErr($"Parameter type 0x{t:X2} is not supported by the stand-in.");

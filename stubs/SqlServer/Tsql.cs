@@ -73,8 +73,8 @@ static class Lex
 	}
 }
 
-// One statement: Kind SQL (T = the statement), BLOCK, IF/WHILE (T = condition, Body = then/else or loop),
-// DECLARE/SET/RETURN/RAISE/EXEC/USE/CREATEDB/PROC/PRINT/SETOPT (T = its tokens), TRY (Body = try, catch), NOP.
+// One statement: Kind SQL (T = the statement), BLOCK, IF (T = condition, Body = then/else),
+// DECLARE/SET/RETURN/RAISE/USE/CREATEDB/PROC (T = its tokens).
 sealed class Stmt
 {
 	public string Kind; public List<Tok> T = new(); public List<Stmt> Body = new();
@@ -83,7 +83,7 @@ sealed class Stmt
 
 sealed class Parser
 {
-	static readonly HashSet<string> Starts = new(StringComparer.OrdinalIgnoreCase) { "SELECT", "INSERT", "UPDATE", "DELETE", "SET", "DECLARE", "IF", "WHILE", "BEGIN", "END", "ELSE", "RETURN", "RAISERROR", "THROW", "EXEC", "EXECUTE", "PRINT", "USE", "CREATE", "ALTER", "DROP", "TRUNCATE", "COMMIT", "ROLLBACK", "BREAK", "CONTINUE", "GRANT", "DENY", "REVOKE", "SAVE", "WAITFOR" };
+	static readonly HashSet<string> Starts = new(StringComparer.OrdinalIgnoreCase) { "SELECT", "INSERT", "UPDATE", "DELETE", "SET", "DECLARE", "IF", "BEGIN", "END", "ELSE", "RETURN", "RAISERROR", "USE", "CREATE" };
 	readonly List<Tok> t; int p;
 	Parser(List<Tok> toks) { t = toks; }
 
@@ -98,42 +98,28 @@ sealed class Parser
 		var w = t[p]; string u = w.U;
 		if (u == "BEGIN")
 		{
-			if (At(1, "TRAN") || At(1, "TRANSACTION") || At(1, "DISTRIBUTED")) { Until(); return new Stmt("NOP"); }
-			if (At(1, "TRY"))
-			{
-				p += 2; var s = new Stmt("TRY"); var a = new Stmt("BLOCK"); var b = new Stmt("BLOCK");
-				while (More() && !(t[p].Is("END") && At(1, "TRY"))) a.Body.Add(One());
-				p += 2; More();
-				if (At(0, "BEGIN") && At(1, "CATCH")) { p += 2; while (More() && !(t[p].Is("END") && At(1, "CATCH"))) b.Body.Add(One()); p += 2; }
-				s.Body.Add(a); s.Body.Add(b); return s;
-			}
 			p++; var blk = new Stmt("BLOCK");
 			while (More() && !t[p].Is("END")) blk.Body.Add(One());
 			p++; return blk;
 		}
-		if (u == "IF" || u == "WHILE")
+		if (u == "IF")
 		{
 			p++; var s = new Stmt(u) { T = Until() }; s.Body.Add(One());
-			if (u == "IF" && More() && t[p].Is("ELSE")) { p++; s.Body.Add(One()); }
+			if (More() && t[p].Is("ELSE")) { p++; s.Body.Add(One()); }
 			return s;
 		}
-		if (u == "BREAK" || u == "CONTINUE") { p++; return new Stmt(u); }
-		if ((u == "CREATE" || u == "ALTER") && (ProcAhead() || At(1, "FUNCTION") || At(1, "VIEW") || At(1, "TRIGGER")))
+		if (u == "CREATE" && (At(1, "PROC") || At(1, "PROCEDURE")))
 		{
-			var s = new Stmt(ProcAhead() ? "PROC" : "UNSUPPORTED") { T = t.GetRange(p, t.Count - p) }; p = t.Count; return s;
+			var s = new Stmt("PROC") { T = t.GetRange(p, t.Count - p) }; p = t.Count; return s;
 		}
 		string kind = u switch
 		{
-			"DECLARE" => "DECLARE", "RETURN" => "RETURN", "RAISERROR" => "RAISE", "THROW" => "RAISE", "EXEC" => "EXEC", "EXECUTE" => "EXEC",
-			"USE" => "USE", "PRINT" => "PRINT", "COMMIT" => "NOP", "ROLLBACK" => "NOP", "SAVE" => "NOP", "GRANT" => "NOP", "DENY" => "NOP", "REVOKE" => "NOP",
-			"SET" => p + 1 < t.Count && t[p + 1].K == K.Var ? "SET" : "SETOPT",
+			"DECLARE" => "DECLARE", "SET" => "SET", "RETURN" => "RETURN", "RAISERROR" => "RAISE", "USE" => "USE",
 			"CREATE" => At(1, "DATABASE") ? "CREATEDB" : "SQL",
 			_ => "SQL"
 		};
 		return new Stmt(kind) { T = Until() };
 	}
-
-	bool ProcAhead() { int k = At(1, "OR") ? 3 : 1; return At(k, "PROC") || At(k, "PROCEDURE"); }
 
 	// The tokens from here to the end of the statement: a ';', or a keyword that starts the next statement at depth 0.
 	List<Tok> Until()
@@ -167,12 +153,11 @@ sealed class Parser
 static class Tr
 {
 	public const string Now = "strftime('%Y-%m-%d %H:%M:%f','now','localtime')";
-	static readonly HashSet<string> ClauseEnd = new(StringComparer.OrdinalIgnoreCase) { "WHERE", "GROUP", "ORDER", "HAVING", "UNION", "EXCEPT", "INTERSECT", "LIMIT", "SET", "OPTION", "FOR" };
-	static readonly HashSet<string> SelEnd = new(StringComparer.OrdinalIgnoreCase) { "FROM", "INTO", "WHERE", "GROUP", "ORDER", "HAVING", "UNION", "EXCEPT", "INTERSECT", "LIMIT", "OPTION", "FOR" };
-	static readonly HashSet<string> Hints = new(StringComparer.OrdinalIgnoreCase) { "NOLOCK", "READUNCOMMITTED", "ROWLOCK", "UPDLOCK", "HOLDLOCK", "READPAST", "TABLOCK", "TABLOCKX", "XLOCK", "PAGLOCK", "INDEX", "READCOMMITTED", "SERIALIZABLE", "REPEATABLEREAD", "NOWAIT" };
-	static readonly HashSet<string> StrFuncs = new(StringComparer.OrdinalIgnoreCase) { "LEFT", "RIGHT", "SQL_LEFT", "SQL_RIGHT", "SUBSTRING", "SUBSTR", "LTRIM", "RTRIM", "UPPER", "LOWER", "REPLACE", "SPACE", "REPLICATE", "CHAR", "NCHAR", "STR", "NEWID", "DATENAME" };
+	static readonly HashSet<string> ClauseEnd = new(StringComparer.OrdinalIgnoreCase) { "WHERE", "GROUP", "ORDER", "HAVING", "UNION", "EXCEPT", "INTERSECT" };
+	static readonly HashSet<string> SelEnd = new(StringComparer.OrdinalIgnoreCase) { "FROM", "INTO", "WHERE", "GROUP", "ORDER", "HAVING", "UNION", "EXCEPT", "INTERSECT" };
+	static readonly HashSet<string> StrFuncs = new(StringComparer.OrdinalIgnoreCase) { "LEFT", "RIGHT", "SUBSTRING" };
 
-	public static bool IsTextType(string t) { t = (t ?? "").ToLowerInvariant(); return t.Contains("char") || t.Contains("text") || t == "sysname" || t.StartsWith("uniqueidentifier") || t == "xml"; }
+	public static bool IsTextType(string t) => (t ?? "").ToLowerInvariant().Contains("char");
 
 	static readonly Regex YMD = new(@"^(\d{4})[-/.](\d{1,2})[-/.](\d{1,2})(?:[ T]+(\d{1,2}):(\d{2})(?::(\d{2})(?:\.(\d{1,7}))?)?\s*([AaPp][Mm])?)?$");
 	static readonly Regex MDY = new(@"^(\d{1,2})[-/.](\d{1,2})[-/.](\d{4})(?:\s+(\d{1,2}):(\d{2})(?::(\d{2})(?:\.(\d{1,7}))?)?\s*([AaPp][Mm])?)?$");
@@ -213,14 +198,13 @@ static class Tr
 
 	static string Text(List<Tok> t, int a, int b) { var sb = new StringBuilder(); for (int i = a; i < b; i++) sb.Append(t[i].K == K.QId ? t[i].T : t[i].T); return sb.ToString(); }
 
-	// CAST(x AS t) and CONVERT(t, x[, style]) become sql_convert('t', x[, style]); DATEADD(day, ...) gets its part as text.
+	// CAST(x AS t) becomes sql_convert('t', x); DATEADD(day, ...), the only part the SQL uses, gets it as text.
 	static void Functions(List<Tok> t)
 	{
 		for (int i = 0; i + 1 < t.Count; i++)
 		{
 			if (t[i].K != K.Word || !t[i + 1].IsOp("(")) continue;
-			string u = t[i].U;
-			if (u == "CAST")
+			if (t[i].Is("CAST"))
 			{
 				int c = Close(t, i + 1), d = 0, asAt = -1;
 				for (int j = i + 2; j < c; j++) { if (t[j].IsOp("(")) d++; else if (t[j].IsOp(")")) d--; else if (d == 0 && t[j].Is("AS")) asAt = j; }
@@ -229,38 +213,8 @@ static class Tr
 				t.RemoveRange(asAt, c - asAt);
 				t[i] = new Tok(K.Word, "sql_convert"); t.Insert(i + 2, new Tok(K.Str, type)); t.Insert(i + 3, new Tok(K.Op, ","));
 			}
-			else if (u == "CONVERT")
-			{
-				int c = Close(t, i + 1), d = 0, comma = -1;
-				for (int j = i + 2; j < c && comma < 0; j++) { if (t[j].IsOp("(")) d++; else if (t[j].IsOp(")")) d--; else if (d == 0 && t[j].IsOp(",")) comma = j; }
-				if (comma < 0) continue;
-				string type = Text(t, i + 2, comma);
-				t.RemoveRange(i + 2, comma - i - 2); t.Insert(i + 2, new Tok(K.Str, type));
-				t[i] = new Tok(K.Word, "sql_convert");
-			}
-			else if ((u == "DATEADD" || u == "DATEDIFF" || u == "DATEPART" || u == "DATENAME") && i + 2 < t.Count && t[i + 2].K == K.Word)
-				t[i + 2] = new Tok(K.Str, t[i + 2].T.ToLowerInvariant());
-		}
-	}
-
-	// SELECT [DISTINCT] TOP n ... becomes SELECT ... LIMIT n at the end of that SELECT.
-	static void Top(List<Tok> t)
-	{
-		for (int i = t.Count - 1; i >= 0; i--)
-		{
-			if (!t[i].Is("SELECT")) continue;
-			int j = i + 1;
-			if (j < t.Count && (t[j].Is("DISTINCT") || t[j].Is("ALL"))) j++;
-			if (j >= t.Count || !t[j].Is("TOP")) continue;
-			List<Tok> n; int end;
-			if (t[j + 1].IsOp("(")) { end = Close(t, j + 1); n = t.GetRange(j + 1, end - j); }
-			else { end = j + 1; n = new List<Tok> { t[j + 1] }; }
-			if (end + 1 < t.Count && t[end + 1].Is("PERCENT")) end++;
-			if (end + 2 < t.Count && t[end + 1].Is("WITH") && t[end + 2].Is("TIES")) end += 2;
-			t.RemoveRange(j, end - j + 1);
-			int d = 0, k = j;
-			for (; k < t.Count; k++) { if (t[k].IsOp("(")) d++; else if (t[k].IsOp(")") && --d < 0) break; }
-			t.Insert(k, new Tok(K.Word, "LIMIT")); t.InsertRange(k + 1, n);
+			else if (t[i].Is("DATEADD") && i + 2 < t.Count && t[i + 2].Is("day"))
+				t[i + 2] = new Tok(K.Str, "day");
 		}
 	}
 
@@ -282,7 +236,6 @@ static class Tr
 				else if (d == 0 && x.K == K.Word && SelEnd.Contains(x.T)) break;
 			}
 			if (k > start || items.Count == 0) items.Add((start, k));
-			if (i == 0) env.ItemVars = items.Select(x => x.b > x.a && t[x.a].K == K.Var && (x.b - x.a == 1 || x.b - x.a == 3 && t[x.a + 1].Is("AS") || x.b - x.a == 2 && t[x.a + 1].IsName) ? t[x.a].T : null).ToArray();
 			for (int n = items.Count - 1; n >= 0; n--)
 			{
 				var (a, b) = items[n]; int len = b - a;
@@ -303,16 +256,15 @@ static class Tr
 		}
 	}
 
-	public sealed class Env { public string Db; public Func<string, string> VarType; public Func<string, bool> TextCol; public HashSet<string> Vars = new(StringComparer.OrdinalIgnoreCase); public bool NoCollate; public string[] ItemVars; }
+	public sealed class Env { public string Db; public Func<string, string> VarType; public Func<string, bool> TextCol; public bool NoCollate; }
 
 	public static string Sql(List<Tok> src, Env env)
 	{
-		var t = src.Count > 2 ? JoinDml(new List<Tok>(src)) : new List<Tok>(src);
-		Functions(t); Top(t); Aliases(t, env);
+		var t = new List<Tok>(src);
+		Functions(t); Aliases(t, env);
 		var sb = new StringBuilder();
-		var inFrom = new bool[256]; int depth = 0; bool tableNext = false, updSet = false, itemStart = false;
+		var inFrom = new bool[256]; int depth = 0; bool tableNext = false;
 		var opener = new Stack<string>(); string closedFunc = "";
-		string first = t.Count > 0 ? t[0].U : "";
 		void Emit(string s) { if (sb.Length > 0 && s != "." && s != "," && s != ")" && sb[^1] != '.' && sb[^1] != '(') sb.Append(' '); sb.Append(s); }
 		bool Next(int i, Func<Tok, bool> f) => i + 1 < t.Count && f(t[i + 1]);
 		for (int i = 0; i < t.Count; i++)
@@ -320,8 +272,6 @@ static class Tr
 			var k = t[i];
 			if (tableNext && k.IsName) { i = Table(t, i, env, Emit); tableNext = false; continue; }
 			tableNext = false;
-			if (updSet && itemStart && depth == 0 && k.IsName && Next(i, x => x.IsOp(".")) && i + 3 < t.Count && t[i + 3].IsOp("=")) { i += 1; continue; }
-			itemStart = false;
 			switch (k.K)
 			{
 				case K.Word:
@@ -332,43 +282,19 @@ static class Tr
 					else if (i == 0 && u == "UPDATE") { tableNext = true; Emit(u); }
 					else if (i == 0 && u == "DELETE") { Emit("DELETE"); if (!Next(i, x => x.Is("FROM"))) { Emit("FROM"); tableNext = true; } }
 					else if (i == 0 && u == "INSERT") { Emit("INSERT"); if (!Next(i, x => x.Is("INTO"))) { Emit("INTO"); tableNext = true; } }
-					else if (i == 0 && u == "TRUNCATE" && Next(i, x => x.Is("TABLE"))) { Emit("DELETE FROM"); i++; tableNext = true; }
-					else if (u == "TABLE" && i > 0 && (t[i - 1].Is("DROP") || t[i - 1].Is("ALTER") || t[i - 1].Is("TEMP")))
-					{
-						Emit("TABLE");
-						if (Next(i, x => x.Is("IF")) && i + 2 < t.Count && t[i + 2].Is("EXISTS")) { Emit("IF EXISTS"); i += 2; }
-						tableNext = true;
-					}
-					else if (u == "ADD" && first == "ALTER" && !Next(i, x => x.Is("COLUMN") || x.Is("CONSTRAINT"))) Emit("ADD COLUMN");
-					else if (u == "SET" && first == "UPDATE" && depth == 0) { inFrom[0] = false; updSet = true; itemStart = true; Emit("SET"); }
 					else if (u == "ISNULL" && call) Emit("ifnull");
 					else if ((u == "LEFT" || u == "RIGHT") && call) Emit("sql_" + u.ToLowerInvariant());
 					else if (u == "SUBSTRING" && call) Emit("substr");
-					else if (u == "DATALENGTH" && call) Emit("length");
-					else if (u == "SCOPE_IDENTITY" && call) Emit("last_insert_rowid");
-					else if ((u == "GETDATE" || u == "SYSDATETIME") && call && i + 2 < t.Count && t[i + 2].IsOp(")")) { Emit(Now); i += 2; }
-					else if (u == "CURRENT_TIMESTAMP") Emit(Now);
-					else if (u == "ERROR_MESSAGE" && call) { Emit("@__errmsg"); env.Vars.Add("@__errmsg"); i += 2; }
+					else if (u == "GETDATE" && call && i + 2 < t.Count && t[i + 2].IsOp(")")) { Emit(Now); i += 2; }
 					else
 					{
 						if (depth >= 0 && depth < inFrom.Length && inFrom[depth] && ClauseEnd.Contains(u)) inFrom[depth] = false;
-						if (updSet && depth == 0 && (u == "WHERE" || u == "FROM")) updSet = false;
 						Emit(k.T);
 					}
 					break;
-				case K.Str:
-					if (k.T.Equals("true", StringComparison.OrdinalIgnoreCase)) Emit("1");
-					else if (k.T.Equals("false", StringComparison.OrdinalIgnoreCase)) Emit("0");
-					else Emit(Lit(IsoDate(k.T) ?? k.T) + (env.NoCollate ? "" : " COLLATE CI"));
-					break;
+				case K.Str: Emit(Lit(IsoDate(k.T) ?? k.T) + (env.NoCollate ? "" : " COLLATE CI")); break;
 				case K.QId: Emit(Q(k.T)); break;
-				case K.Var:
-					string v = k.T.ToLowerInvariant();
-					if (v == "@@rowcount") { Emit("@__rowcount"); env.Vars.Add("@__rowcount"); }
-					else if (v == "@@identity") Emit("last_insert_rowid()");
-					else if (v.StartsWith("@@")) Emit("0");
-					else { Emit(v); env.Vars.Add(v); }
-					break;
+				case K.Var: Emit(k.T.ToLowerInvariant()); break;
 				case K.Num: Emit(k.T); break;
 				default:
 					string o = k.T;
@@ -378,7 +304,6 @@ static class Tr
 					{
 						Emit(",");
 						if (depth >= 0 && depth < inFrom.Length && inFrom[depth] && Next(i, x => x.IsName) && !(i + 2 < t.Count && t[i + 2].IsOp("("))) tableNext = true;
-						if (updSet && depth == 0) itemStart = true;
 					}
 					else if (o == "+" && (StrSide(t, i - 1, -1, env, closedFunc) || StrSide(t, i + 1, 1, env, ""))) Emit("||");
 					else Emit(o);
@@ -392,21 +317,18 @@ static class Tr
 	{
 		if (i < 0 || i >= t.Count) return false;
 		var k = t[i];
-		if (k.K == K.Str) return !k.T.Equals("true", StringComparison.OrdinalIgnoreCase) && !k.T.Equals("false", StringComparison.OrdinalIgnoreCase);
+		if (k.K == K.Str) return true;
 		if (k.K == K.Var) return IsTextType(env.VarType(k.T));
 		if (dir < 0 && k.IsOp(")"))
 		{
 			if (StrFuncs.Contains(closedFunc)) return true;
-			if (closedFunc.Equals("sql_convert", StringComparison.OrdinalIgnoreCase) || closedFunc.Equals("ISNULL", StringComparison.OrdinalIgnoreCase))
-			{
-				int d = 0, j = i;
-				for (; j >= 0; j--) { if (t[j].IsOp(")")) d++; else if (t[j].IsOp("(") && --d == 0) break; }
-				return j >= 0 && (closedFunc.Equals("ISNULL", StringComparison.OrdinalIgnoreCase) ? StrSide(t, j + 1, 1, env, "") : t[j + 1].K == K.Str && IsTextType(t[j + 1].T));
-			}
-			return false;
+			if (!closedFunc.Equals("sql_convert", StringComparison.OrdinalIgnoreCase)) return false;
+			int d = 0, j = i;
+			for (; j >= 0; j--) { if (t[j].IsOp(")")) d++; else if (t[j].IsOp("(") && --d == 0) break; }
+			return j >= 0 && t[j + 1].K == K.Str && IsTextType(t[j + 1].T);
 		}
 		if (dir > 0 && k.K == K.Word && i + 1 < t.Count && t[i + 1].IsOp("("))
-			return StrFuncs.Contains(k.T) || (k.Is("sql_convert") && i + 2 < t.Count && t[i + 2].K == K.Str && IsTextType(t[i + 2].T)) || (k.Is("ISNULL") && StrSide(t, i + 2, 1, env, ""));
+			return StrFuncs.Contains(k.T) || (k.Is("sql_convert") && i + 2 < t.Count && t[i + 2].K == K.Str && IsTextType(t[i + 2].T));
 		if (k.IsName)
 		{
 			if (dir > 0) while (i + 2 < t.Count && t[i + 1].IsOp(".") && t[i + 2].IsName) i += 2;
@@ -429,10 +351,8 @@ static class Tr
 
 	public static string TableName(List<string> parts, string db)
 	{
-		string last = parts[^1];
-		if (last.StartsWith("#")) return "temp." + Q(last);
 		string d = parts.Count >= 3 && parts[^3] != "" ? parts[^3] : db;
-		return Q(d.ToLowerInvariant()) + "." + Q(last);
+		return Q(d.ToLowerInvariant()) + "." + Q(parts[^1]);
 	}
 
 	static int Table(List<Tok> t, int i, Env env, Action<string> emit)
@@ -440,81 +360,15 @@ static class Tr
 		var parts = new List<string>();
 		i = Name(t, i, parts);
 		emit(TableName(parts, env.Db));
-		if (i + 2 < t.Count && t[i + 1].Is("WITH") && t[i + 2].IsOp("(")) i = Close(t, i + 2);
-		else if (i + 2 < t.Count && t[i + 1].IsOp("(") && Hints.Contains(t[i + 2].T)) i = Close(t, i + 1);
 		return i;
 	}
 
-	static int Top0(List<Tok> t, int from, params string[] words)
-	{
-		int d = 0;
-		for (int i = from; i < t.Count; i++)
-		{
-			if (t[i].IsOp("(")) d++; else if (t[i].IsOp(")")) d--;
-			else if (d == 0 && t[i].K == K.Word && words.Any(w => t[i].Is(w))) return i;
-		}
-		return -1;
-	}
-
-	static readonly string[] JoinWords = { "INNER", "LEFT", "RIGHT", "FULL", "CROSS", "JOIN", "OUTER", "ON", "WHERE" };
-
-	// UPDATE x SET ... FROM T x [INNER] JOIN Y y ON c WHERE w  =>  UPDATE T AS x SET ... FROM Y y WHERE (c) AND (w);
-	// DELETE x FROM T x JOIN Y y ON c WHERE w  =>  DELETE FROM T AS x WHERE EXISTS (SELECT 1 FROM Y y WHERE (c) AND (w)).
-	public static List<Tok> JoinDml(List<Tok> t)
-	{
-		bool upd = t[0].Is("UPDATE");
-		if (!upd && !t[0].Is("DELETE")) return t;
-		int ts = upd || !t[1].Is("FROM") ? 1 : 2;
-		var tp = new List<string>(); int te = Name(t, ts, tp);
-		int from = Top0(t, te + 1, "FROM");
-		if (from < 0) return t;
-		int where = Top0(t, from, "WHERE"); if (where < 0) where = t.Count;
-		var fl = t.GetRange(from + 1, where - from - 1);
-		var p0 = new List<string>(); int ne = Name(fl, 0, p0), i = ne + 1; string alias = null;
-		if (i < fl.Count && fl[i].Is("AS")) i++;
-		if (i < fl.Count && fl[i].IsName && !JoinWords.Any(w => fl[i].Is(w))) alias = fl[i++].T;
-		string tgt = tp[^1];
-		if (!(string.Equals(alias, tgt, StringComparison.OrdinalIgnoreCase) || (alias == null || tp.Count > 1) && string.Equals(p0[^1], tgt, StringComparison.OrdinalIgnoreCase))) return t;
-		var rest = new List<Tok>(); List<Tok> cond = null;
-		if (i < fl.Count && (fl[i].Is("INNER") || fl[i].Is("JOIN")))
-		{
-			i += fl[i].Is("INNER") ? 2 : 1;
-			int on = Top0(fl, i, "ON"); if (on < 0) return t;
-			int next = Top0(fl, on + 1, "INNER", "LEFT", "RIGHT", "FULL", "CROSS", "JOIN"); if (next < 0) next = fl.Count;
-			rest.AddRange(fl.GetRange(i, on - i)); cond = fl.GetRange(on + 1, next - on - 1); rest.AddRange(fl.GetRange(next, fl.Count - next));
-		}
-		else if (i < fl.Count && fl[i].IsOp(",")) rest.AddRange(fl.GetRange(i + 1, fl.Count - i - 1));
-		else if (i < fl.Count) return t;
-		var w = where < t.Count ? t.GetRange(where + 1, t.Count - where - 1) : new List<Tok>();
-		var filter = new List<Tok>();
-		void And(List<Tok> x) { if (x == null || x.Count == 0) return; if (filter.Count > 0) filter.Add(new Tok(K.Word, "AND")); filter.Add(new Tok(K.Op, "(")); filter.AddRange(x); filter.Add(new Tok(K.Op, ")")); }
-		And(cond); And(w);
-		var r = new List<Tok> { new(K.Word, upd ? "UPDATE" : "DELETE") };
-		if (!upd) r.Add(new Tok(K.Word, "FROM"));
-		r.AddRange(fl.GetRange(0, ne + 1)); r.Add(new Tok(K.Word, "AS")); r.Add(new Tok(K.QId, alias ?? tgt));
-		if (upd)
-		{
-			r.AddRange(t.GetRange(te + 1, from - te - 1));
-			if (rest.Count > 0) { r.Add(new Tok(K.Word, "FROM")); r.AddRange(rest); }
-			if (filter.Count > 0) { r.Add(new Tok(K.Word, "WHERE")); r.AddRange(filter); }
-		}
-		else if (rest.Count > 0)
-		{
-			r.AddRange(new[] { new Tok(K.Word, "WHERE"), new Tok(K.Word, "EXISTS"), new Tok(K.Op, "("), new Tok(K.Word, "SELECT"), new Tok(K.Num, "1"), new Tok(K.Word, "FROM") });
-			r.AddRange(rest); if (filter.Count > 0) { r.Add(new Tok(K.Word, "WHERE")); r.AddRange(filter); } r.Add(new Tok(K.Op, ")"));
-		}
-		else if (filter.Count > 0) { r.Add(new Tok(K.Word, "WHERE")); r.AddRange(filter); }
-		return r;
-	}
-
 	// CREATE TABLE with SQL Server types: the declared types stay (they type the result columns), text columns
-	// compare without regard to case or trailing blanks, IDENTITY becomes an autoincrement key.
+	// compare without regard to case or trailing blanks.
 	public static string CreateTable(List<Tok> t, Env env, Action<string, string> column)
 	{
 		var parts = new List<string>();
 		int i = Name(t, 2, parts) + 1;
-		string name = TableName(parts, env.Db);
-		bool temp = parts[^1].StartsWith("#");
 		if (i >= t.Count || !t[i].IsOp("(")) throw new SqlErr("CREATE TABLE without a column list is not supported.");
 		int close = Close(t, i);
 		var defs = new List<List<Tok>>(); var cur = new List<Tok>(); int d = 0;
@@ -524,71 +378,17 @@ static class Tr
 			if (d == 0 && t[j].IsOp(",")) { defs.Add(cur); cur = new List<Tok>(); } else cur.Add(t[j]);
 		}
 		if (cur.Count > 0) defs.Add(cur);
-		string identity = null;
-		foreach (var def in defs)
-			for (int j = 0; j < def.Count; j++) if (def[j].Is("IDENTITY")) identity = def[0].T;
 		var outDefs = new List<string>();
 		foreach (var def in defs)
 		{
-			var sb = new StringBuilder();
-			string u0 = def[0].U;
-			bool constraint = def[0].K == K.Word && (u0 == "CONSTRAINT" || u0 == "PRIMARY" || u0 == "UNIQUE" || u0 == "FOREIGN" || u0 == "CHECK" || u0 == "INDEX");
-			int j = 0; string colName = null, type = null;
-			if (!constraint)
-			{
-				colName = def[0].T; j = 1;
-				int tEnd = j + 1;
-				if (tEnd < def.Count && def[tEnd].IsOp("(")) tEnd = Close(def, tEnd) + 1;
-				type = Text(def, j, tEnd);
-				if (Regex.IsMatch(type, @"\(\s*max\s*\)", RegexOptions.IgnoreCase)) type = type[..type.IndexOf('(')];
-				j = tEnd;
-				column(colName, type);
-				if (colName == identity) sb.Append(Q(colName) + " INTEGER PRIMARY KEY AUTOINCREMENT");
-				else sb.Append(Q(colName) + " " + type + (IsTextType(type) ? " COLLATE CI" : ""));
-			}
-			else if (u0 == "INDEX") continue;
-			var rest = new List<Tok>();
-			bool pk = false;
-			for (; j < def.Count; j++)
-			{
-				var x = def[j]; string u = x.U;
-				if (u == "IDENTITY") { if (j + 1 < def.Count && def[j + 1].IsOp("(")) j = Close(def, j + 1); continue; }
-				if (u == "COLLATE" || (u == "CONSTRAINT" && !constraint)) { j++; continue; }
-				if (u == "CLUSTERED" || u == "NONCLUSTERED" || u == "ROWGUIDCOL" || u == "SPARSE") continue;
-				if (u == "PRIMARY" && j + 1 < def.Count && def[j + 1].Is("KEY")) { pk = true; j++; if (colName == identity && colName != null) continue; rest.Add(x); rest.Add(def[j]); continue; }
-				if (u == "WITH" && j + 1 < def.Count && def[j + 1].IsOp("(")) { j = Close(def, j + 1); continue; }
-				if (u == "ON" && j + 1 < def.Count && (def[j + 1].IsName) && j + 2 >= def.Count) { j++; continue; }
-				if (u == "DEFAULT" && j + 2 < def.Count && def[j + 1].K == K.Word && def[j + 2].IsOp("("))
-				{
-					int e = Close(def, j + 2); rest.Add(x); rest.Add(new Tok(K.Op, "(")); rest.AddRange(def.GetRange(j + 1, e - j)); rest.Add(new Tok(K.Op, ")")); j = e; continue;
-				}
-				if (u == "REFERENCES") { var p2 = new List<string>(); j = Name(def, j + 1, p2); rest.Add(x); rest.Add(new Tok(K.QId, p2[^1])); continue; }
-				rest.Add(x);
-			}
-			if (constraint && pk && identity != null)
-			{
-				var cols = rest.Where(x => x.IsName && !x.Is("PRIMARY") && !x.Is("KEY") && !x.Is("CONSTRAINT") && !x.Is("ASC") && !x.Is("DESC")).ToList();
-				if (rest[0].Is("CONSTRAINT")) cols = cols.Skip(1).ToList();
-				if (cols.Count == 1 && cols[0].T.Equals(identity, StringComparison.OrdinalIgnoreCase)) continue;
-				int at = rest.FindIndex(x => x.Is("PRIMARY")); rest[at] = new Tok(K.Word, "UNIQUE"); rest.RemoveAt(at + 1);
-			}
-			if (rest.Count > 0) { if (sb.Length > 0) sb.Append(' '); sb.Append(Sql(rest, new Env { Db = env.Db, VarType = env.VarType, TextCol = env.TextCol, NoCollate = true })); }
-			outDefs.Add(sb.ToString());
+			int tEnd = 2;
+			if (tEnd < def.Count && def[tEnd].IsOp("(")) tEnd = Close(def, tEnd) + 1;
+			string type = Text(def, 1, tEnd);
+			column(def[0].T, type);
+			string col = Q(def[0].T) + " " + type + (IsTextType(type) ? " COLLATE CI" : "");
+			if (tEnd < def.Count) col += " " + Sql(def.GetRange(tEnd, def.Count - tEnd), new Env { Db = env.Db, VarType = env.VarType, TextCol = env.TextCol, NoCollate = true });
+			outDefs.Add(col);
 		}
-		return "CREATE " + (temp ? "TEMP " : "") + "TABLE " + name + " (" + string.Join(", ", outDefs) + ")";
-	}
-
-	// CREATE [UNIQUE] [NON]CLUSTERED INDEX ix ON t (cols) [...]: the index lives in the table's database.
-	public static string CreateIndex(List<Tok> t, Env env)
-	{
-		int i = 1; bool unique = false;
-		for (; i < t.Count && !t[i].Is("INDEX"); i++) if (t[i].Is("UNIQUE")) unique = true;
-		string ix = t[i + 1].T; i += 2;
-		if (!t[i].Is("ON")) throw new SqlErr("CREATE INDEX: ON expected");
-		var parts = new List<string>();
-		i = Name(t, i + 1, parts) + 1;
-		string full = TableName(parts, env.Db), schema = full[..full.IndexOf('.')];
-		int close = Close(t, i);
-		return "CREATE " + (unique ? "UNIQUE " : "") + "INDEX IF NOT EXISTS " + schema + "." + Q(parts[^1] + "_" + ix) + " ON " + Q(parts[^1]) + " " + Sql(t.GetRange(i, close - i + 1), env);
+		return "CREATE TABLE " + TableName(parts, env.Db) + " (" + string.Join(", ", outDefs) + ")";
 	}
 }
