@@ -7,8 +7,8 @@ namespace SolvoRio.SyriTia.Utilities
 {
 	/// <summary>
 	/// Special locations (CFS and the like) where a container goes without a yard slot, from
-	/// Ref_Special_Location of the reference database (the RefDatabase setting). refsql gets the caller's connection before
-	/// OpenSpecLocation.
+	/// Ref_Special_Location of the reference database (the RefDatabase setting). refsql gets
+	/// the caller's connection before OpenSpecLocation.
 	/// </summary>
 	public class ValidatedSpecLoc
 	{
