@@ -38,7 +38,7 @@ namespace SolvoRio.SyriTia.Operations
 
         "SELECT scn, VoucherNo, Service, ShipAgent, AcctHolder, Consignor, WharfNo, CreatedOn, Remark, RefNo, Cancel, VouPrinted, VouprintedOn, Confirmed, ConfirmedOn " +
 
-        "FROM BrinenoVoucher.dbo.MiscHdr " +
+        "FROM " + svoudb + ".dbo.MiscHdr " +
 
         "WHERE (VoucherNo = @VoucherNo) AND (scn = @scn)";
 
@@ -258,18 +258,19 @@ namespace SolvoRio.SyriTia.Operations
             cmdInsert.CommandText = "INSERT INTO " + svoudb + ".dbo.MiscItem(VoucherNo, scn, containerno, contstatus, DocRefNo, BoxOperator,ChargesCode,TariffCode,TariffDesc,Rate)" +
             " VALUES (@VoucherNo, @scn, @containerno, @contstatus, @DocRefNo, @BoxOperator,@ChargesCode,@TariffCode,@TariffDesc,@Rate); " +
             "SELECT VoucherNo, scn, containerno, contstatus, DocRefNo, BoxOperator,ChargesCode,TariffCode,TariffDesc,Rate " +
-            "FROM BrinenoVoucher.dbo.MiscItem WHERE (VoucherNo = @VoucherNo) AND (scn = @scn)";
+            "FROM " + svoudb + ".dbo.MiscItem WHERE (VoucherNo = @VoucherNo) AND (scn = @scn)";
 
             SetMISCITEMSqlCmdParameter(ref cmdInsert);
             ad.InsertCommand = cmdInsert;
 
             // Update the record into database
             cmdUpdate.CommandText = "UPDATE " + svoudb + ".dbo.MiscItem SET VoucherNo = @VoucherNo, scn = @scn, containerno = @containerno, " +
-            "contstatus = @contstatus, DocRefNo = @DocRefNo, BoxOperator = @BoxOperator,ChargesCode=@ChargesCode,TariffCode=@TariffCode,TariffDesc=@TariffDesc,Rate=@Rate WHERE (VoucherNo = @VoucherNo) AND (containerno = @containerno) ";
+            "contstatus = @contstatus, DocRefNo = @DocRefNo, BoxOperator = @BoxOperator,ChargesCode=@ChargesCode,TariffCode=@TariffCode,TariffDesc=@TariffDesc,Rate=@Rate WHERE (VoucherNo = @VoucherNo) AND (containerno = @Original_containerno) ";
 
 
 
             SetMISCITEMSqlCmdParameter(ref cmdUpdate);
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, ParameterDirection.Input, false, 0, 0, "containerno", DataRowVersion.Original, null));
             ad.UpdateCommand = cmdUpdate;
 
 

@@ -578,6 +578,7 @@ namespace SolvoRio.SyriTia.Operations
 						break;
 				}
 			}
+			uFrm.Dispose();
 		}
 
 		private void btnExit_Click(object sender, System.EventArgs e)
@@ -874,9 +875,9 @@ namespace SolvoRio.SyriTia.Operations
 					{
 						string strSql="";
 						string sVouNo = aRow.Cells["VoucherNo"].Value.ToString();
-						// The current time is written into the statement as text. Its format
-						// therefore follows the local culture settings.
-						strSql=" Update BrinenoVoucher.dbo.MiscHdr set Confirmed ='1', ConfirmedOn='"+DateTime.Now
+						// The current time is written into the statement as yyyyMMdd text, which SQL
+						// Server reads alike whatever the local culture settings.
+						strSql=" Update BrinenoVoucher.dbo.MiscHdr set Confirmed ='1', ConfirmedOn='"+DateTime.Now.ToString("yyyyMMdd HH:mm:ss",System.Globalization.CultureInfo.InvariantCulture)
 							+"' where VoucherNo = '"+SqlText(sVouNo)+"'";
 						if(sql.ExecuteNonQuery(strSql))
 						{
@@ -996,7 +997,7 @@ namespace SolvoRio.SyriTia.Operations
 							rptObj.callReport("miscvoucher",false, this, ref sql.dsUser);
 							// The printed flag and time are recorded only after callReport
 							// returns. The update matches on both VoucherNo and scn.
-							string strUpd ="UPDATE BrinenoVoucher.dbo.MiscHdr SET Vouprinted = 1, VouprintedOn = '"+DateTime.Now
+							string strUpd ="UPDATE BrinenoVoucher.dbo.MiscHdr SET Vouprinted = 1, VouprintedOn = '"+DateTime.Now.ToString("yyyyMMdd HH:mm:ss",System.Globalization.CultureInfo.InvariantCulture)
 								+"' where VoucherNo = '"+SqlText(sVouNo)+"' and scn = '"+SqlText(sSCN)+"' ";
 							if(!refsql.ExecuteNonQuery(strUpd))
 								MessageBox.Show(refsql.GetErrorMsg);

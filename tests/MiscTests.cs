@@ -141,9 +141,10 @@ namespace Operations.Tests
 			g.ActiveRow = g.Rows.Single(r => (string)r.Cells["containerno"].Value == "MISC2000044");
 			Assert.Empty(Click(frm, "btnDelItem_Click"));
 			Assert.Equal("35.00", Ctl<Label>(frm, "lblAmount").Text);
+			g.Rows.Single().Cells["containerno"].Value = "MISC2000034";
 			Assert.Equal(new[] { "Voucher " + vou + " saved." }, Click(frm, "btnSave_Click"));
 			Assert.Equal("MISC-EDIT/SCN0002/SA002/35/False/False/False", Hdr(vou));
-			Assert.Equal("MISC2000033/5105201/35", Items(vou));
+			Assert.Equal("MISC2000034/5105201/35", Items(vou));
 			main.Close();
 		}
 
@@ -154,9 +155,13 @@ namespace Operations.Tests
 			frmMiscVoucherList list = List(out MainForm main);
 			string a = NewVoucher(list, "MISC-CONF", "MISC2000055", "5105201");
 			Select(list, a);
-			Assert.Equal(new[] { "Confirm Task?" }, Click(list, "btnStuff_Click"));
+			// confirmed on a desk whose culture counts years in another calendar
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("th-TH");
+			try { Assert.Equal(new[] { "Confirm Task?" }, Click(list, "btnStuff_Click")); }
+			finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
 			Assert.Equal("MISC-CONF/SCN0002/SA002/35/True/False/False", Hdr(a));
-			Assert.NotEqual(DBNull.Value, Desk.Scalar("SELECT ConfirmedOn FROM BrinenoVoucher.dbo.MiscHdr WHERE VoucherNo = '" + a + "'"));
+			Assert.Equal(DateTime.Today, ((DateTime)Desk.Scalar("SELECT ConfirmedOn FROM BrinenoVoucher.dbo.MiscHdr WHERE VoucherNo = '" + a + "'")).Date);
 			Select(list, a);
 			Assert.Equal(new[] { "Cannot Cancel Confirmed Task!" }, Click(list, "button1_Click"));
 			Assert.Equal(new[] { "Cannot Delete Confirmed Record!" }, Click(list, "btnDelete_Click"));

@@ -697,8 +697,8 @@ namespace SolvoRio.SyriTia.Operations.Shifting
                 uCmbSA.Text = dr["shipAgent"].ToString();
 
                 LoadRec();
+                txtNewLoc.Focus();
             }
-            txtNewLoc.Focus();
         }
 
         private void btnLookSCContNo_Click(object sender, EventArgs e)
