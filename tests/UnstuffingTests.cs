@@ -117,6 +117,14 @@ namespace Operations.Tests
 			}).ToArray();
 		}
 
+		// Drops the yard map's slot label on the row, as a drag from the map does.
+		static string[] Drop(cancelUnStuff frm, UltraGrid grid, int row, Label slot)
+		{
+			grid.ActiveRow = grid.Rows[row];
+			DataObject data = new DataObject(DataFormats.StringFormat, slot.Handle.ToInt32().ToString());
+			return Desk.Closing(() => Desk.Call(frm, "bGrid_DragDrop", grid, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy))).ToArray();
+		}
+
 		[Fact]
 		public void VoucherGoesNewHeaderItemsProcessCompleteCloseAndSearchReopensIt()
 		{
@@ -193,22 +201,26 @@ namespace Operations.Tests
 		{
 			Container("UUNS2000030", 20, "U01021", "", "");
 			Container("UUNS4000040", 40, "U04021", "U03021", "U05021");
-			string refno = ProcessedVoucher("UUNS2000030", "UUNS4000040");
+			Container("UUNS2000035", 20, "U01022", "", "");
+			string refno = ProcessedVoucher("UUNS2000030", "UUNS4000040", "UUNS2000035");
 			Container("UUNS2000050", 20, "U07011", "", "");
 			UltraGrid grid;
 			cancelUnStuff frm = OpenCancel(refno, out grid);
-			Assert.Equal("U01021|U04021", string.Join("|", grid.Rows.Select(r => r.Cells["location"].Value)));
+			Assert.Equal("U01021|U04021|U01022", string.Join("|", grid.Rows.Select(r => r.Cells["location"].Value)));
 
 			// An occupied slot is refused and the cell shows the voucher's slot again.
 			Assert.Equal(new[] { "Invalid Yard Location" }, TypeLocation(frm, grid, 0, "U07011"));
 			Assert.Equal(new[] { "Invalid Yard Location" }, TypeLocation(frm, grid, 1, "U06011"));
 			Assert.Equal("U04021", grid.Rows[1].Cells["location"].Value);
 			Assert.Equal("LCL CFS  ", Cont("UUNS4000040"));
+			// A slot left as it was is kept; Save checks each row against its own slot.
+			Assert.Empty(TypeLocation(frm, grid, 0, "U01021"));
 
 			// Save sends every container back to its slot with its status before the job.
 			Assert.Empty(Desk.Closing(() => Desk.Call(frm, "uBtnClose_Click", null, EventArgs.Empty)));
 			Assert.Equal("LCL U01021  ", Cont("UUNS2000030"));
 			Assert.Equal("LCL U04021 U03021 U05021", Cont("UUNS4000040"));
+			Assert.Equal("LCL U01022  ", Cont("UUNS2000035"));
 			frm.Close();
 		}
 
@@ -216,13 +228,15 @@ namespace Operations.Tests
 		public void DragFromTheYardMapPlacesAContainerWithoutASlot()
 		{
 			Container("UUNS2000060", 20, "U01012", "", "");
-			string refno = ProcessedVoucher("UUNS2000060");
-			// The voucher holds no slot for the container, so its row waits for one.
+			Container("UUNS4000070", 40, "U06012", "U05012", "U07012");
+			string refno = ProcessedVoucher("UUNS2000060", "UUNS4000070");
+			// The voucher holds no slot for the containers, so their rows wait for one.
 			Exec("UPDATE UNSTUFFITEM SET location = NULL WHERE refno = '" + refno + "'");
 			UltraGrid grid;
 			cancelUnStuff frm = OpenCancel(refno, out grid);
 			Ctl<UltraCombo>(frm, "uCmbBlock").Text = "U";
 			Label slot = null;
+			string[] shown = null;
 			Timer timer = new Timer();
 			timer.Interval = 100;
 			timer.Tick += delegate
@@ -230,18 +244,26 @@ namespace Operations.Tests
 				Form yard = Application.OpenForms.OfType<ContainerYardFrm>().FirstOrDefault();
 				if (yard == null || slot != null)
 					return;
-				slot = yard.Controls.Find("U07021", true).OfType<Label>().Single();
-				grid.ActiveRow = grid.Rows[0];
-				DataObject data = new DataObject(DataFormats.StringFormat, slot.Handle.ToInt32().ToString());
-				Assert.Empty(Desk.Closing(() => Desk.Call(frm, "bGrid_DragDrop", grid, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy))));
-				yard.Close();
+				try
+				{
+					slot = yard.Controls.Find("U07021", true).OfType<Label>().Single();
+					Assert.Empty(Drop(frm, grid, 0, slot));
+					// After a click on the placed row, the 40-foot row dropped on the last bay is
+					// refused: its row stays empty and the map slot keeps what it showed.
+					Assert.Empty(TypeLocation(frm, grid, 0, "U07021"));
+					Label bay7 = yard.Controls.Find("U07011", true).OfType<Label>().Single();
+					string was = bay7.Text;
+					shown = Drop(frm, grid, 1, bay7).Concat(new[] { bay7.Text == was ? "kept" : bay7.Text, grid.Rows[1].Cells["location"].Value.ToString() }).ToArray();
+				}
+				finally { yard.Close(); }
 			};
 			timer.Start();
 			Desk.Call(frm, "uBtnViewLoc_Click", null, EventArgs.Empty);
 			timer.Dispose();
 			Assert.Equal("UUNS2000060", slot.Text);
+			Assert.Equal(new[] { "Invalid Yard Location", "kept", "" }, shown);
 			Assert.Equal("LCL U07021  ", Cont("UUNS2000060"));
-			Assert.Equal("U07021", Desk.Scalar("SELECT location FROM UNSTUFFITEM WHERE refno = '" + refno + "'"));
+			Assert.Equal("U07021", Desk.Scalar("SELECT location FROM UNSTUFFITEM WHERE containerno = 'UUNS2000060' AND refno = '" + refno + "'"));
 			frm.Close();
 		}
 	}

@@ -400,10 +400,8 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 
 		private void dbGrid_DragEnter(object sender, System.Windows.Forms.DragEventArgs e)
 		{
-			// ActiveRow is used unchecked, so a drag entering the grid with no active row throws
-			// here.
 			UltraGridRow uRow = dbGrid.ActiveRow; 					
-			if(!uRow.Cells["location"].Value.ToString().Trim().Equals(""))
+			if(uRow == null || !uRow.Cells["location"].Value.ToString().Trim().Equals(""))
 			{
 				e.Effect = DragDropEffects.None;
 			}
@@ -421,15 +419,17 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 			string hdl=(string)e.Data.GetData(DataFormats.StringFormat);
 			// The drag payload is a string holding a window handle, which is turned back into the
 			// yard map's slot label; the label's Name is the slot code.
-			Label lbl = (Label)Label.FromHandle((IntPtr)Convert.ToInt32(hdl));
+			int nHdl;
+			Label lbl = int.TryParse(hdl, out nHdl) ? Label.FromHandle((IntPtr)nHdl) as Label : null;
 			UltraGridRow uRow = dbGrid.ActiveRow; 
 			 
- 			if(!uRow.Cells["location"].Value.ToString().Trim().Equals(""))
+ 			if(lbl == null || !uRow.Cells["location"].Value.ToString().Trim().Equals(""))
 			{
 				e.Effect = DragDropEffects.None;
 			}
 			else
 			{ 
+				OldLocation = "";
 				uRow.Cells["location"].Value=lbl.Name;
 				int size = InfraCellValueUtil.GetIntVal(uRow.Cells["size"].Value);
 				// Sizes above 20 are treated as 40-foot containers, whose slot code is derived
@@ -583,7 +583,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 		/// <summary>
 		/// Saves the given row without touching its cell and without reverting on failure; it
 		/// always runs the slot check first, so an unchanged location is still validated.
-		/// OldLocation here is whatever the last edited row left behind.
+		/// OldLocation here is the row's own location, as Save sets it before each row.
 		/// </summary>
 		private bool SaveRecord(UltraGridRow uRow)
 		{  
@@ -731,6 +731,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 			Tmp.Name = "Block"+yardblock;
 			Tmp.Text = "Block " + yardblock;
 			Tmp.ShowDialog();
+			Tmp.Dispose();
 		}
 
 		private void uBtnViewLoc_Click(object sender, System.EventArgs e)
@@ -760,6 +761,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 			// rows already saved stay saved.
 			foreach (UltraGridRow uRow in dbGrid.Rows)
 			{
+				OldLocation = uRow.Cells["location"].Value.ToString();
 				if (!SaveRecord(uRow))
 					return;
 			}
