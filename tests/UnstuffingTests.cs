@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using SolvoRio.SyriTia.Operations.Unstuffing;
+using SolvoRio.SyriTia.Utilities;
 using SolvoRio.SyriTia.Yard;
 using Xunit;
 
@@ -74,10 +75,26 @@ namespace Operations.Tests
 			return refno;
 		}
 
+		// Opens the voucher by picking its reference in the lookup and pressing Search.
 		static frmUnStuffEntry Search(string refno)
 		{
 			frmUnStuffEntry frm = OpenEntry();
-			Ctl<TextBox>(frm, "txtSCRefNo").Text = "UNS-" + refno;
+			Timer t = new Timer { Interval = 100 };
+			t.Tick += delegate
+			{
+				LookUpFrm lk = Application.OpenForms.OfType<LookUpFrm>().FirstOrDefault();
+				if (lk == null)
+					return;
+				t.Stop();
+				DataGridView g = Desk.Field<DataGridView>(lk, "dbGrid");
+				DataGridViewRow r = g.Rows.Cast<DataGridViewRow>().FirstOrDefault(x => ("UNS-" + refno).Equals(x.Cells[0].Value));
+				if (r != null)
+					g.CurrentCell = r.Cells[0];
+				Desk.Field<Button>(lk, r != null ? "btnOK" : "btnCancel").PerformClick();
+			};
+			t.Start();
+			Desk.Call(frm, "btnLookSCRef_Click", null, EventArgs.Empty);
+			t.Dispose();
 			Click(frm, "btnSearch_Click");
 			Assert.Equal(refno, Ctl<TextBox>(frm, "txtVouNo").Text);
 			return frm;
@@ -143,12 +160,20 @@ namespace Operations.Tests
 			Assert.Equal("U01011  LCL |U04011  LCL U03011", string.Join("|", Desk.Rows("SELECT location, newlocation, contStatus, phyLocationRight FROM UNSTUFFITEM WHERE refno = '" + refno + "' ORDER BY [size]").Select().Select(r => string.Join(" ", r.ItemArray))));
 
 			// Delete the item of the chosen row: the grid shows what is left.
+			frmUnStuffEntry other = Search(refno);
 			UltraGrid grid = Ctl<UltraGrid>(frm, "dbGrid");
 			grid.ActiveRow = grid.Rows.First(r => r.Cells["containerno"].Value.Equals("UUNS2000010"));
 			Desk.Call(frm, "dbGrid_AfterSelectChange", grid, null);
 			Click(frm, "btnDelete_Click", "Are you sure you want to delete?");
 			Assert.Equal("UUNS4000020", grid.Rows.Single().Cells["containerno"].Value);
 			Assert.Equal("UUNS4000020", Desk.Scalar("SELECT containerno FROM UNSTUFFITEM WHERE refno = '" + refno + "'"));
+			// A second desk still showing the deleted item cannot save it, and says so.
+			UltraGrid og = Ctl<UltraGrid>(other, "dbGrid");
+			og.ActiveRow = og.Rows.First(r => r.Cells["containerno"].Value.Equals("UUNS2000010"));
+			Desk.Call(other, "dbGrid_AfterSelectChange", og, null);
+			Assert.Equal("Container Already Exist!", Desk.Answering(DialogResult.Yes, () => Desk.Call(other, "btnItmSave_Click", null, EventArgs.Empty)).Last());
+			Assert.Equal("UUNS2000010", Ctl<TextBox>(other, "txtCDContNo").Text);
+			Desk.Answering(DialogResult.No, other.Close);
 			Ctl<TextBox>(frm, "txtCDContNo").Text = "UUNS2000010";
 			Desk.Call(frm, "txtCDContNo_Validated", null, EventArgs.Empty);
 			Ctl<TextBox>(frm, "txtCargoType").Text = "GEN";
@@ -179,6 +204,7 @@ namespace Operations.Tests
 			Assert.NotEqual(DBNull.Value, done[1]);
 			Assert.Equal(done[0], done[1]);
 			Assert.Equal(2L, Convert.ToInt64(Desk.Scalar("SELECT COUNT(*) FROM contActivities WHERE activity = '07' AND refno = '" + refno + "'")));
+			Assert.True(frm.sql.LoadUrgentCharge(" where s.refno = '" + refno + "'"), frm.sql.GetErrorMsg);
 
 			// Close writes the counts and tells the listing.
 			string closed = "";

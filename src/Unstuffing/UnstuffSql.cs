@@ -308,7 +308,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
         }
         public bool OpenUnstuffhdrrr(string Filter)
         {
-            string strSQL = "Select distinct doc_no, scn from unstuffhdr order by doc_no";
+            string strSQL = "Select distinct doc_no, scn from unstuffhdr " + Filter + " order by doc_no";
             bool bRet;
             bRet = OpenTable("Unstuffhdrrr", strSQL, ref dsUser);
             return bRet;
@@ -489,6 +489,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
             strSQL = "select s.refno,s.SCN,s.containerno as contNo, s.size as contSize,s.marking as cargoMarking,  s.cargoDesc AS cargo_type, c.status as contStatus " +
                       ",cd.tariff_code, cd.rate ,cd.descr  from unstuffItem s " +
                       "LEFT OUTER JOIN  BRINENORefTable.dbo.Ref_Tariff_Code cd ON s.[size] = cd.[size] AND cd.type = 'URG' LEFT OUTER JOIN contCurrentCY c ON s.containerno = c.containerno " + Filter1;
+            strSQL = strSQL.Replace("BRINENORefTable", sreftbl);
             bRet = OpenTable("stuffingItm_1", strSQL, ref dsUser);
             return bRet;
         }
@@ -536,8 +537,8 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
                     default:
                         throw new Exception(TableName + " Not Exist!");
                 }
-                ad.Update(dsUser, TableName);
-                bRet = true;
+                if (bRet)
+                    ad.Update(dsUser, TableName);
             }
             catch (System.Exception myException)
             {

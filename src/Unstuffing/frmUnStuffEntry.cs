@@ -2031,6 +2031,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 						break;
 				}
 			}
+			frm.Dispose();
 		}
 
 		/// <summary>
@@ -2039,7 +2040,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 		private void txtCargoType_TextChanged(object sender, System.EventArgs e)
 		{
 			DataRow Row=null;
-			DataRow[] Rows = dsCargo.Tables["OPRCARGO"].Select("code = '"+txtCargoType.Text.Trim()+"'");
+			DataRow[] Rows = dsCargo.Tables["OPRCARGO"].Select("code = '"+SqlQuote(txtCargoType.Text.Trim())+"'");
 			if(Rows.Length > 0) Row = Rows[0];
 			txtCargoDesc.Text = Row == null?"" : Row["Name"].ToString();
 		}
@@ -2048,7 +2049,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 		{
 			if (txtCargoType.Text =="") return;
 			DataRow Row=null;
-			DataRow[] Rows = dsCargo.Tables["OPRCARGO"].Select("code = '"+txtCargoType.Text.Trim()+"'");
+			DataRow[] Rows = dsCargo.Tables["OPRCARGO"].Select("code = '"+SqlQuote(txtCargoType.Text.Trim())+"'");
 			if(Rows.Length == 0) 
 			{
 				MessageBox.Show("Invalid Cargo Type...");
@@ -2555,6 +2556,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 
 			if (!this.SaveRecordHeader())
 			{
+				lComplete = false;
 				MessageBox.Show(sql.GetErrorMsg);		 			
 			}
 			else
@@ -2641,6 +2643,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 			txtCDContNo.Text ="";
 			if (!SaveRecordHeader())
 			{
+				lProcess = false;
 				MessageBox.Show(sql.GetErrorMsg);		 			
 			}
 			else
@@ -2774,7 +2777,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 			txtUSHRefNo.Focus();
 			bool trans = refsql.GetServRunno(ref refno);
 			if (!trans) 
-				MessageBox.Show(sql.GetErrorMsg);
+				MessageBox.Show(refsql.GetErrorMsg);
 			else
 			{
 				txtVouNo.Text= refno;
@@ -2982,7 +2985,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 				else
 				{
 					// Check whether the CDONo already exist
-					DataRow[] Rows = dsContainer.Tables[0].Select("Code = '"+txtCDContNo.Text+"'");
+					DataRow[] Rows = dsContainer.Tables[0].Select("Code = '"+SqlQuote(txtCDContNo.Text)+"'");
 					if (Rows.Length == 0)
 					{
 						MessageBox.Show("Invalid Container No or Container's status is not LCL...");
