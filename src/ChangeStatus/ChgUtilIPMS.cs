@@ -90,10 +90,14 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 				"PERIOD_NO=@PERIOD_NO, " +
 				"ENTRY_ID=@ENTRY_ID, " +
 				"DATE_ADD=@DATE_ADD, " +
-				"DATE_UPDATE=@DATE_UPDATE " ;
-			// Update and insert share one parameter list. Each parameter's source column reads the
-			// value of the same-named DataRow column when the adapter saves.
+				"DATE_UPDATE=@DATE_UPDATE " +
+				"WHERE COMPANY_CODE=@Original_COMPANY_CODE AND DOC_NO=@Original_DOC_NO " ;
+			// Update and insert share one parameter list; the update adds the row's original key
+			// for its WHERE. Each parameter's source column reads the value of the same-named
+			// DataRow column when the adapter saves.
 			SetchgFileSqlCmdParameter(ref cmdUpdate);
+			cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", SqlDbType.Char, 2, ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", DataRowVersion.Original, null));
+			cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", SqlDbType.Char, 20, ParameterDirection.Input, false, 0, 0, "DOC_NO", DataRowVersion.Original, null));
 			ad.UpdateCommand = this.cmdUpdate;
 
 			//insert
@@ -163,10 +167,12 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 			// The date is compared as text against start_date and end_date, so the caller must
 			// pass a format the server can convert. A date outside every period leaves the table
 			// empty rather than failing.
-			strSQL="select * from GL_PERIOD_TABLE where COMPANY_CODE = 'KP' and '"+sDate+"' >= start_date and '"+sDate+"' <= end_date " ;
+			strSQL="select * from GL_PERIOD_TABLE where COMPANY_CODE = @COMPANY_CODE and '"+sDate+"' >= start_date and '"+sDate+"' <= end_date " ;
+			SqlCommand cmd = new SqlCommand(strSQL);
+			cmd.Parameters.Add(new SqlParameter("@COMPANY_CODE",SqlDbType.Char,2)).Value = (object)sCompCode ?? DBNull.Value;
 
 			// open GL period table
-			if (!this.OpenTable("GL_PERIOD_TABLE", strSQL, ref dsSet ))
+			if (!this.FillTable("GL_PERIOD_TABLE", cmd, dsSet ))
 			{
 				// The error is shown to the user here, so callers only need to check the returned
 				// false.
@@ -251,8 +257,12 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 				"TRF_UNIT3=@TRF_UNIT3, " +
 				"TRF_CODE=@TRF_CODE, " +
 				"TRF_RATE=@TRF_RATE, " +
-				"AMT=@AMT " ;
+				"AMT=@AMT " +
+				"WHERE COMPANY_CODE=@Original_COMPANY_CODE AND DOC_NO=@Original_DOC_NO AND LINE_NO=@Original_LINE_NO " ;
 			SetchgDtlFileSqlCmdParameter(ref cmdUpdate);
+			cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", SqlDbType.Char, 2, ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", DataRowVersion.Original, null));
+			cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", SqlDbType.Char, 20, ParameterDirection.Input, false, 0, 0, "DOC_NO", DataRowVersion.Original, null));
+			cmdUpdate.Parameters.Add(new SqlParameter("@Original_LINE_NO", SqlDbType.SmallInt, 2, ParameterDirection.Input, false, 0, 0, "LINE_NO", DataRowVersion.Original, null));
 			ad.UpdateCommand = this.cmdUpdate;
 
 			//insert

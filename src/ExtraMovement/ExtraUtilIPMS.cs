@@ -63,9 +63,12 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
                     "CASH_AMT=@CASH_AMT, CHQ_AMT=@CHQ_AMT, PRINT_IND=@PRINT_IND, " +
                     "TOTAL_AMT=@TOTAL_AMT, OS_AMT=@OS_AMT, YEAR_NO=@YEAR_NO, " +
                     "PERIOD_NO=@PERIOD_NO, ENTRY_ID=@ENTRY_ID, DATE_ADD=@DATE_ADD, " +
-                    "DATE_UPDATE=@DATE_UPDATE ";
+                    "DATE_UPDATE=@DATE_UPDATE " +
+                    "WHERE COMPANY_CODE=@Original_COMPANY_CODE AND DOC_NO=@Original_DOC_NO ";
 
             SetextraFileSqlCmdParameter(ref cmdUpdate);
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", System.Data.SqlDbType.Char, 2, System.Data.ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", System.Data.DataRowVersion.Original, null));
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", System.Data.SqlDbType.Char, 20, System.Data.ParameterDirection.Input, false, 0, 0, "DOC_NO", System.Data.DataRowVersion.Original, null));
             ad.UpdateCommand = cmdUpdate;
 
             //insert query
@@ -131,14 +134,16 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
             string sSafeDate = (sdocdate ?? "").Replace("'", "''");
 
             // Both bounds are inclusive, so a date equal to start_date or end_date matches that
-            // period. The company code here is fixed in the query rather than read from sCompCode.
-            strSQL = "select * from GL_PERIOD_TABLE where COMPANY_CODE = 'KP' "
+            // period. The company code is the configured one, sCompCode.
+            strSQL = "select * from GL_PERIOD_TABLE where COMPANY_CODE = @COMPANY_CODE "
                + "and '" + sSafeDate + "' >= start_date and '"
                + sSafeDate + "' <= end_date ";
+            SqlCommand cmd = new SqlCommand(strSQL);
+            cmd.Parameters.Add(new SqlParameter("@COMPANY_CODE", System.Data.SqlDbType.Char, 2)).Value = (object)sCompCode ?? DBNull.Value;
 
             // The result is loaded into dsSet under the name GL_PERIOD_TABLE. Callers read the
             // matched period from that table.
-            if (!OpenTable("GL_PERIOD_TABLE", strSQL, ref dsSet))
+            if (!FillTable("GL_PERIOD_TABLE", cmd, dsSet))
             {
                 raMsgBox.GeneralError(GetErrorMsg, "");
                 return false;
@@ -204,9 +209,13 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
                     "SET COMPANY_CODE=@COMPANY_CODE, DOC_NO=@DOC_NO, AH_CODE=@AH_CODE, " +
                     "LINE_NO=@LINE_NO, SERVICE_DATE=@SERVICE_DATE, CC_CODE=@CC_CODE, " +
                     "TRF_UNIT1=@TRF_UNIT1, TRF_UNIT2=@TRF_UNIT2, TRF_UNIT3=@TRF_UNIT3, TRF_CODE=@TRF_CODE, " +
-                    "TRF_RATE=@TRF_RATE, AMT=@AMT ";
+                    "TRF_RATE=@TRF_RATE, AMT=@AMT " +
+                    "WHERE COMPANY_CODE=@Original_COMPANY_CODE AND DOC_NO=@Original_DOC_NO AND LINE_NO=@Original_LINE_NO ";
 
             SetextraDtlFileSqlCmdParameter(ref cmdUpdate);
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", System.Data.SqlDbType.Char, 2, System.Data.ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", System.Data.DataRowVersion.Original, null));
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", System.Data.SqlDbType.Char, 20, System.Data.ParameterDirection.Input, false, 0, 0, "DOC_NO", System.Data.DataRowVersion.Original, null));
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_LINE_NO", System.Data.SqlDbType.SmallInt, 2, System.Data.ParameterDirection.Input, false, 0, 0, "LINE_NO", System.Data.DataRowVersion.Original, null));
             ad.UpdateCommand = cmdUpdate;
 
             //insert query

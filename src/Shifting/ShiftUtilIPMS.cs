@@ -81,8 +81,11 @@ namespace SolvoRio.SyriTia.Operations.Shifting
                         "VOYAGE_CODE=@VOYAGE_CODE, VESSEL_CODE=@VESSEL_CODE, TRANX_CODE=@TRANX_CODE, BANK_CODE=@BANK_CODE, " +
                         "PAY_MODE=@PAY_MODE, ADVANCE_AMT=@ADVANCE_AMT, CASH_AMT=@CASH_AMT, CHQ_AMT=@CHQ_AMT, " +
                         "PRINT_IND=@PRINT_IND, TOTAL_AMT=@TOTAL_AMT, OS_AMT=@OS_AMT, YEAR_NO=@YEAR_NO, PERIOD_NO=@PERIOD_NO, " +
-                        "ENTRY_ID=@ENTRY_ID, DATE_ADD=@DATE_ADD, DATE_UPDATE=@DATE_UPDATE ";
+                        "ENTRY_ID=@ENTRY_ID, DATE_ADD=@DATE_ADD, DATE_UPDATE=@DATE_UPDATE " +
+                        "WHERE COMPANY_CODE=@Original_COMPANY_CODE AND DOC_NO=@Original_DOC_NO ";
             SetShiftFileSqlCmdParameter(ref cmdUpdate);
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", System.Data.SqlDbType.Char, 2, ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", DataRowVersion.Original, null));
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", System.Data.SqlDbType.Char, 20, ParameterDirection.Input, false, 0, 0, "DOC_NO", DataRowVersion.Original, null));
             ad.UpdateCommand = cmdUpdate;
 
             cmdInsert.CommandText =
@@ -154,11 +157,13 @@ namespace SolvoRio.SyriTia.Operations.Shifting
             // The date is compared as a string literal, so the server converts it to match
             // start_date and end_date and the text must be in a form it can read. A date on a
             // period boundary matches, since both ends are inclusive.
-            sSql = "select * from GL_PERIOD_TABLE where COMPANY_CODE = 'KP' and '"
+            sSql = "select * from GL_PERIOD_TABLE where COMPANY_CODE = @COMPANY_CODE and '"
                  + sDate + "' >= start_date and '" + sDate + "' <= end_date ";
+            SqlCommand cmd = new SqlCommand(sSql);
+            cmd.Parameters.Add(new SqlParameter("@COMPANY_CODE", System.Data.SqlDbType.Char, 2)).Value = (object)sCompCode ?? DBNull.Value;
             // The result lands in dsSet under "GL_PERIOD_TABLE"; callers read the period from
             // there once this returns true.
-            if (!OpenTable("GL_PERIOD_TABLE", sSql, ref dsSet))
+            if (!FillTable("GL_PERIOD_TABLE", cmd, dsSet))
             {
                 raMsgBox.GeneralError(GetErrorMsg, "");
                 return false;
@@ -232,8 +237,12 @@ namespace SolvoRio.SyriTia.Operations.Shifting
                         "UPDATE BL_SHP_MISC_DTL_FILE " +
                         "SET COMPANY_CODE=@COMPANY_CODE, DOC_NO=@DOC_NO, AH_CODE=@AH_CODE, LINE_NO=@LINE_NO, " +
                         "SERVICE_DATE=@SERVICE_DATE, CC_CODE=@CC_CODE, TRF_UNIT1=@TRF_UNIT1, TRF_UNIT2=@TRF_UNIT2, " +
-                        "TRF_UNIT3=@TRF_UNIT3, TRF_CODE=@TRF_CODE, TRF_RATE=@TRF_RATE, AMT=@AMT ";
+                        "TRF_UNIT3=@TRF_UNIT3, TRF_CODE=@TRF_CODE, TRF_RATE=@TRF_RATE, AMT=@AMT " +
+                        "WHERE COMPANY_CODE=@Original_COMPANY_CODE AND DOC_NO=@Original_DOC_NO AND LINE_NO=@Original_LINE_NO ";
             SetShiftDtlFileSqlCmdParameter(ref cmdUpdate);
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", System.Data.SqlDbType.Char, 2, ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", DataRowVersion.Original, null));
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", System.Data.SqlDbType.Char, 20, ParameterDirection.Input, false, 0, 0, "DOC_NO", DataRowVersion.Original, null));
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_LINE_NO", System.Data.SqlDbType.SmallInt, 2, ParameterDirection.Input, false, 0, 0, "LINE_NO", DataRowVersion.Original, null));
             ad.UpdateCommand = cmdUpdate;
 
             cmdInsert.CommandText =

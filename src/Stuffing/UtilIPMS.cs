@@ -51,10 +51,10 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
         }
         private void SetstuffFileSqlCommand()
         {
-            // This UPDATE has no WHERE clause either. Any modified header row passed to UpdateTB
-            // would rewrite the whole header table with that row's values.
-            cmdUpdate.CommandText = "UPDATE BL_SHP_MISC_HDR_FILE SET COMPANY_CODE=@COMPANY_CODE, STATUS=@STATUS, DOC_NO=@DOC_NO, DOC_DATE=@DOC_DATE, BILL_CODE=@BILL_CODE, BILL_STATUS=@BILL_STATUS, GL_STATUS=@GL_STATUS, WKPT_CODE=@WKPT_CODE, AH_CODE=@AH_CODE, VOYAGE_CODE=@VOYAGE_CODE, VESSEL_CODE=@VESSEL_CODE, TRANX_CODE=@TRANX_CODE, BANK_CODE=@BANK_CODE, PAY_MODE=@PAY_MODE, ADVANCE_AMT=@ADVANCE_AMT, CASH_AMT=@CASH_AMT, CHQ_AMT=@CHQ_AMT, PRINT_IND=@PRINT_IND, TOTAL_AMT=@TOTAL_AMT, OS_AMT=@OS_AMT, YEAR_NO=@YEAR_NO, PERIOD_NO=@PERIOD_NO, ENTRY_ID=@ENTRY_ID, DATE_ADD=@DATE_ADD, DATE_UPDATE=@DATE_UPDATE ";
+            cmdUpdate.CommandText = "UPDATE BL_SHP_MISC_HDR_FILE SET COMPANY_CODE=@COMPANY_CODE, STATUS=@STATUS, DOC_NO=@DOC_NO, DOC_DATE=@DOC_DATE, BILL_CODE=@BILL_CODE, BILL_STATUS=@BILL_STATUS, GL_STATUS=@GL_STATUS, WKPT_CODE=@WKPT_CODE, AH_CODE=@AH_CODE, VOYAGE_CODE=@VOYAGE_CODE, VESSEL_CODE=@VESSEL_CODE, TRANX_CODE=@TRANX_CODE, BANK_CODE=@BANK_CODE, PAY_MODE=@PAY_MODE, ADVANCE_AMT=@ADVANCE_AMT, CASH_AMT=@CASH_AMT, CHQ_AMT=@CHQ_AMT, PRINT_IND=@PRINT_IND, TOTAL_AMT=@TOTAL_AMT, OS_AMT=@OS_AMT, YEAR_NO=@YEAR_NO, PERIOD_NO=@PERIOD_NO, ENTRY_ID=@ENTRY_ID, DATE_ADD=@DATE_ADD, DATE_UPDATE=@DATE_UPDATE WHERE COMPANY_CODE=@Original_COMPANY_CODE AND DOC_NO=@Original_DOC_NO ";
             SetstuffFileSqlCmdParameter(ref cmdUpdate);
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", System.Data.SqlDbType.Char, 2, ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", DataRowVersion.Original, null));
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", System.Data.SqlDbType.Char, 20, ParameterDirection.Input, false, 0, 0, "DOC_NO", DataRowVersion.Original, null));
             ad.UpdateCommand = cmdUpdate;
 
             cmdInsert.CommandText = "INSERT INTO BL_SHP_MISC_HDR_FILE (COMPANY_CODE, STATUS, DOC_NO, DOC_DATE, BILL_CODE, BILL_STATUS, GL_STATUS, WKPT_CODE, AH_CODE, VOYAGE_CODE, VESSEL_CODE, TRANX_CODE, BANK_CODE, PAY_MODE, ADVANCE_AMT, CASH_AMT, CHQ_AMT, PRINT_IND, TOTAL_AMT, OS_AMT, YEAR_NO, PERIOD_NO, ENTRY_ID, DATE_ADD, DATE_UPDATE) VALUES (@COMPANY_CODE, @STATUS, @DOC_NO, @DOC_DATE, @BILL_CODE, @BILL_STATUS, @GL_STATUS, @WKPT_CODE, @AH_CODE, @VOYAGE_CODE, @VESSEL_CODE, @TRANX_CODE, @BANK_CODE, @PAY_MODE, @ADVANCE_AMT, @CASH_AMT, @CHQ_AMT, @PRINT_IND, @TOTAL_AMT, @OS_AMT, @YEAR_NO, @PERIOD_NO, @ENTRY_ID, @DATE_ADD, @DATE_UPDATE) ";
@@ -114,9 +114,11 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
             // The date is compared as text against start_date and end_date, so SQL Server converts
             // it using the server's date settings; a row matches only when the date falls inside
             // that period, both ends included.
-            strSQL = "select * from GL_PERIOD_TABLE where COMPANY_CODE = 'KP' and '" + sSafeDocDate + "' >= start_date and '" + sSafeDocDate + "' <= end_date ";
+            strSQL = "select * from GL_PERIOD_TABLE where COMPANY_CODE = @COMPANY_CODE and '" + sSafeDocDate + "' >= start_date and '" + sSafeDocDate + "' <= end_date ";
+            SqlCommand cmd = new SqlCommand(strSQL);
+            cmd.Parameters.Add(new SqlParameter("@COMPANY_CODE", System.Data.SqlDbType.Char, 2)).Value = (object)sCompCode ?? DBNull.Value;
 
-            if (!base.OpenTable("GL_PERIOD_TABLE", strSQL, ref this.dsSet))
+            if (!base.FillTable("GL_PERIOD_TABLE", cmd, this.dsSet))
             {
                 raMsgBox.GeneralError(base.GetErrorMsg, "");
                 return false;
@@ -169,11 +171,11 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
         }
         private void SetstuffDtlFileSqlCommand()
         {
-            // This UPDATE has no WHERE clause, so if the adapter ever ran it for a modified row,
-            // it would overwrite every row in the table. Only inserts of newly added rows fall
-            // outside that concern.
-            cmdUpdate.CommandText = "UPDATE BL_SHP_MISC_DTL_FILE SET COMPANY_CODE=@COMPANY_CODE, DOC_NO=@DOC_NO, AH_CODE=@AH_CODE, LINE_NO=@LINE_NO, SERVICE_DATE=@SERVICE_DATE, CC_CODE=@CC_CODE, TRF_UNIT1=@TRF_UNIT1, TRF_UNIT2=@TRF_UNIT2, TRF_UNIT3=@TRF_UNIT3, TRF_CODE=@TRF_CODE, TRF_RATE=@TRF_RATE, AMT=@AMT ";
+            cmdUpdate.CommandText = "UPDATE BL_SHP_MISC_DTL_FILE SET COMPANY_CODE=@COMPANY_CODE, DOC_NO=@DOC_NO, AH_CODE=@AH_CODE, LINE_NO=@LINE_NO, SERVICE_DATE=@SERVICE_DATE, CC_CODE=@CC_CODE, TRF_UNIT1=@TRF_UNIT1, TRF_UNIT2=@TRF_UNIT2, TRF_UNIT3=@TRF_UNIT3, TRF_CODE=@TRF_CODE, TRF_RATE=@TRF_RATE, AMT=@AMT WHERE COMPANY_CODE=@Original_COMPANY_CODE AND DOC_NO=@Original_DOC_NO AND LINE_NO=@Original_LINE_NO ";
             SetstuffDtlFileSqlCmdParameter(ref cmdUpdate);
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", System.Data.SqlDbType.Char, 2, ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", DataRowVersion.Original, null));
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", System.Data.SqlDbType.Char, 20, ParameterDirection.Input, false, 0, 0, "DOC_NO", DataRowVersion.Original, null));
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_LINE_NO", System.Data.SqlDbType.SmallInt, 2, ParameterDirection.Input, false, 0, 0, "LINE_NO", DataRowVersion.Original, null));
             ad.UpdateCommand = cmdUpdate;
 
             cmdInsert.CommandText = "INSERT INTO BL_SHP_MISC_DTL_FILE (COMPANY_CODE, DOC_NO, AH_CODE, LINE_NO, SERVICE_DATE, CC_CODE, TRF_UNIT1, TRF_UNIT2, TRF_UNIT3, TRF_CODE, TRF_RATE, AMT) VALUES (@COMPANY_CODE, @DOC_NO, @AH_CODE, @LINE_NO, @SERVICE_DATE, @CC_CODE, @TRF_UNIT1, @TRF_UNIT2, @TRF_UNIT3, @TRF_CODE, @TRF_RATE, @AMT) ";

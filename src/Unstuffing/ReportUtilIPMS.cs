@@ -135,10 +135,14 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 
                                     "DATE_ADD=@DATE_ADD, " +
 
-                                    "DATE_UPDATE=@DATE_UPDATE ";
+                                    "DATE_UPDATE=@DATE_UPDATE " +
+
+                                    "WHERE COMPANY_CODE=@Original_COMPANY_CODE AND DOC_NO=@Original_DOC_NO ";
 
             // sql update command's parameters
             SetunstuffFileSqlCmdParameter(ref cmdUpdate);
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", SqlDbType.Char, 2, ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", DataRowVersion.Original, null));
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", SqlDbType.Char, 20, ParameterDirection.Input, false, 0, 0, "DOC_NO", DataRowVersion.Original, null));
 
             ad.UpdateCommand = cmdUpdate;
 
@@ -333,10 +337,14 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
                                     "SET COMPANY_CODE=@COMPANY_CODE, DOC_NO=@DOC_NO, AH_CODE=@AH_CODE, LINE_NO=@LINE_NO, SERVICE_DATE=@SERVICE_DATE, " +
                                     "CC_CODE=@CC_CODE, TRF_UNIT1=@TRF_UNIT1, TRF_UNIT2=@TRF_UNIT2, " +
                                     "TRF_UNIT3=@TRF_UNIT3, TRF_CODE=@TRF_CODE, TRF_RATE=@TRF_RATE, " +
-                                    "AMT=@AMT ";
+                                    "AMT=@AMT " +
+                                    "WHERE COMPANY_CODE=@Original_COMPANY_CODE AND DOC_NO=@Original_DOC_NO AND LINE_NO=@Original_LINE_NO ";
 
             // sql update command's parameters
             SetunstuffDtlFileSqlCmdParameter(ref cmdUpdate);
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", SqlDbType.Char, 2, ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", DataRowVersion.Original, null));
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", SqlDbType.Char, 20, ParameterDirection.Input, false, 0, 0, "DOC_NO", DataRowVersion.Original, null));
+            cmdUpdate.Parameters.Add(new SqlParameter("@Original_LINE_NO", SqlDbType.SmallInt, 2, ParameterDirection.Input, false, 0, 0, "LINE_NO", DataRowVersion.Original, null));
 
             ad.UpdateCommand = cmdUpdate;
 
