@@ -3,7 +3,13 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using SolvoRio.MSSqlConnect;
 using SolvoRio.SyriTia.Operations;
+using SolvoRio.SyriTia.Operations.ChangeStatus;
+using SolvoRio.SyriTia.Operations.ExtraMovement;
+using SolvoRio.SyriTia.Operations.Shifting;
+using SolvoRio.SyriTia.Operations.Stuffing;
+using SolvoRio.SyriTia.Operations.Unstuffing;
 using SolvoRio.SyriTia.Utilities;
 using Xunit;
 
@@ -104,6 +110,66 @@ namespace Operations.Tests
 			Exec("INSERT INTO EXTRAHDR (refno, scn, vesselID, type, stuffRefNo, shipAgent, AcctHolder, processon, completedon, processed, completed, transfer_ipms) VALUES ('TRX01', 'SCN0001', 'V0001', 'SU', 'TRS00', 'SA001', 'TR001', GETDATE(), GETDATE(), 1, 1, 0)",
 				"INSERT INTO EXTRAITEM (refno, scn, type, containerno, [size]) VALUES ('TRX01', 'SCN0001', 'SU', 'TRSU4000041', 40)");
 			Transfers("mnuTransferExtra_Click", "EXTRAHDR", "TRX01", "AH0003 SCN0001 V0001 W01 65.00", "KP AH0003 401 5104 65.00 65.00");
+		}
+
+		/// <summary>
+		/// ExtraMoveSql set up as the stuffing and unstuffing screens set it up (header, then item
+		/// commands): a header saved through UpdateDB leaves the item adapter saving items.
+		/// </summary>
+		[Fact]
+		public void ExtraMovementItemIsSavedAfterItsHeaderWentThroughUpdateDB()
+		{
+			ExtraMoveSql ex = new ExtraMoveSql();
+			ex.SetConnection = Desk.Sql.GetConnection;
+			ex.SetExtraHdrSqlCommand();
+			ex.SetExtraItemSqlCommand();
+			Assert.True(ex.OpenExtraHdr(" where ext.refno = '##'") && ex.OpenExtraItem("TRX02", "SCN0001", "SU"), ex.GetErrorMsg);
+			DataRow dr = ex.dsUser.Tables["EXTRAHDR"].Rows.Add();
+			dr["refno"] = "TRX02"; dr["scn"] = "SCN0001"; dr["type"] = "SU";
+			Assert.True(ex.UpdateDB("EXTRAHDR"), ex.GetErrorMsg);
+			dr = ex.dsUser.Tables["EXTRAITEM"].Rows.Add();
+			dr["refno"] = "TRX02"; dr["scn"] = "SCN0001"; dr["type"] = "SU"; dr["containerno"] = "TRSU1000061"; dr["size"] = 20;
+			Assert.True(ex.UpdateTable("EXTRAITEM", "item"), ex.GetErrorMsg);
+			Assert.Equal("TRX02 SU", Rows("SELECT refno, type FROM EXTRAHDR WHERE refno = 'TRX02'"));
+			Assert.Equal("TRX02 SU TRSU1000061 20", Rows("SELECT refno, type, containerno, [size] FROM EXTRAITEM WHERE refno = 'TRX02'"));
+		}
+
+		/// <summary>
+		/// Each module's IPMS util saves an edited BL_SHP_MISC header or detail row over that row
+		/// alone (its company, document and line).
+		/// </summary>
+		[Fact]
+		public void IpmsUtilsSaveAnEditedRowOverThatRowAlone()
+		{
+			Exec("INSERT INTO IPMS.dbo.BL_SHP_MISC_HDR_FILE (COMPANY_CODE, DOC_NO, AH_CODE) VALUES ('KP', 'UPD01', 'A')",
+				"INSERT INTO IPMS.dbo.BL_SHP_MISC_HDR_FILE (COMPANY_CODE, DOC_NO, AH_CODE) VALUES ('KP', 'UPD02', 'A')",
+				"INSERT INTO IPMS.dbo.BL_SHP_MISC_DTL_FILE (COMPANY_CODE, DOC_NO, AH_CODE, LINE_NO) VALUES ('KP', 'UPD01', 'A', 1)",
+				"INSERT INTO IPMS.dbo.BL_SHP_MISC_DTL_FILE (COMPANY_CODE, DOC_NO, AH_CODE, LINE_NO) VALUES ('KP', 'UPD01', 'A', 2)",
+				"INSERT INTO IPMS.dbo.BL_SHP_MISC_DTL_FILE (COMPANY_CODE, DOC_NO, AH_CODE, LINE_NO) VALUES ('KP', 'UPD02', 'A', 1)");
+			object[][] utils = {
+				new object[] { new UtilIPMS(), "OpenConnectionIPMS", "UpdateIPMS_BL_SHP_MISC_HDR_FILE", "UpdateTB", "UpdateIPMS_BL_SHP_MISC_DTL_FILE", "UpdateTB" },
+				new object[] { new reportUtilIPMS(), "OpenConnectionIPMS", "UpdateIPMS_BL_SHP_MISC_HDR_FILE", "UpdateTB", "UpdateIPMS_BL_SHP_MISC_DTL_FILE", "UpdateTB" },
+				new object[] { new ChgUtilIPMS(), "OpenConnectionIPMSforCHG", "UpdateCHG_IPMS_BL_SHP_MISC_HDR_FILE", "UpdateTBC", "UpdateCHG_IPMS_BL_SHP_MISC_DTL_FILE", "UpdateTBC" },
+				new object[] { new ExtraUtilIPMS(), "OpenConnectionIPMSforExtra", "UpdatetoIPMS_BL_SHP_MISC_HDR_FILE", "UpdateTBX", "UpdateEXTRA_IPMS_BL_SHP_MISC_DTL_FILE", "UpdateTBS" },
+				new object[] { new ShiftUtilIPMS(), "OpenConnectionIPMSforShift", "UpdateIPMS_BL_SHP_MISC_HDR_FILE", "UpdateTB", "Update_IPMS_BL_SHP_MISC_DTL_FILE", "UpdateTB" } };
+			foreach (object[] u in utils)
+			{
+				SqlBaseLib util = (SqlBaseLib)u[0];
+				string mark = util.GetType().Name.Substring(0, 4);
+				DataSet ds = Desk.Field<DataSet>(util, "dsSet");
+				Assert.True((bool)Desk.Call(util, (string)u[1]), util.GetErrorMsg);
+				for (int i = 0; i < 2; i++)
+				{
+					string table = i == 0 ? "BL_SHP_MISC_HDR_FILE" : "BL_SHP_MISC_DTL_FILE";
+					Assert.True(util.OpenTable(table, "SELECT * FROM " + table + " WHERE DOC_NO = 'UPD01'" + (i == 0 ? "" : " AND LINE_NO = 1"), ref ds), util.GetErrorMsg);
+					ds.Tables[table].Rows[0]["AH_CODE"] = mark;
+					Desk.Call(util, (string)u[2 + 2 * i]);
+					Assert.True((bool)Desk.Call(util, (string)u[3 + 2 * i], table), util.GetErrorMsg);
+				}
+				util.Dispose();
+				Assert.Equal("UPD01 " + mark + " | UPD02 A", Rows("SELECT DOC_NO, AH_CODE FROM IPMS.dbo.BL_SHP_MISC_HDR_FILE WHERE DOC_NO LIKE 'UPD%' ORDER BY DOC_NO"));
+				Assert.Equal("UPD01 1 " + mark + " | UPD01 2 A | UPD02 1 A", Rows("SELECT DOC_NO, LINE_NO, AH_CODE FROM IPMS.dbo.BL_SHP_MISC_DTL_FILE WHERE DOC_NO LIKE 'UPD%' ORDER BY DOC_NO, LINE_NO"));
+			}
 		}
 
 		[Fact]

@@ -39,6 +39,10 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
 
 		public void SetExtraHdrSqlCommand()
 		{
+			cmdInsert = new System.Data.SqlClient.SqlCommand();
+			cmdUpdate=new System.Data.SqlClient.SqlCommand();
+			cmdDelete=new System.Data.SqlClient.SqlCommand();
+
 			cmdInsert.CommandText=   "INSERT INTO EXTRAHDR(refno, scn, vesselID, type, shipAgent, trader, contractor, submiton, requiredon, processon, completedon, tonnage, measurement, no20, no40, remark, Marking,processed,completed,AcctHolder,ref_no, stuffRefNo, printed, printedOn) VALUES (@refno, @scn, @vesselID, @type ,@shipAgent, @trader, @contractor, @submiton, @requiredon, @processon, @completedon, @tonnage, @measurement, @no20, @no40, @remark, @Marking,@processed,@completed,@AcctHolder,@ref_no,@stuffRefNo, @printed, @printedOn)";	
  
 			SetExtraHdrSqlCmdParameter(ref cmdInsert);  
@@ -276,6 +280,7 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
 		public bool OpenContServices()
 		{
 			string sql = "SELECT code as Code, services as Name from KPCREFTABLE.dbo.Contservices";
+			sql = sql.Replace("KPCREFTABLE", sreftbl);
 
 			bool bRes =  base.OpenTable("CONTSERVICES", sql, ref dsUser);
 			return bRes;
