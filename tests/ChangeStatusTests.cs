@@ -145,6 +145,14 @@ namespace Operations.Tests
 			SelectRow(frm, 0);
 			Assert.Equal(new[] { "Not allow to delete beacause this record is already confirmed." }, Click(frm, "btnDelItem_Click"));
 			Assert.Equal("HCSU4000022/FCL/40/LCL", Items(refno));
+			// the item table's own update and delete
+			DataRow item = frm.sql.dsUser.Tables["CHGSTATUSITEM"].Rows[0];
+			item["location"] = "H09021";
+			Assert.True(frm.sql.UpdateDB("CHGSTATUSITEM"), frm.sql.GetErrorMsg);
+			Assert.Equal("H09021", Desk.Scalar("SELECT location FROM CHGSTATUSITEM WHERE refno = '" + refno + "'"));
+			item.Delete();
+			Assert.True(frm.sql.UpdateDB("CHGSTATUSITEM"), frm.sql.GetErrorMsg);
+			Assert.Equal("", Items(refno));
 			main.Close();
 		}
 

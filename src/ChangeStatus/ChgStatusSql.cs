@@ -84,11 +84,11 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
             SetChgStatusItemSqlCmdParameter(ref cmdInsert);
             ad.InsertCommand = cmdInsert;
 
-            cmdUpdate.CommandText = "UPDATE CHGSTATUSITEM SET cycleno=@cycleno, size=@size, operator=@operator, location=@location, tonnage2=@tonnage2, measurement2=@measurement2, packinglistno=@packinglistno, nopackage=@nopackage, packunit=@packunit, cargotype=@cargotype, cargoDesc=@cargoDesc,marking=@marking,phyLocationRight=@phyLocationRight,phyLocationLeft=@phyLocationLeft,contStatus=@contStatus,newcontStatus=@newcontStatus WHERE refno2=@refno2 and containerno=@containerno";
+            cmdUpdate.CommandText = "UPDATE CHGSTATUSITEM SET cycleno=@cycleno, size=@size, operator=@operator, location=@location, tonnage=@tonnage2, measurement=@measurement2, packinglistno=@packinglistno, nopackage=@nopackage, packunit=@packunit, cargotype=@cargotype, cargoDesc=@cargoDesc,marking=@marking,phyLocationRight=@phyLocationRight,phyLocationLeft=@phyLocationLeft,contStatus=@contStatus,newcontStatus=@newcontStatus WHERE refno=@refno2 and containerno=@containerno";
             SetChgStatusItemSqlCmdParameter(ref cmdUpdate);
             ad.UpdateCommand = cmdUpdate;
 
-            cmdDelete.CommandText = "DELETE from CHGSTATUSITEM WHERE refno2=@refno2 and containerno=@containerno ";
+            cmdDelete.CommandText = "DELETE from CHGSTATUSITEM WHERE refno=@refno2 and containerno=@containerno ";
             SetChgStatusItemSqlCmdParameter(ref cmdDelete);
             ad.DeleteCommand = cmdDelete;
         }
@@ -137,7 +137,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
             sqlCmd.Parameters["@scn"].Value = scn;
             sqlCmd.Parameters["@refno"].Value = refno;
             sqlCmd.Parameters["@newStatus"].Value = Status;
-            sqlCmd.Parameters["@changeOn"].Value = DateTime.Now;
+            sqlCmd.Parameters["@changeOn"].Value = ChangeOn;
             sqlCmd.CommandType = CommandType.StoredProcedure;
 
             if (EditMode.Equals("INSERT"))
@@ -212,7 +212,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 
         public bool OpenTrader()
         {
-            string strBuilder="Select distinct Trader_Name as Name,Trader_Code as Code,Short_Name from KPCREFTABLE.dbo.REF_TRADER_PROFILE order by Trader_name" ;
+            string strBuilder="Select distinct Trader_Name as Name,Trader_Code as Code,Short_Name from " + sreftbl + ".dbo.REF_TRADER_PROFILE order by Trader_name" ;
             bool blnFlag = OpenTable("TRADER", strBuilder, ref dsUser);
             return blnFlag;
         }
