@@ -119,6 +119,13 @@ namespace Operations.Tests
 			Ctl<UltraCombo>(frm, "uCmbAcct").Value = "SA002";
 			Assert.Equal(new[] { "Save Successful" }, Click(frm, "btnSaveHdr_Click"));
 			Assert.Equal("CHG-HDR-" + refno + " SCN0002 SA002", string.Join(" ", Hdr(refno).ItemArray.Take(3)));
+			// a doc no that matched and then stops matching leaves EDIT mode; the next header is still saved
+			Ctl<TextBox>(frm, "txtDocNo").Text = "CHG-HDR-" + refno;
+			Ctl<TextBox>(frm, "txtDocNo").Text = "CHG-NONE";
+			Ctl<TextBox>(frm, "txtRefNo").Text = "CHG-LOST";
+			Ctl<UltraCombo>(frm, "uCmbAcct").Value = "SA002";
+			Assert.Equal(new[] { "Save Successful" }, Click(frm, "btnSaveHdr_Click"));
+			Assert.Equal(1, Convert.ToInt32(Desk.Scalar("SELECT COUNT(*) FROM CHGSTATUSHDR WHERE docRefNo = 'CHG-LOST'")));
 			main.Close();
 		}
 
@@ -132,6 +139,11 @@ namespace Operations.Tests
 			ChangeStatusEntry frm = Open(main, null);
 			string refno = NewVoucher(frm, "CHG-ITM");
 			Assert.Equal(new[] { "Record saved..." }, Picking("HCSU2000011", () => { Desk.Call(frm, "btnCont_Click", null, EventArgs.Empty); Desk.Call(frm, "btnSaveItem_Click", null, EventArgs.Empty); }));
+			// an item whose save fails is not reported saved and can be saved again
+			System.Data.SqlClient.SqlConnection conn = frm.sql.GetConnection;
+			frm.sql.SetConnection = null;
+			Assert.DoesNotContain("Record saved...", Enter(frm, "HCSU4000022"));
+			frm.sql.SetConnection = conn;
 			Assert.Equal(new[] { "Record saved..." }, Enter(frm, "HCSU4000022"));
 			// typed and saved with the button, without Enter: still checked against the yard
 			Ctl<TextBox>(frm, "txtContainerNo").Text = "HCSU2000033";
@@ -162,12 +174,18 @@ namespace Operations.Tests
 			Container("HCSU2000044", 20, "FCL", "H03011");
 			Container("HCSU4000055", 40, "FCL", "H06011");
 			Container("HCSU2000066", 20, "MT", "H03021");
+			Container("HCSU2000088", 20, "LCL", "H03031");
 			MainForm main = Main();
 			ChangeStatusEntry frm = Open(main, null);
 			string refno = NewVoucher(frm, "CHG-FCL");
 			Enter(frm, "HCSU2000044");
 			Enter(frm, "HCSU4000055");
 			Assert.Equal(new[] { "Invalid Container Status..." }, Enter(frm, "HCSU2000066"));
+			// a failed status change marks nothing, and the voucher can be confirmed again
+			frm.sql.GetConnection.Close();
+			Assert.StartsWith("Error", Click(frm, "btnProcess_Click").Last());
+			frm.sql.GetConnection.Open();
+			Assert.Equal("False", Hdr(refno)["completed"].ToString());
 			Assert.Contains("Process update on", Click(frm, "btnProcess_Click").Last());
 			Assert.Equal("LCL LCL MT", Status("HCSU2000044") + " " + Status("HCSU4000055") + " " + Status("HCSU2000066"));
 			DataRow hdr = Hdr(refno);
@@ -183,6 +201,10 @@ namespace Operations.Tests
 			// the next voucher on the same screen is not confirmed by its header save
 			string next = NewVoucher(frm, "CHG-NEXT");
 			Assert.Equal("False", Hdr(next)["completed"].ToString());
+			// nor is one of LCL containers, which no status change takes
+			Enter(frm, "HCSU2000088");
+			Click(frm, "btnProcess_Click");
+			Assert.Equal("False " + DBNull.Value, Hdr(next)["completed"] + " " + Hdr(next)["completedon"]);
 			bool told = false;
 			frm.onContListChange += () => told = true;
 			Click(frm, "btnExit_Click");

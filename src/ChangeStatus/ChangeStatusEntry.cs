@@ -1596,31 +1596,31 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 				lProcess = true;
 				dSubmit.Value = DateTime.Now;
 				if (MessageBox.Show("Confirm to change the status now ?","Warning",MessageBoxButtons.YesNo,MessageBoxIcon.Warning)==DialogResult.No) return;
-				// This must be set before SaveRecordHeader runs, because that method stamps
-				// CompletedOn and the completed flag from it; it is cleared after that save.
-				lComplete = true;
+				// SaveRecordHeader stamps CompletedOn and the completed flag from lComplete. It is
+				// raised only once the stored procedure has run, and cleared after that save.
 				DataRow[] items = sql.dsUser.Tables["CHGSTATUSITEM"].Select();
 				if (items.Length > 0) cmbStatusOld.Text = items[0]["contStatus"].ToString().Trim();
 				// Only two moves are handled: FCL becomes LCL and MT becomes FCL. Any other old
-				// status skips the stored procedure and leaves the new status blank, yet the
-				// header is still saved below with completed set, because lComplete was already
-				// raised.
+				// status skips the stored procedure and leaves the new status blank, and the
+				// header is saved below as not completed. A failed procedure changes nothing.
 				if ( cmbStatusOld.Text == "FCL" ) {
+					if (!update()) return;
+					lComplete = true;
 					lblProcessOn.Text = dSubmit.Value.ToString();
 					this.cmbStatusNew.Text = "LCL";
 					this.btnCont.Enabled = false;
 					this.btnSaveItem.Enabled = false;
 					this.btnDelItem.Enabled = false;
-					update();
 					MessageBox.Show("Process update on " + lblProcessOn.Text + " ");
 				}else{
 					if ( cmbStatusOld.Text == "MT" ) {
+						if (!update()) return;
+						lComplete = true;
 						lblProcessOn.Text = dSubmit.Value.ToString();
 						this.cmbStatusNew.Text = "FCL";
 						this.btnCont.Enabled = false;
 						this.btnSaveItem.Enabled = false;
 						this.btnDelItem.Enabled = false;
-						update();
 						MessageBox.Show("Process update on " + lblProcessOn.Text + " ");
 					}
 				}
@@ -1808,7 +1808,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 		/// <summary>
 		/// Adds one container row to the voucher and writes it to the database at once. It returns
 		/// false without saving when the same voucher and container pair is already in the table,
-		/// which the caller reports as a duplicate.
+		/// which the caller reports as a duplicate, and also after showing a failed update.
 		/// </summary>
 		private bool SaveRecordItem()
 		{
@@ -1848,10 +1848,13 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 				}
 				if (dw.Length == 0) 
 					sql.dsUser.Tables["CHGSTATUSITEM"].Rows.Add(dr);	
-				if (!sql.UpdateDB("CHGSTATUSITEM")) MessageBox.Show(sql.GetErrorMsg );
+				// A row that could not be saved is taken out again, so the container can be tried again.
+				if (!sql.UpdateDB("CHGSTATUSITEM")) {
+					MessageBox.Show(sql.GetErrorMsg );
+					sql.dsUser.Tables["CHGSTATUSITEM"].Rows.Remove(dr);
+					return bStatus;
+				}
 				else refsql.UpdateUserLogs("Chg Status Item","(" + ((lAdd)? "NEW": "UPDATE")  + ") Container no :" + txtContainerNo.Text + " Refno:" + txtRefNo.Text + ", SCN:" + txtSCN.Text );
-				// This becomes true even when UpdateDB fails, because that failure is only shown
-				// in a message. The caller will then say "Record saved".
 				bStatus = true;
 			} catch(Exception e) {
 				bStatus = false;
@@ -1898,8 +1901,8 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 					dr["CompletedOn"] = DateTime.Now;
 					this.lblProcessOn.Text = dr["CompletedOn"].ToString();
 				}
-				// In EDIT mode the row already belongs to the table, so it is only updated, and no
-				// user log is written.
+				// In EDIT mode a row not yet in the table is added too (a doc no that stopped
+				// matching leaves the mode at EDIT), and no user log is written.
 				if ( !_editMode.Equals("EDIT") ) {
 					if (dw.Length == 0) {
 						sql.dsUser.Tables["CHGSTATUSHDR"].Rows.Add(dr);
@@ -1923,6 +1926,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 					if (chkCharge.Checked)  dr["chargeable"] = 1;
 					else dr["chargeable"] = 0;
 					dr["completed"] = lComplete || lblProcessOn.Text != "";
+					if (dw.Length == 0) sql.dsUser.Tables["CHGSTATUSHDR"].Rows.Add(dr);
 					if (!sql.UpdateDB("CHGSTATUSHDR")) MessageBox.Show(sql.GetErrorMsg );
 				}
 				bStatus = true;
@@ -1970,7 +1974,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 		/// Runs the stored procedure that moves the voucher's containers to their new status, using
 		/// the voucher number, ship call and old status as they stand on screen. The command gets
 		/// the shared connection from sql, so that connection must already be open. Any exception
-		/// is shown and false is returned, but btnProcess_Click ignores that result.
+		/// is shown and false is returned, and btnProcess_Click then stops before marking anything.
 		/// </summary>
 		private bool update() {
 			bool bStatus = false;
