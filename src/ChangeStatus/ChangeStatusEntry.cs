@@ -1469,7 +1469,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 				dbGrid.DataBind();
 			}
 			dbGrid.Refresh();
-			if (!refsql.GetServRunno(ref docnumber)) MessageBox.Show(sql.GetErrorMsg);
+			if (!refsql.GetServRunno(ref docnumber)) MessageBox.Show(refsql.GetErrorMsg);
 			else txtVoucherno.Text = docnumber;
 
 			txtRefNo.Focus();
@@ -1478,8 +1478,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 		private void btnSaveHdr_Click(object sender, System.EventArgs e)
 		{
 			if (!CheckHeaderMandatory()) return;
-			SaveRecordHeader();
-			MessageBox.Show("Save Successful");
+			if (SaveRecordHeader()) MessageBox.Show("Save Successful");
 		}
 
 		private void btnSaveItem_Click(object sender, System.EventArgs e)
@@ -1524,7 +1523,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 									dbGrid.DataSource = sql.dsUser.Tables["CHGSTATUSITEM"];
 									dbGrid.DataBind();
 								}																				
-					} else MessageBox.Show("Please select a Record to Delete!");
+					} else MessageBox.Show(sql.GetErrorMsg);
 				}
 			}else MessageBox.Show("Not allow to delete beacause this record is already confirmed.");
 			}catch(Exception ex) {
@@ -1818,7 +1817,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 			try {
 				DataRow dr;
 				DataRow[] dw;
-				dw = sql.dsUser.Tables["CHGSTATUSITEM"].Select(" refno = '" + txtVoucherno.Text + "' and ContainerNo = '" + txtContainerNo.Text + "' ");
+				dw = sql.dsUser.Tables["CHGSTATUSITEM"].Select(" refno = '" + SqlQuote(txtVoucherno.Text) + "' and ContainerNo = '" + SqlQuote(txtContainerNo.Text) + "' ");
 				if (dw.Length >0) {
 					return bStatus;
 				}
@@ -1929,7 +1928,8 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 					if (dw.Length == 0) sql.dsUser.Tables["CHGSTATUSHDR"].Rows.Add(dr);
 					if (!sql.UpdateDB("CHGSTATUSHDR")) MessageBox.Show(sql.GetErrorMsg );
 				}
-				bStatus = true;
+				// A row whose update failed is left changed, and the save reports false.
+				bStatus = dr.RowState == DataRowState.Unchanged;
 			} catch(Exception e) {
 				bStatus = false;
 				MessageBox.Show(e.Source + " , " + e.Message);
@@ -2009,7 +2009,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 			sql.dsUser.Tables["chgstatushdr"].Clear();
 			sql.OpenChgStatusHdr("");
 			DataRow[] dr = null;
-			dr = sql.dsUser.Tables["chgstatushdr"].Select("docrefno = '" + txtDocNo.Text + "'");
+			dr = sql.dsUser.Tables["chgstatushdr"].Select("docrefno = '" + SqlQuote(txtDocNo.Text) + "'");
 			if (dr.GetLength(0)>0) {
 				string refNoRefFam = "";
 				string where = "";
@@ -2146,7 +2146,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 				txtContainerNo.Focus();
 				return bTrue;
 			}
-			DataRow[] dr = this.dsContainer.Tables[0].Select(" Code = '" + txtContainerNo.Text + "'");
+			DataRow[] dr = this.dsContainer.Tables[0].Select(" Code = '" + SqlQuote(txtContainerNo.Text) + "'");
 			if (dr.Length == 0) {
 				MessageBox.Show("Invalid Container No...");
 				txtContainerNo.Text = "";
