@@ -130,6 +130,7 @@ namespace Operations.Tests
 			Assert.Equal("S01011 CFS|S04011 CFS|", string.Join("|", Array.ConvertAll(Desk.Rows("SELECT location, newlocation FROM EXTRAITEM WHERE refno = '" + xh["refno"] + "' ORDER BY [size]").Select(), r => r[0] + " " + r[1])) + "|");
 			Assert.Equal("MT CFS  ", Cont("SSTU2000010"));
 			Assert.Equal("MT CFS  ", Cont("SSTU4000020"));
+			Click(frm, "btnDelItem3_Click", "This container already complete.Access Denied...");
 
 			// Complete: the containers are stuffed (FCL), activity 06.
 			Assert.StartsWith("Task is Completed on ", Desk.Closing(() => Desk.Call(frm, "btnComplete_Click", null, EventArgs.Empty))[0]);

@@ -2564,11 +2564,14 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 				return;		
 			
 			// lComplete must be true before SaveRecordHeader so the header writes completed = true
-			// and stamps CompletedOn. If the save fails the flag stays true in memory.
+			// and stamps CompletedOn. If the save fails the flag is put back.
 			lComplete = true;
 
 			if (!SaveRecordHeader())
+			{
+				lComplete = false;
 				MessageBox.Show(sql.GetErrorMsg); 
+			}
 			else 
 			{           
 				//Update container status to 06
@@ -2686,7 +2689,10 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 			lProcess = true;
 			txtContainerNo1.Text = "";
 			if (!SaveRecordHeader())
+			{
+				lProcess = false;
 				MessageBox.Show(sql.GetErrorMsg);
+			}
 			else
 			{
 				//Update Extra_Move_hdr and Extra_Move_Item
@@ -2908,8 +2914,10 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 						{
 							UpdExtraMovement();
 						}
-						UpdateStuffitm();
-						MessageBox.Show("Record is save now.");
+						if (!UpdateStuffitm())
+							MessageBox.Show(sql.GetErrorMsg);
+						else
+							MessageBox.Show("Record is save now.");
 				}
 			}
 			catch(Exception ex)
@@ -2921,7 +2929,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 		#region update Scnformlist and scnformlist_item
 		/// <summary>
 		/// Sends both UPDATE statements as one batch so items and header get the same vessel ID.
-		/// The result of ExecuteNonQuery is ignored and true is always returned.
+		/// Returns false when the batch fails.
 		/// </summary>
 		private bool UpdateStuffitm()
 		{
@@ -2935,8 +2943,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 			sql1 = "UPDATE Stuffhdr SET  VesselId = '" + SqlStr(InfraCellValueUtil.GetStringVal(uCmbVessel.Value.ToString().Trim())) + "'"
 				+ "WHERE (refno='" + SqlStr(txtVoucherno.Text.ToString().Trim()) + "');";
 
-			sql.ExecuteNonQuery(sqlItem + sql1);
-			return true;
+			return sql.ExecuteNonQuery(sqlItem + sql1);
 	
 		}
 		#endregion
@@ -3004,7 +3011,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 					refsql.OpenRefCurrentContainerTable(" And d.status = 'MT' ", dsContainer);
 					// Only containers currently in MT status are offered, because the container
 					// list is reopened with that filter just above.
-					DataRow[] rows = dsContainer.Tables[0].Select("Code = '" + txtContainerNo1.Text + "'");
+					DataRow[] rows = dsContainer.Tables[0].Select("Code = '" + SqlStr(txtContainerNo1.Text) + "'");
 					if (rows.Length == 0)
 					{
 						MessageBox.Show("Invalid Container No or Container's status is not MT...");
@@ -3085,8 +3092,8 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 		{
 
 			// Items can be deleted only while the voucher is neither processed nor completed.
-			// These flags are set by the edit-mode load and by the search.
-			if (bProcessed == false  && bCompleted == false)
+			// These flags follow the edit-mode load, the search, New, Process and Complete.
+			if (lProcess == false  && lComplete == false)
 			{
 				DialogResult result;
 				result = MessageBox.Show("Are you sure you want to delete?", "", MessageBoxButtons.YesNo);
@@ -3318,7 +3325,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 			DataRow temp= null;
 			// The cargo description follows the typed code and is blanked when no OPRCARGO row
 			// matches.
-			DataRow[] rows = dsCargo.Tables["OPRCARGO"].Select("code = '" + txtCargoType.Text.Trim() + "'");
+			DataRow[] rows = dsCargo.Tables["OPRCARGO"].Select("code = '" + SqlStr(txtCargoType.Text.Trim()) + "'");
 			if (rows.Length > 0)
 				temp = rows[0];
 
@@ -3330,7 +3337,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 			if (txtCargoType.Text == "")
 				return;
 
-			DataRow[] rows = dsCargo.Tables["OPRCARGO"].Select("code = '" + txtCargoType.Text.Trim() + "'");
+			DataRow[] rows = dsCargo.Tables["OPRCARGO"].Select("code = '" + SqlStr(txtCargoType.Text.Trim()) + "'");
 			if (rows.Length == 0)
 				{
 					MessageBox.Show("Invalid Cargo Type...");
@@ -3486,7 +3493,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 				return result;
 			}
 
-			DataRow[] rows = dsContainer.Tables[0].Select("Code = '" + txtContainerNo1.Text + "'");
+			DataRow[] rows = dsContainer.Tables[0].Select("Code = '" + SqlStr(txtContainerNo1.Text) + "'");
 			if (rows.Length == 0)
 			{
 				MessageBox.Show("Invalid Container No!");
