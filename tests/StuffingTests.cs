@@ -232,6 +232,10 @@ namespace Operations.Tests
 			Assert.Empty(Desk.Closing(() => { frm.Show(); Desk.Pump(); }));
 			UltraGrid grid = Ctl<UltraGrid>(frm, "dbGrid");
 			Assert.Equal(5, grid.Rows.Count);
+			// A slot dragged in before any row is active.
+			DragEventArgs enter = new DragEventArgs(new DataObject(DataFormats.StringFormat, "1"), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
+			Desk.Call(frm, "dbGrid_DragEnter", grid, enter);
+			Assert.Equal(DragDropEffects.Copy, enter.Effect);
 
 			// A taken slot (also under a 40-foot location) and one over an empty slot are refused;
 			// the row keeps its location. A free slot typed is taken at once.

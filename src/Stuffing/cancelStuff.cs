@@ -383,10 +383,10 @@ namespace SolvoRio.SyriTia.Operations.Stuffing {
 
 		private void dbGrid_DragEnter(object sender, System.Windows.Forms.DragEventArgs e)
 		{
-			// This reads the active row set by DragOver or a click; if no row is active, the Cells
-			// access fails.
+			// This reads the active row set by DragOver or a click; with no row active yet, the
+			// payload alone decides and DragOver then checks the row under the pointer.
 			UltraWinGrid.UltraGridRow row = dbGrid.ActiveRow ;
-			if (! row.Cells["location"].Value.ToString().Trim().Equals("") )
+			if (row != null && ! row.Cells["location"].Value.ToString().Trim().Equals("") )
 			{
 				e.Effect = DragDropEffects.None ;
 				return ;
@@ -409,9 +409,10 @@ namespace SolvoRio.SyriTia.Operations.Stuffing {
 			// The drag payload is the window handle of a label in the yard-block view, sent as a
 			// decimal string; the label's Name is taken as the yard location and its Text is
 			// overwritten with the container number once the save succeeds.
-			Label lbl = (System.Windows.Forms.Label) System.Windows.Forms.Control.FromHandle(new IntPtr(Convert.ToInt32(s)));
+			int handle ;
+			Label lbl = int.TryParse(s, out handle) ? System.Windows.Forms.Control.FromHandle(new IntPtr(handle)) as System.Windows.Forms.Label : null;
 			UltraWinGrid.UltraGridRow row = dbGrid.ActiveRow ;
-			if (! row.Cells["location"].Value.ToString().Trim().Equals("") )
+			if (lbl == null || ! row.Cells["location"].Value.ToString().Trim().Equals("") )
 			{
 				e.Effect = DragDropEffects.None ;
 				return ;
@@ -774,6 +775,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing {
             childForm.Name = "Block" + yardblock;
             childForm.Text = "Block " + yardblock;
             childForm.ShowDialog();
+            childForm.Dispose();
         }
 
 		private void uBtnViewLoc_Click(object sender, System.EventArgs e)
