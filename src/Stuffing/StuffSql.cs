@@ -605,6 +605,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
                  "((ccd.chrgcode = cd.code or ccd.ChrgCode4 = cd.code) and s.size = cd.size) " +
                  " left outer join contCurrentCY c ON s.containerno = c.containerno " +
                 " where s.refNo='" + EscapeSqlValue(sRef) + "' and s.scn='" + EscapeSqlValue(sSCN) + "'";
+                SQL = SQL.Replace("KPCREFTABLE", sreftbl);
                 isOK = OpenTable("stuffingItm", SQL, ref this.dsUser);
             }
             else
@@ -642,6 +643,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
                  " ((ccd.chrgcode = cd.code or ccd.ChrgCode4 = cd.code) and s.size = cd.size) " +
                  " left outer join contCurrentCY c ON s.containerno = c.containerno " + Filter1;
 
+                SQL = SQL.Replace("KPCREFTABLE", sreftbl);
                 isOK = OpenTable("stuffingItm", SQL, ref this.dsUser);
             }
             else
@@ -679,6 +681,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
                 " ((ccd.chrgcode = cd.code or ccd.ChrgCode4 = cd.code) and s.size = cd.size) " +
                 " left outer join contCurrentCY c ON s.containerno = c.containerno " + Filter1;                
                
+                SQL = SQL.Replace("KPCREFTABLE", sreftbl);
                 isOK = OpenTable("stuffingItm", SQL, ref this.dsUser);
             }
             else
@@ -749,6 +752,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 
              " left outer join contCurrentCY c ON s.containerno = c.containerno " + Filter1;
 
+            SQL = SQL.Replace("BRINENORefTable", sreftbl);
             isOK = OpenTable("stuffingItm_1", SQL, ref this.dsUser);
             return isOK;
         }
@@ -903,7 +907,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
                                 SetErrorMsg = GetErrorMsg;
                         }
                         catch (Exception e)
-                        { }
+                        { SetErrorMsg = e.Message; }
 
                         break;
 
@@ -918,13 +922,12 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
                                 SetErrorMsg = GetErrorMsg;
                         }
                         catch (Exception e)
-                        { }
+                        { SetErrorMsg = e.Message; }
                         break;                  
 
                     default:
                         throw new Exception(TableName + " Not Exist!");
                 }
-                isSuccess = true;
             }
             catch (Exception e)
             {
