@@ -2455,8 +2455,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 
 		/// <summary>
 		/// Adds or updates the STUFFINGITEM row for the current voucher and container and writes it
-		/// to the database. Returns false only when an exception is caught; a failed UpdateDB shows
-		/// a message but still returns true.
+		/// to the database. Returns true when the item is stored.
 		/// </summary>
 		private bool SaveRecordItem()
 		{
@@ -2526,10 +2525,9 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 				{
 					refsql.UpdateUserLogs("Stuffing List", "("+(lAdd ? "NEW" : "UPDATE") +") Stuffing List for container no:"+txtContainerNo1.Text + 
 							    " refno : " + txtVoucherno.Text + ", Vessel ID :"+uCmbVessel.Value);
-
+					result = true;
 				}
 
-				result = true;
 				
             }
 			catch(Exception err)
@@ -3073,7 +3071,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 			
 			if (!SaveRecordItem())
 			{
-				// SaveRecordItem returns false only on an exception, so this message covers any
+				// SaveRecordItem returns false on any failed save, so this message covers any
 				// failure, not just duplicates.
 				MessageBox.Show("Container Already Exist!");
 				txtContainerNo1.Focus();
