@@ -130,6 +130,7 @@ namespace Operations.Tests
 			Assert.Equal("S01011 CFS|S04011 CFS|", string.Join("|", Array.ConvertAll(Desk.Rows("SELECT location, newlocation FROM EXTRAITEM WHERE refno = '" + xh["refno"] + "' ORDER BY [size]").Select(), r => r[0] + " " + r[1])) + "|");
 			Assert.Equal("MT CFS  ", Cont("SSTU2000010"));
 			Assert.Equal("MT CFS  ", Cont("SSTU4000020"));
+			Click(frm, "btnDelItem3_Click", "This container already complete.Access Denied...");
 
 			// Complete: the containers are stuffed (FCL), activity 06.
 			Assert.StartsWith("Task is Completed on ", Desk.Closing(() => Desk.Call(frm, "btnComplete_Click", null, EventArgs.Empty))[0]);
@@ -231,6 +232,10 @@ namespace Operations.Tests
 			Assert.Empty(Desk.Closing(() => { frm.Show(); Desk.Pump(); }));
 			UltraGrid grid = Ctl<UltraGrid>(frm, "dbGrid");
 			Assert.Equal(5, grid.Rows.Count);
+			// A slot dragged in before any row is active.
+			DragEventArgs enter = new DragEventArgs(new DataObject(DataFormats.StringFormat, "1"), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
+			Desk.Call(frm, "dbGrid_DragEnter", grid, enter);
+			Assert.Equal(DragDropEffects.Copy, enter.Effect);
 
 			// A taken slot (also under a 40-foot location) and one over an empty slot are refused;
 			// the row keeps its location. A free slot typed is taken at once.
