@@ -140,6 +140,7 @@ namespace Operations.Tests
 			Assert.NotEqual(DBNull.Value, done[1]);
 			Assert.Equal(done[0], done[1]);
 			Assert.Equal("C2000010|C4000020", string.Join("|", Desk.Rows("SELECT cycleno FROM contActivities WHERE activity = '06' AND refno = '" + refno + "' ORDER BY cycleno").Select().Select(r => r[0])));
+			Assert.True(frm.sql.LoadUrgentCharge(" where s.refno = '" + refno + "'"), frm.sql.GetErrorMsg);
 
 			// Close writes the counts of the voucher on screen and tells the listing.
 			string closed = "";
