@@ -551,8 +551,8 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
 						throw new Exception (TableName + " Not Exist!");
 				}
         
-				ad.Update(dsUser, TableName);                                                    
-				bRes = true;
+				if (bRes)
+					ad.Update(dsUser, TableName);                                                    
 
 			} 
 			catch(Exception e)
