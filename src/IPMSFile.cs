@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 
 namespace SolvoRio.SyriTia.Operations
 {
@@ -9,6 +10,18 @@ namespace SolvoRio.SyriTia.Operations
     /// </summary>
     public static class IPMSFile
     {
+        /// <summary>
+        /// Adds the row's original COMPANY_CODE and DOC_NO (and LINE_NO for a detail row) that an
+        /// IPMS UPDATE's WHERE matches, so that it rewrites that row alone.
+        /// </summary>
+        public static void AddOriginalKey(SqlCommand cmd, bool bLineNo)
+        {
+            cmd.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", SqlDbType.Char, 2, ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", DataRowVersion.Original, null));
+            cmd.Parameters.Add(new SqlParameter("@Original_DOC_NO", SqlDbType.Char, 20, ParameterDirection.Input, false, 0, 0, "DOC_NO", DataRowVersion.Original, null));
+            if (bLineNo)
+                cmd.Parameters.Add(new SqlParameter("@Original_LINE_NO", SqlDbType.SmallInt, 2, ParameterDirection.Input, false, 0, 0, "LINE_NO", DataRowVersion.Original, null));
+        }
+
         /// <summary>
         /// One header row for each voucher of dtHdr (its *_TR header) and one detail row for each
         /// charge line of dtItem, in the GL period loaded into dsSet; "" or the error.

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using SolvoRio.MSSqlConnect;
+using SolvoRio.SyriTia.Utilities;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -97,6 +99,30 @@ namespace Operations.Tests
 			MethodInfo m = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
 			Assert.NotNull(m);
 			return m.Invoke(target, args);
+		}
+
+		/// <summary>
+		/// Picks the row whose first cell is code in the LookUpFrm that open shows (cancelled when
+		/// no row holds it).
+		/// </summary>
+		public static void Pick(string code, Action open)
+		{
+			Timer t = new Timer { Interval = 100 };
+			t.Tick += delegate
+			{
+				LookUpFrm lk = Application.OpenForms.OfType<LookUpFrm>().FirstOrDefault();
+				if (lk == null)
+					return;
+				t.Stop();
+				DataGridView g = Field<DataGridView>(lk, "dbGrid");
+				DataGridViewRow r = g.Rows.Cast<DataGridViewRow>().FirstOrDefault(x => x.Cells[0].Value.ToString() == code);
+				if (r != null)
+					g.CurrentCell = r.Cells[0];
+				Field<Button>(lk, r != null ? "btnOK" : "btnCancel").PerformClick();
+			};
+			t.Start();
+			try { open(); }
+			finally { t.Dispose(); }
 		}
 
 		public static T Field<T>(object target, string name)

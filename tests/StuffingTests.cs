@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using SolvoRio.SyriTia.Operations;
 using SolvoRio.SyriTia.Operations.Stuffing;
-using SolvoRio.SyriTia.Utilities;
 using SolvoRio.SyriTia.Yard;
 using Xunit;
 
@@ -63,30 +62,12 @@ namespace Operations.Tests
 			Click(frm, "btnSaveHdr_Click", "Record is save now.");
 		}
 
-		// Picks the row whose first cell is code in the LookUpFrm that open shows.
-		static void Pick(string code, Action open)
-		{
-			Timer t = new Timer { Interval = 100 };
-			t.Tick += delegate
-			{
-				LookUpFrm lk = Application.OpenForms.OfType<LookUpFrm>().FirstOrDefault();
-				if (lk == null)
-					return;
-				t.Stop();
-				DataGridView g = Desk.Field<DataGridView>(lk, "dbGrid");
-				g.CurrentCell = g.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].Value.ToString() == code).Cells[0];
-				Desk.Field<Button>(lk, "btnOK").PerformClick();
-			};
-			t.Start();
-			open();
-		}
-
 		// Types the container and leaves the box with Enter or Tab, or picks it from the lookup.
 		static void AddItem(StuffingEntriesForm frm, string cont, string how)
 		{
 			TextBox txt = Ctl<TextBox>(frm, "txtContainerNo1");
 			if (how == "lookup")
-				Pick(cont, () => Desk.Call(frm, "btnCont_Click", null, EventArgs.Empty));
+				Desk.Pick(cont, () => Desk.Call(frm, "btnCont_Click", null, EventArgs.Empty));
 			else
 			{
 				txt.Text = cont;
@@ -161,7 +142,7 @@ namespace Operations.Tests
 			// The start opens it in EDIT mode, picked from the voucher list.
 			MainForm main = new MainForm();
 			Assert.Empty(Desk.Closing(() => { main.Show(); Desk.Pump(); }));
-			Pick(refno, () => Desk.Call(main, "mnuStuffOpen_Click", main, EventArgs.Empty));
+			Desk.Pick(refno, () => Desk.Call(main, "mnuStuffOpen_Click", main, EventArgs.Empty));
 			frm = (StuffingEntriesForm)main.MdiChildren.Single();
 			Assert.Equal(doc + " 2 False", Ctl<TextBox>(frm, "txtRefNo").Text + " " + Ctl<UltraGrid>(frm, "dbGrid").Rows.Count + " " + Ctl<Button>(frm, "btnProcess").Enabled);
 			Desk.Answering(DialogResult.No, main.Close);
@@ -181,7 +162,7 @@ namespace Operations.Tests
 
 			MainForm main = new MainForm();
 			Assert.Empty(Desk.Closing(() => { main.Show(); Desk.Pump(); }));
-			Pick(refno, () => Desk.Call(main, "mnuStuffOpen_Click", main, EventArgs.Empty));
+			Desk.Pick(refno, () => Desk.Call(main, "mnuStuffOpen_Click", main, EventArgs.Empty));
 			AddItem((StuffingEntriesForm)main.MdiChildren.Single(), "SSTU2000090", "Enter");
 			Assert.Equal("MT C2000080|MT C2000090", string.Join("|", Desk.Rows("SELECT contStatus, cycleno FROM STUFFITEM WHERE refno = '" + refno + "' ORDER BY cycleno").Select().Select(r => r[0] + " " + r[1])));
 			Desk.Answering(DialogResult.No, main.Close);

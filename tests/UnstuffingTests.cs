@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using SolvoRio.SyriTia.Operations.Unstuffing;
-using SolvoRio.SyriTia.Utilities;
 using SolvoRio.SyriTia.Yard;
 using Xunit;
 
@@ -79,22 +78,7 @@ namespace Operations.Tests
 		static frmUnStuffEntry Search(string refno)
 		{
 			frmUnStuffEntry frm = OpenEntry();
-			Timer t = new Timer { Interval = 100 };
-			t.Tick += delegate
-			{
-				LookUpFrm lk = Application.OpenForms.OfType<LookUpFrm>().FirstOrDefault();
-				if (lk == null)
-					return;
-				t.Stop();
-				DataGridView g = Desk.Field<DataGridView>(lk, "dbGrid");
-				DataGridViewRow r = g.Rows.Cast<DataGridViewRow>().FirstOrDefault(x => ("UNS-" + refno).Equals(x.Cells[0].Value));
-				if (r != null)
-					g.CurrentCell = r.Cells[0];
-				Desk.Field<Button>(lk, r != null ? "btnOK" : "btnCancel").PerformClick();
-			};
-			t.Start();
-			Desk.Call(frm, "btnLookSCRef_Click", null, EventArgs.Empty);
-			t.Dispose();
+			Desk.Pick("UNS-" + refno, () => Desk.Call(frm, "btnLookSCRef_Click", null, EventArgs.Empty));
 			Click(frm, "btnSearch_Click");
 			Assert.Equal(refno, Ctl<TextBox>(frm, "txtVouNo").Text);
 			return frm;

@@ -96,8 +96,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 			// for its WHERE. Each parameter's source column reads the value of the same-named
 			// DataRow column when the adapter saves.
 			SetchgFileSqlCmdParameter(ref cmdUpdate);
-			cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", SqlDbType.Char, 2, ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", DataRowVersion.Original, null));
-			cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", SqlDbType.Char, 20, ParameterDirection.Input, false, 0, 0, "DOC_NO", DataRowVersion.Original, null));
+			IPMSFile.AddOriginalKey(cmdUpdate, false);
 			ad.UpdateCommand = this.cmdUpdate;
 
 			//insert
@@ -260,9 +259,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 				"AMT=@AMT " +
 				"WHERE COMPANY_CODE=@Original_COMPANY_CODE AND DOC_NO=@Original_DOC_NO AND LINE_NO=@Original_LINE_NO " ;
 			SetchgDtlFileSqlCmdParameter(ref cmdUpdate);
-			cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", SqlDbType.Char, 2, ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", DataRowVersion.Original, null));
-			cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", SqlDbType.Char, 20, ParameterDirection.Input, false, 0, 0, "DOC_NO", DataRowVersion.Original, null));
-			cmdUpdate.Parameters.Add(new SqlParameter("@Original_LINE_NO", SqlDbType.SmallInt, 2, ParameterDirection.Input, false, 0, 0, "LINE_NO", DataRowVersion.Original, null));
+			IPMSFile.AddOriginalKey(cmdUpdate, true);
 			ad.UpdateCommand = this.cmdUpdate;
 
 			//insert

@@ -67,8 +67,7 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
                     "WHERE COMPANY_CODE=@Original_COMPANY_CODE AND DOC_NO=@Original_DOC_NO ";
 
             SetextraFileSqlCmdParameter(ref cmdUpdate);
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", System.Data.SqlDbType.Char, 2, System.Data.ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", System.Data.DataRowVersion.Original, null));
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", System.Data.SqlDbType.Char, 20, System.Data.ParameterDirection.Input, false, 0, 0, "DOC_NO", System.Data.DataRowVersion.Original, null));
+            IPMSFile.AddOriginalKey(cmdUpdate, false);
             ad.UpdateCommand = cmdUpdate;
 
             //insert query
@@ -213,9 +212,7 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
                     "WHERE COMPANY_CODE=@Original_COMPANY_CODE AND DOC_NO=@Original_DOC_NO AND LINE_NO=@Original_LINE_NO ";
 
             SetextraDtlFileSqlCmdParameter(ref cmdUpdate);
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", System.Data.SqlDbType.Char, 2, System.Data.ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", System.Data.DataRowVersion.Original, null));
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", System.Data.SqlDbType.Char, 20, System.Data.ParameterDirection.Input, false, 0, 0, "DOC_NO", System.Data.DataRowVersion.Original, null));
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_LINE_NO", System.Data.SqlDbType.SmallInt, 2, System.Data.ParameterDirection.Input, false, 0, 0, "LINE_NO", System.Data.DataRowVersion.Original, null));
+            IPMSFile.AddOriginalKey(cmdUpdate, true);
             ad.UpdateCommand = cmdUpdate;
 
             //insert query

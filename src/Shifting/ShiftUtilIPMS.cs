@@ -84,8 +84,7 @@ namespace SolvoRio.SyriTia.Operations.Shifting
                         "ENTRY_ID=@ENTRY_ID, DATE_ADD=@DATE_ADD, DATE_UPDATE=@DATE_UPDATE " +
                         "WHERE COMPANY_CODE=@Original_COMPANY_CODE AND DOC_NO=@Original_DOC_NO ";
             SetShiftFileSqlCmdParameter(ref cmdUpdate);
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", System.Data.SqlDbType.Char, 2, ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", DataRowVersion.Original, null));
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", System.Data.SqlDbType.Char, 20, ParameterDirection.Input, false, 0, 0, "DOC_NO", DataRowVersion.Original, null));
+            IPMSFile.AddOriginalKey(cmdUpdate, false);
             ad.UpdateCommand = cmdUpdate;
 
             cmdInsert.CommandText =
@@ -240,9 +239,7 @@ namespace SolvoRio.SyriTia.Operations.Shifting
                         "TRF_UNIT3=@TRF_UNIT3, TRF_CODE=@TRF_CODE, TRF_RATE=@TRF_RATE, AMT=@AMT " +
                         "WHERE COMPANY_CODE=@Original_COMPANY_CODE AND DOC_NO=@Original_DOC_NO AND LINE_NO=@Original_LINE_NO ";
             SetShiftDtlFileSqlCmdParameter(ref cmdUpdate);
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", System.Data.SqlDbType.Char, 2, ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", DataRowVersion.Original, null));
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", System.Data.SqlDbType.Char, 20, ParameterDirection.Input, false, 0, 0, "DOC_NO", DataRowVersion.Original, null));
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_LINE_NO", System.Data.SqlDbType.SmallInt, 2, ParameterDirection.Input, false, 0, 0, "LINE_NO", DataRowVersion.Original, null));
+            IPMSFile.AddOriginalKey(cmdUpdate, true);
             ad.UpdateCommand = cmdUpdate;
 
             cmdInsert.CommandText =

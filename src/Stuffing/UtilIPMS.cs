@@ -53,8 +53,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
         {
             cmdUpdate.CommandText = "UPDATE BL_SHP_MISC_HDR_FILE SET COMPANY_CODE=@COMPANY_CODE, STATUS=@STATUS, DOC_NO=@DOC_NO, DOC_DATE=@DOC_DATE, BILL_CODE=@BILL_CODE, BILL_STATUS=@BILL_STATUS, GL_STATUS=@GL_STATUS, WKPT_CODE=@WKPT_CODE, AH_CODE=@AH_CODE, VOYAGE_CODE=@VOYAGE_CODE, VESSEL_CODE=@VESSEL_CODE, TRANX_CODE=@TRANX_CODE, BANK_CODE=@BANK_CODE, PAY_MODE=@PAY_MODE, ADVANCE_AMT=@ADVANCE_AMT, CASH_AMT=@CASH_AMT, CHQ_AMT=@CHQ_AMT, PRINT_IND=@PRINT_IND, TOTAL_AMT=@TOTAL_AMT, OS_AMT=@OS_AMT, YEAR_NO=@YEAR_NO, PERIOD_NO=@PERIOD_NO, ENTRY_ID=@ENTRY_ID, DATE_ADD=@DATE_ADD, DATE_UPDATE=@DATE_UPDATE WHERE COMPANY_CODE=@Original_COMPANY_CODE AND DOC_NO=@Original_DOC_NO ";
             SetstuffFileSqlCmdParameter(ref cmdUpdate);
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", System.Data.SqlDbType.Char, 2, ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", DataRowVersion.Original, null));
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", System.Data.SqlDbType.Char, 20, ParameterDirection.Input, false, 0, 0, "DOC_NO", DataRowVersion.Original, null));
+            IPMSFile.AddOriginalKey(cmdUpdate, false);
             ad.UpdateCommand = cmdUpdate;
 
             cmdInsert.CommandText = "INSERT INTO BL_SHP_MISC_HDR_FILE (COMPANY_CODE, STATUS, DOC_NO, DOC_DATE, BILL_CODE, BILL_STATUS, GL_STATUS, WKPT_CODE, AH_CODE, VOYAGE_CODE, VESSEL_CODE, TRANX_CODE, BANK_CODE, PAY_MODE, ADVANCE_AMT, CASH_AMT, CHQ_AMT, PRINT_IND, TOTAL_AMT, OS_AMT, YEAR_NO, PERIOD_NO, ENTRY_ID, DATE_ADD, DATE_UPDATE) VALUES (@COMPANY_CODE, @STATUS, @DOC_NO, @DOC_DATE, @BILL_CODE, @BILL_STATUS, @GL_STATUS, @WKPT_CODE, @AH_CODE, @VOYAGE_CODE, @VESSEL_CODE, @TRANX_CODE, @BANK_CODE, @PAY_MODE, @ADVANCE_AMT, @CASH_AMT, @CHQ_AMT, @PRINT_IND, @TOTAL_AMT, @OS_AMT, @YEAR_NO, @PERIOD_NO, @ENTRY_ID, @DATE_ADD, @DATE_UPDATE) ";
@@ -173,9 +172,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
         {
             cmdUpdate.CommandText = "UPDATE BL_SHP_MISC_DTL_FILE SET COMPANY_CODE=@COMPANY_CODE, DOC_NO=@DOC_NO, AH_CODE=@AH_CODE, LINE_NO=@LINE_NO, SERVICE_DATE=@SERVICE_DATE, CC_CODE=@CC_CODE, TRF_UNIT1=@TRF_UNIT1, TRF_UNIT2=@TRF_UNIT2, TRF_UNIT3=@TRF_UNIT3, TRF_CODE=@TRF_CODE, TRF_RATE=@TRF_RATE, AMT=@AMT WHERE COMPANY_CODE=@Original_COMPANY_CODE AND DOC_NO=@Original_DOC_NO AND LINE_NO=@Original_LINE_NO ";
             SetstuffDtlFileSqlCmdParameter(ref cmdUpdate);
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", System.Data.SqlDbType.Char, 2, ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", DataRowVersion.Original, null));
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", System.Data.SqlDbType.Char, 20, ParameterDirection.Input, false, 0, 0, "DOC_NO", DataRowVersion.Original, null));
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_LINE_NO", System.Data.SqlDbType.SmallInt, 2, ParameterDirection.Input, false, 0, 0, "LINE_NO", DataRowVersion.Original, null));
+            IPMSFile.AddOriginalKey(cmdUpdate, true);
             ad.UpdateCommand = cmdUpdate;
 
             cmdInsert.CommandText = "INSERT INTO BL_SHP_MISC_DTL_FILE (COMPANY_CODE, DOC_NO, AH_CODE, LINE_NO, SERVICE_DATE, CC_CODE, TRF_UNIT1, TRF_UNIT2, TRF_UNIT3, TRF_CODE, TRF_RATE, AMT) VALUES (@COMPANY_CODE, @DOC_NO, @AH_CODE, @LINE_NO, @SERVICE_DATE, @CC_CODE, @TRF_UNIT1, @TRF_UNIT2, @TRF_UNIT3, @TRF_CODE, @TRF_RATE, @AMT) ";

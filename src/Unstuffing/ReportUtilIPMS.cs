@@ -141,8 +141,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 
             // sql update command's parameters
             SetunstuffFileSqlCmdParameter(ref cmdUpdate);
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", SqlDbType.Char, 2, ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", DataRowVersion.Original, null));
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", SqlDbType.Char, 20, ParameterDirection.Input, false, 0, 0, "DOC_NO", DataRowVersion.Original, null));
+            IPMSFile.AddOriginalKey(cmdUpdate, false);
 
             ad.UpdateCommand = cmdUpdate;
 
@@ -342,9 +341,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 
             // sql update command's parameters
             SetunstuffDtlFileSqlCmdParameter(ref cmdUpdate);
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_COMPANY_CODE", SqlDbType.Char, 2, ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", DataRowVersion.Original, null));
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_DOC_NO", SqlDbType.Char, 20, ParameterDirection.Input, false, 0, 0, "DOC_NO", DataRowVersion.Original, null));
-            cmdUpdate.Parameters.Add(new SqlParameter("@Original_LINE_NO", SqlDbType.SmallInt, 2, ParameterDirection.Input, false, 0, 0, "LINE_NO", DataRowVersion.Original, null));
+            IPMSFile.AddOriginalKey(cmdUpdate, true);
 
             ad.UpdateCommand = cmdUpdate;
 
