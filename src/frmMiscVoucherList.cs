@@ -17,7 +17,7 @@ namespace SolvoRio.SyriTia.Operations
 		private Infragistics.Win.UltraWinGrid.UltraGrid dbGrid;
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.Panel panel2;
-		private System.Windows.Forms.Button btnStuff;
+		private System.Windows.Forms.Button btnConfirm;
 		private System.Windows.Forms.Panel panel4;
 		private System.Windows.Forms.Button btnPrint;
 		private System.Windows.Forms.Button btnDelete;
@@ -97,7 +97,7 @@ namespace SolvoRio.SyriTia.Operations
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.panel2 = new System.Windows.Forms.Panel();
 			this.button1 = new System.Windows.Forms.Button();
-			this.btnStuff = new System.Windows.Forms.Button();
+			this.btnConfirm = new System.Windows.Forms.Button();
 			this.panel4 = new System.Windows.Forms.Panel();
 			this.btnPrint = new System.Windows.Forms.Button();
 			this.btnDelete = new System.Windows.Forms.Button();
@@ -219,7 +219,7 @@ namespace SolvoRio.SyriTia.Operations
 			this.panel2.BackColor = System.Drawing.Color.LightYellow;
 			this.panel2.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.panel2.Controls.Add(this.button1);
-			this.panel2.Controls.Add(this.btnStuff);
+			this.panel2.Controls.Add(this.btnConfirm);
 			this.panel2.Location = new System.Drawing.Point(512, 8);
 			this.panel2.Name = "panel2";
 			this.panel2.Size = new System.Drawing.Size(92, 128);
@@ -238,18 +238,18 @@ namespace SolvoRio.SyriTia.Operations
 			this.button1.Text = "Cancel Task";
 			this.button1.Click += new System.EventHandler(this.button1_Click);
 			// 
-			// btnStuff
+			// btnConfirm
 			// 
-			this.btnStuff.BackColor = System.Drawing.Color.WhiteSmoke;
-			this.btnStuff.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.btnStuff.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.btnStuff.ForeColor = System.Drawing.Color.Maroon;
-			this.btnStuff.Location = new System.Drawing.Point(8, 20);
-			this.btnStuff.Name = "btnStuff";
-			this.btnStuff.Size = new System.Drawing.Size(74, 38);
-			this.btnStuff.TabIndex = 16;
-			this.btnStuff.Text = "Confirm Task";
-			this.btnStuff.Click += new System.EventHandler(this.btnStuff_Click);
+			this.btnConfirm.BackColor = System.Drawing.Color.WhiteSmoke;
+			this.btnConfirm.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.btnConfirm.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.btnConfirm.ForeColor = System.Drawing.Color.Maroon;
+			this.btnConfirm.Location = new System.Drawing.Point(8, 20);
+			this.btnConfirm.Name = "btnConfirm";
+			this.btnConfirm.Size = new System.Drawing.Size(74, 38);
+			this.btnConfirm.TabIndex = 16;
+			this.btnConfirm.Text = "Confirm Task";
+			this.btnConfirm.Click += new System.EventHandler(this.btnConfirm_Click);
 			// 
 			// panel4
 			// 
@@ -860,7 +860,7 @@ namespace SolvoRio.SyriTia.Operations
 				MessageBox.Show("Please select a Record to Delete!");
 		}
 
-		private void btnStuff_Click(object sender, System.EventArgs e)
+		private void btnConfirm_Click(object sender, System.EventArgs e)
 		{
 			Infragistics.Win.UltraWinGrid.UltraGridRow aRow=dbGrid.ActiveRow;
 			if(aRow !=null)

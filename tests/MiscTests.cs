@@ -158,7 +158,7 @@ namespace Operations.Tests
 			// confirmed on a desk whose culture counts years in another calendar
 			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
 			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("th-TH");
-			try { Assert.Equal(new[] { "Confirm Task?" }, Click(list, "btnStuff_Click")); }
+			try { Assert.Equal(new[] { "Confirm Task?" }, Click(list, "btnConfirm_Click")); }
 			finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
 			Assert.Equal("MISC-CONF/SCN0002/SA002/35/True/False/False", Hdr(a));
 			Assert.Equal(DateTime.Today, ((DateTime)Desk.Scalar("SELECT ConfirmedOn FROM BrinenoVoucher.dbo.MiscHdr WHERE VoucherNo = '" + a + "'")).Date);
@@ -172,7 +172,7 @@ namespace Operations.Tests
 			Assert.Equal(new[] { "Cancel Task?" }, Click(list, "button1_Click"));
 			Assert.Equal("MISC-CANC/SCN0002/SA002/40/False/True/False", Hdr(b));
 			Select(list, b);
-			Assert.Equal(new[] { "Cannot Confirm Cancelled Task!" }, Click(list, "btnStuff_Click"));
+			Assert.Equal(new[] { "Cannot Confirm Cancelled Task!" }, Click(list, "btnConfirm_Click"));
 			Assert.Equal(new[] { "Are you sure you want to delete?" }, Click(list, "btnDelete_Click"));
 			Assert.Null(Hdr(b));
 			Assert.Equal("", Items(b));
@@ -187,7 +187,7 @@ namespace Operations.Tests
 			string vou = NewVoucher(list, "MISC-PRN", "MISC2000077", "5105201", "MISC2000088", "5104201");
 			Select(list, vou);
 			Assert.Equal(new[] { "Task is not Complete Yet. Access Denied." }, Click(list, "Preview_menu_Click"));
-			Click(list, "btnStuff_Click");
+			Click(list, "btnConfirm_Click");
 			Select(list, vou);
 			string shown = null;
 			int lines = -1;
