@@ -39,7 +39,7 @@ namespace SolvoRio.SyriTia.Operations
 		private System.Windows.Forms.DateTimePicker dSubmitFr;
 		private System.Windows.Forms.TextBox txtShipAgent;
 		private System.Windows.Forms.TextBox txtSCN;
-		private System.Windows.Forms.TextBox txtRefNo;
+		private System.Windows.Forms.TextBox txtVoucherNo;
 		private System.Windows.Forms.Button btnExit;
 		private System.Windows.Forms.Button button1;
 	
@@ -119,7 +119,7 @@ namespace SolvoRio.SyriTia.Operations
 			this.dSubmitFr = new System.Windows.Forms.DateTimePicker();
 			this.txtShipAgent = new System.Windows.Forms.TextBox();
 			this.txtSCN = new System.Windows.Forms.TextBox();
-			this.txtRefNo = new System.Windows.Forms.TextBox();
+			this.txtVoucherNo = new System.Windows.Forms.TextBox();
 			this.btnExit = new System.Windows.Forms.Button();
 			(( System.ComponentModel.ISupportInitialize )(this.dbGrid)).BeginInit();
 			this.panel1.SuspendLayout();
@@ -334,7 +334,7 @@ namespace SolvoRio.SyriTia.Operations
 			this.plnFind.Controls.Add(this.dSubmitFr);
 			this.plnFind.Controls.Add(this.txtShipAgent);
 			this.plnFind.Controls.Add(this.txtSCN);
-			this.plnFind.Controls.Add(this.txtRefNo);
+			this.plnFind.Controls.Add(this.txtVoucherNo);
 			this.plnFind.Controls.Add(this.btnExit);
 			this.plnFind.Location = new System.Drawing.Point(6, 8);
 			this.plnFind.Name = "plnFind";
@@ -487,13 +487,13 @@ namespace SolvoRio.SyriTia.Operations
 			this.txtSCN.TabIndex = 3;
 			this.txtSCN.Text = "";
 			// 
-			// txtRefNo
+			// txtVoucherNo
 			// 
-			this.txtRefNo.ForeColor = System.Drawing.Color.Navy;
-			this.txtRefNo.Location = new System.Drawing.Point(100, 5);
-			this.txtRefNo.Name = "txtRefNo";
-			this.txtRefNo.TabIndex = 1;
-			this.txtRefNo.Text = "";
+			this.txtVoucherNo.ForeColor = System.Drawing.Color.Navy;
+			this.txtVoucherNo.Location = new System.Drawing.Point(100, 5);
+			this.txtVoucherNo.Name = "txtVoucherNo";
+			this.txtVoucherNo.TabIndex = 1;
+			this.txtVoucherNo.Text = "";
 			// 
 			// btnExit
 			// 
@@ -613,7 +613,7 @@ namespace SolvoRio.SyriTia.Operations
 		private void LoadData()
 		{
 			string strFilter="";
-			string sVouNo=this.txtRefNo.Text;
+			string sVouNo=this.txtVoucherNo.Text;
 			string sRef=this.txtDocNo.Text;
 			string sSCN=this.txtSCN.Text;
 			string sAgent=this.txtShipAgent.Text;

@@ -100,7 +100,7 @@ namespace Operations.Tests
 		/// <summary>Filter on the voucher no and make its header the active row.</summary>
 		static void Select(frmMiscVoucherList list, string vou)
 		{
-			Ctl<TextBox>(list, "txtRefNo").Text = vou;
+			Ctl<TextBox>(list, "txtVoucherNo").Text = vou;
 			Assert.Empty(Click(list, "btnFilter_Click"));
 			UltraGrid g = Ctl<UltraGrid>(list, "dbGrid");
 			Assert.Equal(vou, g.Rows.Single().Cells["VoucherNo"].Value);
@@ -119,7 +119,7 @@ namespace Operations.Tests
 			Assert.Equal(2, list.sql.dsUser.Tables["MISCHDR"].Rows[0].GetChildRows("MiscRel").Length);
 			Assert.Equal("dd/MM/yyyy", Ctl<UltraGrid>(list, "dbGrid").DisplayLayout.Bands[0].Columns["CreatedOn"].Format);
 			// SCN with document no, no voucher no
-			Ctl<TextBox>(list, "txtRefNo").Text = "";
+			Ctl<TextBox>(list, "txtVoucherNo").Text = "";
 			Ctl<TextBox>(list, "txtSCN").Text = "SCN0002";
 			Ctl<TextBox>(list, "txtDocNo").Text = "MISC-NEW";
 			Assert.Empty(Click(list, "btnFilter_Click"));
