@@ -629,8 +629,8 @@ namespace SolvoRio.SyriTia.Operations
 				// Both bounds are formatted as yyyy/MM/dd, and the upper bound gets 23:59:59
 				// appended so the whole end day is included. For example, a single-day range
 				// becomes CreatedOn >= 'd' AND CreatedOn <= 'd 23:59:59'.
-				strFilter +=" (hdr.CreatedOn >='"+Convert.ToDateTime(dSubmitFr.Value).ToString("yyyy/MM/dd")
-					+"' AND hdr.CreatedOn<='"+Convert.ToDateTime(dSubmitTo.Value).ToString("yyyy/MM/dd")+" 23:59:59' ) ";
+				strFilter +=" (hdr.CreatedOn >='"+dSubmitFr.Value.ToString("yyyy/MM/dd")
+					+"' AND hdr.CreatedOn<='"+dSubmitTo.Value.ToString("yyyy/MM/dd")+" 23:59:59' ) ";
 				if(sRef !="" || sVouNo !="" || sSCN !="" || sAgent !="")
 					strFilter +=" AND ";
 			}
