@@ -106,8 +106,7 @@ namespace SolvoRio.SyriTia.Operations
             sqlstr = sqlstr.Replace("BrinenoVoucher", svoudb);
 
 
-            bool status = OpenTable("MISCHDR", sqlstr, ref dsUser);
-            return status;
+            return OpenTable("MISCHDR", sqlstr, ref dsUser);
         }
 
         public bool OpenMISCItm(string Filter)
@@ -120,9 +119,7 @@ namespace SolvoRio.SyriTia.Operations
             sqlstr = sqlstr.Replace("SyriTiaV2", scmsdb);
 
 
-            bool status = OpenTable("MISCITEM", sqlstr, ref dsUser);
-
-            return status;
+            return OpenTable("MISCITEM", sqlstr, ref dsUser);
         }
 
         public bool UpdateDB(string TableName)
@@ -185,9 +182,7 @@ namespace SolvoRio.SyriTia.Operations
             sqlstr = sqlstr.Replace("BRINENOReftable", srefdb);
 
 
-            bool status = OpenTable("GatePass", sqlstr, ref dsUser);
-
-            return status;
+            return OpenTable("GatePass", sqlstr, ref dsUser);
         }
         /*Open Misc Header and Item */
         public bool OpenMiscHeader(string Filter)
@@ -196,9 +191,7 @@ namespace SolvoRio.SyriTia.Operations
             string sqlstr = "Select * from BrinenoVoucher.dbo.MiscHdr where " + Filter;
             sqlstr = sqlstr.Replace("BrinenoVoucher", svoudb);
            
-            bool status = OpenTable("MISCHDR1", sqlstr, ref dsUser);
-
-            return status;
+            return OpenTable("MISCHDR1", sqlstr, ref dsUser);
         }
         public bool OpenMiscItem(string Filter)
         {
@@ -211,9 +204,7 @@ namespace SolvoRio.SyriTia.Operations
             sqlstr = sqlstr.Replace("KPCREFTABLE", srefdb);
             sqlstr = sqlstr.Replace("BrinenoVoucher", svoudb);
 
-            bool status = OpenTable("MISCITEM1", sqlstr, ref dsUser);
-
-            return status;
+            return OpenTable("MISCITEM1", sqlstr, ref dsUser);
         }
 
         public bool OpenMiscItem2(string Filter)
@@ -221,9 +212,7 @@ namespace SolvoRio.SyriTia.Operations
 
             string sqlstr = "Select sum(Rate) as TotalRate from BrinenoVoucher.dbo.MiscItem where " + Filter;
             sqlstr = sqlstr.Replace("BrinenoVoucher", svoudb);
-            bool status = OpenTable("MISCITEM2", sqlstr, ref dsUser);
-
-            return status;
+            return OpenTable("MISCITEM2", sqlstr, ref dsUser);
         }
 
         public bool OpenRefTariffCode(string Filter)
@@ -231,8 +220,7 @@ namespace SolvoRio.SyriTia.Operations
 
             string sqlstr = "Select * from KPCREFTABLE.dbo.ref_tariff_code";
             sqlstr = sqlstr.Replace("KPCREFTABLE", srefdb);
-            bool status = OpenTable("RefTafiffCode", sqlstr, ref dsUser);
-            return status;
+            return OpenTable("RefTafiffCode", sqlstr, ref dsUser);
         }
 
         private void SetMISCITEMSqlCmdParameter(ref System.Data.SqlClient.SqlCommand cmd)
