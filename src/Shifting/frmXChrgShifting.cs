@@ -639,16 +639,12 @@ namespace SolvoRio.SyriTia.Operations.Shifting
 		/// </summary>
 		private void RefreshListing(string dvRowFilter,string dvSort)
 		{
-			string error;
-
 			// The old rows are cleared first so the reload does not stack a second copy of every
 			// container.
 			if(sql.dsUser.Tables.Contains("contCurrentCY"))
 				sql.dsUser.Tables["contCurrentCY"].Clear();
 
-			error="";
-
-			if(sql.OpenContCurrentCY(error))
+			if(sql.OpenContCurrentCY(""))
 			{
 				System.Data.DataTable dt=sql.dsUser.Tables["ContCurrentCY"];
 				// Code is made the primary key so that Rows.Find in txtSCContNo_Validated can look
