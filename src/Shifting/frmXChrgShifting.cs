@@ -828,7 +828,6 @@ namespace SolvoRio.SyriTia.Operations.Shifting
         {
             string oldLoc;
             string newLoc;
-            string contNo;
             int contSize;
             // Sets bookrefno from the export header of this SCN. If no header row is found, the
             // previous value stays.
@@ -837,7 +836,6 @@ namespace SolvoRio.SyriTia.Operations.Shifting
 
             oldLoc = txtOldLoc.Text;
             newLoc = txtNewLoc.Text;
-            contNo = txtCDContNo.Text;
             // Throws FormatException when the size text is not numeric, including when it is
             // empty.
             contSize = Convert.ToInt32(txtCDContSize.Text);
