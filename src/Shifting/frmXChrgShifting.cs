@@ -639,16 +639,12 @@ namespace SolvoRio.SyriTia.Operations.Shifting
 		/// </summary>
 		private void RefreshListing(string dvRowFilter,string dvSort)
 		{
-			string error;
-
 			// The old rows are cleared first so the reload does not stack a second copy of every
 			// container.
 			if(sql.dsUser.Tables.Contains("contCurrentCY"))
 				sql.dsUser.Tables["contCurrentCY"].Clear();
 
-			error="";
-
-			if(sql.OpenContCurrentCY(error))
+			if(sql.OpenContCurrentCY(""))
 			{
 				System.Data.DataTable dt=sql.dsUser.Tables["ContCurrentCY"];
 				// Code is made the primary key so that Rows.Find in txtSCContNo_Validated can look
@@ -832,7 +828,6 @@ namespace SolvoRio.SyriTia.Operations.Shifting
         {
             string oldLoc;
             string newLoc;
-            string contNo;
             int contSize;
             // Sets bookrefno from the export header of this SCN. If no header row is found, the
             // previous value stays.
@@ -841,7 +836,6 @@ namespace SolvoRio.SyriTia.Operations.Shifting
 
             oldLoc = txtOldLoc.Text;
             newLoc = txtNewLoc.Text;
-            contNo = txtCDContNo.Text;
             // Throws FormatException when the size text is not numeric, including when it is
             // empty.
             contSize = Convert.ToInt32(txtCDContSize.Text);
