@@ -2299,7 +2299,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 		{
 			string hRefNo = "";
             DataRow dr;
-			string contNo = "";
+			string scn = "";
 
 			try
 			{
@@ -2368,12 +2368,12 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 
 
 
-				// contNo holds the ship call number, blank-padded to three spaces when empty, and
+				// scn holds the ship call number, blank-padded to three spaces when empty, and
 				// is passed to the SQL helpers as their filter value.
 				if (txtSCN.Text.ToString() == "")
-					contNo = "   ";
+					scn = "   ";
 				else
-					contNo =txtSCN.Text.ToString();
+					scn =txtSCN.Text.ToString();
 
 				if (!exsql.UpdateTable("EXTRAHDR","hdr"))
 				{
@@ -2381,7 +2381,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 					return false;
 				}
 
-				if (!exsql.OpenExtraItem(hRefNo, contNo,  "SU"))
+				if (!exsql.OpenExtraItem(hRefNo, scn,  "SU"))
 					return false;
 
 				// Items are matched on container number alone within the open item set. A
@@ -2424,7 +2424,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 				}
 
 				// The movement is applied once its header and items are stored.
-				if (!exsql.UpdateExtraMovementSqlCmd("COMPLETE", contNo, hRefNo, InfraCellValueUtil.GetDateVal(hdr["stuffon"]), "SU"))
+				if (!exsql.UpdateExtraMovementSqlCmd("COMPLETE", scn, hRefNo, InfraCellValueUtil.GetDateVal(hdr["stuffon"]), "SU"))
 					MessageBox.Show(exsql.GetErrorMsg);
 			}
 			catch(Exception err)
