@@ -2179,7 +2179,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 
 			#region Updated Container Status
 
-			if (!sql.UpdateStuffContStatusCmd(EditMode, txtVoucherno.Text.ToString(),""))
+			if (!sql.UpdateStuffContStatusCmd(EditMode, txtVoucherno.Text,""))
 			{
 				MessageBox.Show(sql.GetErrorMsg);
 				return;
@@ -2228,7 +2228,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 					// string. The item save and the extra-movement save follow the same rule,
 					// though the extra-movement header and items use two spaces.
 					if (txtSCN.Text.Equals(""))
-						dr["SCN"] = "   ". ToString();
+						dr["SCN"] = "   ";
 						else
 						dr["SCN"] = txtSCN.Text ;
 
@@ -2313,7 +2313,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 					exsql.dsUser.Tables["EXTRAHDR"].Columns["REFNO"],
 					exsql.dsUser.Tables["EXTRAHDR"].Columns["TYPE"]};
 
-				if (!sql.OpenStuffItem(txtVoucherno.Text.ToString(),uCmbVessel.Value.ToString()))
+				if (!sql.OpenStuffItem(txtVoucherno.Text,uCmbVessel.Value.ToString()))
 					return false;
 				
 				DataRow[] StuffRow = exsql.dsUser.Tables["EXTRAHDR"].Select("stuffrefno = '" + txtVoucherno.Text + "'");
@@ -2335,10 +2335,10 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 
 				dr["Type"] = "SU";
 
-				if (txtSCN.Text.ToString()== "")
+				if (txtSCN.Text== "")
 					dr["SCN"] = "  "; 
 				else
-					dr["SCN"] = txtSCN.Text.ToString();
+					dr["SCN"] = txtSCN.Text;
 				dr["vesselID"] = uCmbVessel.Value.ToString();			
 				dr["printed"] = 0 ;	
 				dr["ref_no"]    = txtRefNo.Text;
@@ -2370,10 +2370,10 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 
 				// scn holds the ship call number, blank-padded to three spaces when empty, and
 				// is passed to the SQL helpers as their filter value.
-				if (txtSCN.Text.ToString() == "")
+				if (txtSCN.Text == "")
 					scn = "   ";
 				else
-					scn =txtSCN.Text.ToString();
+					scn =txtSCN.Text;
 
 				if (!exsql.UpdateTable("EXTRAHDR","hdr"))
 				{
@@ -2398,9 +2398,9 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 							dr = RetRow[0];
 
 						if (txtSCN.Text == "")
-							dr["SCN"] = "  ". ToString();
+							dr["SCN"] = "  ";
 						else
-							dr["SCN"] = txtSCN.Text.ToString();
+							dr["SCN"] = txtSCN.Text;
 					    dr["cycleno"] = temp["cycleno"];
 					    
 						dr["type"] = "SU";
@@ -2482,8 +2482,8 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 					dr["ContainerNo"] = txtContainerNo1.Text;
 				}
 
-				if (txtSCN.Text.ToString().Equals(""))
-					dr["SCN"] = "   ". ToString();
+				if (txtSCN.Text.Equals(""))
+					dr["SCN"] = "   ";
 				else
 					dr["SCN"] = txtSCN.Text ;
 
@@ -2730,7 +2730,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 				sql1 = " Delete from stuffItem where scn ='" + SqlStr(txtSCN.Text) + "' and refNo = '" + SqlStr(txtVoucherno.Text) + "' and containerno = '" + SqlStr(txtContainerNo1.Text) + "' ";
 				if (sql.ExecuteNonQuery(sql1))
 				{
-					if (sql.OpenStuffingItem(" where scn = '" + SqlStr(txtSCN.Text.ToString()) +"' and refno = '"+ SqlStr(txtVoucherno.Text.ToString()) + "' "))
+					if (sql.OpenStuffingItem(" where scn = '" + SqlStr(txtSCN.Text) +"' and refno = '"+ SqlStr(txtVoucherno.Text) + "' "))
 					{
 						dbGrid.DataSource = sql.dsUser.Tables["STUFFINGITEM"];
 						dbGrid.DataBind();
@@ -2756,11 +2756,11 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 			string scn = "";
 			string refno1 = "";
 
-			if (txtDocNo.Text.ToString().Equals(""))
+			if (txtDocNo.Text.Equals(""))
 				MessageBox.Show("Please select reference no");
 			else
 			{
-				tmpFlt = " where doc_no = '" + SqlStr(txtDocNo.Text.ToString()) + "' ";
+				tmpFlt = " where doc_no = '" + SqlStr(txtDocNo.Text) + "' ";
 				if (!sql.OpenStuffingHeader(tmpFlt))
 					MessageBox.Show(sql.GetErrorMsg);
 				else
@@ -2933,13 +2933,13 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 		{
 			string sqlItem   = "";
             string sql1  = "";
-			sqlItem = " UPDATE Stuffitem SET refno = '" + SqlStr(txtVoucherno.Text.ToString().Trim()) + "' "
-				+ " ,scn = '" + SqlStr(txtSCN.Text.ToString().Trim()) + "' "
+			sqlItem = " UPDATE Stuffitem SET refno = '" + SqlStr(txtVoucherno.Text.Trim()) + "' "
+				+ " ,scn = '" + SqlStr(txtSCN.Text.Trim()) + "' "
 				+ " ,VesselId = '" + SqlStr(InfraCellValueUtil.GetStringVal(uCmbVessel.Value.ToString().Trim())) + "'"
-				+ "WHERE (refno='" + SqlStr(txtVoucherno.Text.ToString().Trim()) + "');";
+				+ "WHERE (refno='" + SqlStr(txtVoucherno.Text.Trim()) + "');";
 
 			sql1 = "UPDATE Stuffhdr SET  VesselId = '" + SqlStr(InfraCellValueUtil.GetStringVal(uCmbVessel.Value.ToString().Trim())) + "'"
-				+ "WHERE (refno='" + SqlStr(txtVoucherno.Text.ToString().Trim()) + "');";
+				+ "WHERE (refno='" + SqlStr(txtVoucherno.Text.Trim()) + "');";
 
 			return sql.ExecuteNonQuery(sqlItem + sql1);
 	
@@ -3101,7 +3101,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 					sql1 = " Delete from stuffItem where scn ='" + SqlStr(txtSCN.Text) + "' and refNo = '" + SqlStr(txtVoucherno.Text) + "' and containerno = '" + SqlStr(txtContainerNo1.Text) + "' ";
 					if (sql.ExecuteNonQuery(sql1))
 					{
-						if (sql.OpenStuffingItem(" where scn = '" + SqlStr(txtSCN.Text.ToString()) +"' and refno = '"+ SqlStr(txtVoucherno.Text.ToString()) + "' "))
+						if (sql.OpenStuffingItem(" where scn = '" + SqlStr(txtSCN.Text) +"' and refno = '"+ SqlStr(txtVoucherno.Text) + "' "))
 						{
 							dbGrid.DataSource = sql.dsUser.Tables["STUFFINGITEM"];
 							dbGrid.DataBind();
