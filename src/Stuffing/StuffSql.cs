@@ -19,7 +19,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
         public DataSet dsUser = new DataSet("LocationCY");
         private string sGateWay = ConfigurationManager.AppSettings["DBFeGateway"] == "" || ConfigurationManager.AppSettings["DBFeGateway"] == null ? ConfigurationManager.AppSettings["GatewaySqlDatabase"] : ConfigurationManager.AppSettings["DBFeGateway"];
         private string sreftbl = ConfigurationManager.AppSettings["RefDatabase"] == "" || ConfigurationManager.AppSettings["RefDatabase"] == null ? ConfigurationManager.AppSettings["RefSqlDatabase"] : ConfigurationManager.AppSettings["RefDatabase"];
-        private string sVoucherDB = ConfigurationManager.AppSettings["VoucherSqlDatabase"] == "" || ConfigurationManager.AppSettings["VoucherSqlDatabase"] == null ? ConfigurationManager.AppSettings["VoucherSqlDatabase"] : ConfigurationManager.AppSettings["VoucherSqlDatabase"];
+        private string sVoucherDB = ConfigurationManager.AppSettings["VoucherSqlDatabase"];
 
         //Quote a value for use inside a SQL string literal
         private static string EscapeSqlValue(string value)
