@@ -422,24 +422,21 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
         {
             String SQL;
             SQL = "Select * from stuffHdr " + Filter;
-            bool isOK = OpenTable("STUFFINGHDR", SQL, ref this.dsUser);
-            return isOK;
+            return OpenTable("STUFFINGHDR", SQL, ref this.dsUser);
         }
         //Query StuffItem
         public bool OpenStuffingItem(string Filter)
         {
             String SQL;
             SQL = "Select * from stuffItem " + Filter;
-            bool isOK = OpenTable("STUFFINGITEM", SQL, ref this.dsUser);
-            return isOK;
+            return OpenTable("STUFFINGITEM", SQL, ref this.dsUser);
         }
         //Query ExtraMovement
         public bool OpenExtraMovement(string Filter)
         {
             String SQL;
             SQL = "Select * from extraHdr " + Filter;
-            bool isOK = OpenTable("ExtraHdr", SQL, ref this.dsUser);
-            return isOK;
+            return OpenTable("ExtraHdr", SQL, ref this.dsUser);
         }
 
         //Query Stuffing Voucher Header
@@ -447,8 +444,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
         {
             String SQL;
             SQL = "Select * from StuffVouHdr";
-            bool isOK = OpenTable("StuffVouHdr", SQL, ref this.dsUser);
-            return isOK;
+            return OpenTable("StuffVouHdr", SQL, ref this.dsUser);
         }
 
         //Query Stuffing Voucher Item
@@ -456,8 +452,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
         {
             String SQL;
             SQL = "Select * from StuffVocItm";
-            bool isOK = OpenTable("StuffVouItm", SQL, ref this.dsUser);
-            return isOK;
+            return OpenTable("StuffVouItm", SQL, ref this.dsUser);
         }
 
         public bool OpenStuffHdr(string Filter)
@@ -474,16 +469,14 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
             SQL = SQL.Replace("BrinenoEgateway", sGateWay);
             SQL = SQL.Replace("BrinenoRefTable", sreftbl);
             SQL = SQL.Replace("KPCvoucher", sVoucherDB);
-            bool isOK = OpenTable("STUFFHDR", SQL, ref this.dsUser);
-            return isOK;
+            return OpenTable("STUFFHDR", SQL, ref this.dsUser);
         }
 
         public bool OpenStuffHdr2(string Filter)
         {
             String SQL;
             SQL = "Select * from Stuffhdr " + Filter;
-            bool isOK = OpenTable("STUFFHDR2", SQL, ref this.dsUser);
-            return isOK;
+            return OpenTable("STUFFHDR2", SQL, ref this.dsUser);
         }
 
         public bool OpenStuffing(string Filter)
@@ -491,8 +484,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
             string SQL;
             SQL = "Select distinct doc_no, scn from Stuffhdr order by doc_no";
 
-            bool isOK = OpenTable("Stuffing", SQL, ref this.dsUser);
-            return isOK;
+            return OpenTable("Stuffing", SQL, ref this.dsUser);
         }
 
         //Query StuffItem by Refno and vsl_id
@@ -529,8 +521,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
                     Filter + "  Order By h.submitOn DESC, h.scn";
                     SQL = SQL.Replace("BrinenoEgateway", sGateWay);
                     SQL = SQL.Replace("BrinenoRefTable", sreftbl);
-            bool isOK = OpenTable("STUFFITEM", SQL, ref this.dsUser);
-            return isOK;
+            return OpenTable("STUFFITEM", SQL, ref this.dsUser);
         }
 
         public bool OpenSKEHeader(string SCN)
@@ -538,8 +529,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
             String SQL;
             SQL = "SELECT refno, SCN from ExportHdr Where SCN='" + EscapeSqlValue(SCN) + "'";
 
-            bool isOK = OpenTable("EXPORTHDR", SQL, ref this.dsUser);
-            return isOK;
+            return OpenTable("EXPORTHDR", SQL, ref this.dsUser);
         }
 
         public bool GetContItem(string refNo, string SCN)
@@ -571,8 +561,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
                "LEFT OUTER JOIN stuffhdr h ON i.refno=h.refno " +
                "Left Outer Join BrinenoEgateway.dbo.master_vessel mv On mv.vsl_Id = i.vesselID " + Filter;
             SQL = SQL.Replace("BrinenoEgateway", sGateWay);
-            bool isOK = OpenTable("CANCELSTUFF", SQL, ref this.dsUser);
-            return isOK;
+            return OpenTable("CANCELSTUFF", SQL, ref this.dsUser);
         }
 
         public bool LoadStuffTb(string sRef, string sSCN)
