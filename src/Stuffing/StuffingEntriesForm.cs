@@ -2500,7 +2500,7 @@ namespace SolvoRio.SyriTia.Operations.Stuffing
 
 				#region "update size and container status"
 				dr["Size"] = cmbContSize.Text ;
-				// _contStatus is filled with lbCycle by the container lookup, Checking and ContNoValidated.
+				// _contStatus is set together with lbCycle by the container lookup, Checking and ContNoValidated.
 				dr["contstatus"] = _contStatus;
 				if (lProcess.Equals(true))
 					dr["newlocation"] = "CFS";
