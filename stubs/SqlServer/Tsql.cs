@@ -196,7 +196,7 @@ static class Tr
 		return t.Count - 1;
 	}
 
-	static string Text(List<Tok> t, int a, int b) { var sb = new StringBuilder(); for (int i = a; i < b; i++) sb.Append(t[i].K == K.QId ? t[i].T : t[i].T); return sb.ToString(); }
+	static string Text(List<Tok> t, int a, int b) { var sb = new StringBuilder(); for (int i = a; i < b; i++) sb.Append(t[i].T); return sb.ToString(); }
 
 	// CAST(x AS t) becomes sql_convert('t', x); DATEADD(day, ...), the only part the SQL uses, gets it as text.
 	static void Functions(List<Tok> t)
@@ -219,7 +219,7 @@ static class Tr
 	}
 
 	// Select-list items get the name SQL Server gives them: a column keeps the name written, an expression none.
-	static void Aliases(List<Tok> t, Env env)
+	static void Aliases(List<Tok> t)
 	{
 		for (int i = t.Count - 1; i >= 0; i--)
 		{
@@ -261,7 +261,7 @@ static class Tr
 	public static string Sql(List<Tok> src, Env env)
 	{
 		var t = new List<Tok>(src);
-		Functions(t); Aliases(t, env);
+		Functions(t); Aliases(t);
 		var sb = new StringBuilder();
 		var inFrom = new bool[256]; int depth = 0; bool tableNext = false;
 		var opener = new Stack<string>(); string closedFunc = "";
