@@ -228,14 +228,12 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
 				+ "Left Outer Join BrinenoRefTable.dbo.ref_trader_profile rth On rth.trader_code = ext.AcctHolder " 
 				+ Filter + " Order By ext.refno desc";
 			sql = sql.Replace("BrinenoRefTable", sreftbl);
-				bool bRes =  base.OpenTable("EXTRAHDR", sql, ref dsUser);
-				return bRes;
+			return base.OpenTable("EXTRAHDR", sql, ref dsUser);
 		}
 		public bool OpenExtraHdr2(string Filter)
 		{
 			string sql= "Select i.* from EXTRAHDR i " + Filter;
-			bool bRes =  base.OpenTable("EXTRAHDR2", sql, ref dsUser);
-			return bRes;
+			return base.OpenTable("EXTRAHDR2", sql, ref dsUser);
 		}
 
 		public bool OpenExtraItem(string Refno, string SCN, string Oprtype)
@@ -243,8 +241,7 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
 			string sql =  "SELECT refno, scn, cycleno,type, containerno, size, operator, location,newlocation, remark,newphyLocationRight,newphyLocationLeft,oldphyLocationRight,oldphyLocationLeft, vesselID " +
 				" FROM extraitem WHERE refno='"+QuoteSqlValue(Refno)+"' AND scn='"+QuoteSqlValue(SCN)+"' AND type='"+QuoteSqlValue(Oprtype)+"' " ;
 									 	
-			bool bRes =  base.OpenTable("EXTRAITEM", sql, ref dsUser);
-			return bRes;
+			return base.OpenTable("EXTRAITEM", sql, ref dsUser);
 		}
 
 		public bool OpenExtraItem(string Refno, string Oprtype)
@@ -252,8 +249,7 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
 			string sql =  "SELECT refno, scn, cycleno,type, containerno, size, operator, location,newlocation, remark,newphyLocationRight,newphyLocationLeft,oldphyLocationRight,oldphyLocationLeft, vesselID " +
 				" FROM extraitem WHERE refno='"+QuoteSqlValue(Refno)+"' AND type='"+QuoteSqlValue(Oprtype)+"' " ;
 									 	
-			bool bRes =  base.OpenTable("EXTRAITEM", sql, ref dsUser);
-			return bRes;
+			return base.OpenTable("EXTRAITEM", sql, ref dsUser);
 		}
 
 		public bool OpenExtraItems(string Filter)
@@ -261,8 +257,7 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
 			string sql =  "SELECT refno, scn, cycleno,type, containerno, size, operator, location,newlocation, remark,newphyLocationRight,newphyLocationLeft,oldphyLocationRight,oldphyLocationLeft, vesselID " +
 				" FROM extraitem " + Filter ;
 									 	
-			bool bRes =  base.OpenTable("EXTRAITEM", sql, ref dsUser);
-			return bRes;
+			return base.OpenTable("EXTRAITEM", sql, ref dsUser);
 		}
 
 		public bool OpenExtraItem(string Filter)
@@ -273,8 +268,7 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
 				" WHERE (h.completed =1)" + Filter +
 				" Order by h.SubmitOn DESC, h.scn";
 			
-			bool bRes =  base.OpenTable("EXTRAITEM", sql, ref dsUser);
-			return bRes;
+			return base.OpenTable("EXTRAITEM", sql, ref dsUser);
 		}
 		
 		public bool OpenContServices()
@@ -282,16 +276,14 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
 			string sql = "SELECT code as Code, services as Name from KPCREFTABLE.dbo.Contservices";
 			sql = sql.Replace("KPCREFTABLE", sreftbl);
 
-			bool bRes =  base.OpenTable("CONTSERVICES", sql, ref dsUser);
-			return bRes;
+			return base.OpenTable("CONTSERVICES", sql, ref dsUser);
 		}
 
 		public bool OpenExtrahdrrr(string Filter)
 		{
 			string sql = "Select distinct ref_no, scn from Extrahdr order by ref_no";
 
-			bool bRes =  base.OpenTable("Extrahdrrr", sql, ref dsUser);
-			return bRes;
+			return base.OpenTable("Extrahdrrr", sql, ref dsUser);
 		}
 
 		public bool OpenVesselIn(string Filter)
@@ -300,8 +292,7 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
 
 			sql = sql.Replace ("KPCEGATEWAY", sGateWay);
 			
-			bool bRes =  base.OpenTable("VesselIn", sql, ref dsUser);
-			return bRes;
+			return base.OpenTable("VesselIn", sql, ref dsUser);
 		}
 
 		public bool UpdateInAffterExtraServSqlCmd(string EditMode,string Operation,string containerno,string scn,string refno, string Location, string phyLocRight, string phyLocLeft) 
@@ -318,7 +309,7 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
 
 			// Input
 			cmd.Parameters["@scn"].Value = scn;
-			cmd.Parameters["@refno"].Value = refno;
+			cmd.Parameters["@refno"].Value = bookref;
 			cmd.Parameters["@operation"].Value = Operation;
 			cmd.Parameters["@containerno"].Value = containerno;
 			cmd.Parameters["@cylocation"].Value = Location;
@@ -624,8 +615,7 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
 			else
 				sql = "UPDATE contCurrentCY SET status = 'MT' WHERE (containerno = '" + QuoteSqlValue(contno) + "')";
 
-			bool bRes = base.ExecuteNonQuery(sql);
-			return bRes;		
+			return base.ExecuteNonQuery(sql);
 	
 		}
 
