@@ -174,7 +174,7 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
 			return res;
 		}
 
-		public bool UpdateExtraMovementSqlCmd(string EditMode,string scn,string bookref, DateTime ProcessOn,string OperationDesc) 
+		public bool UpdateExtraMovementSqlCmd(string EditMode,string scn,string refno, DateTime ProcessOn,string OperationDesc) 
 		{
 			SqlCommand cmd = new SqlCommand();
       
@@ -185,7 +185,7 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
 			
 			// Input
 			cmd.Parameters["@scn"].Value = scn;
-			cmd.Parameters["@refno"].Value = bookref;
+			cmd.Parameters["@refno"].Value = refno;
 			cmd.Parameters["@changeOn"].Value = ProcessOn;
 			cmd.Parameters["@operationDesc"].Value = OperationDesc;
 			
@@ -309,7 +309,7 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
 
 			// Input
 			cmd.Parameters["@scn"].Value = scn;
-			cmd.Parameters["@refno"].Value = bookref;
+			cmd.Parameters["@refno"].Value = refno;
 			cmd.Parameters["@operation"].Value = Operation;
 			cmd.Parameters["@containerno"].Value = containerno;
 			cmd.Parameters["@cylocation"].Value = Location;
