@@ -301,7 +301,7 @@ namespace SolvoRio.SyriTia.Operations.ExtraMovement
         /// </summary>
         public bool AddBL_SHP_MISC_FILERows(System.Data.DataTable dtHdr, System.Data.DataTable dtItem)
         {
-            SetErrorMsg = SolvoRio.SyriTia.Operations.IPMSFile.AddRows(dsSet, sCompCode, sBankCode, dtHdr, dtItem);
+            SetErrorMsg = IPMSFile.AddRows(dsSet, sCompCode, sBankCode, dtHdr, dtItem);
             return GetErrorMsg == "";
         }
     }
