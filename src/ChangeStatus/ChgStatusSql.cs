@@ -178,16 +178,14 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 
             strBuilder = strBuilder + Filter;
             strBuilder = strBuilder + " Order By chs.refno desc";
-            bool blnFlag = OpenTable("CHGSTATUSHDR", strBuilder, ref dsUser);
-            return blnFlag;
+            return OpenTable("CHGSTATUSHDR", strBuilder, ref dsUser);
         }
 
         public bool OpenChgStatusHdr2(string Filter)
         {
             string strBuilder = "select * from CHGSTATUSHDR ";
             strBuilder = strBuilder + Filter;
-            bool blnFlag = OpenTable("CHGSTATUSHDR2", strBuilder, ref dsUser);
-            return blnFlag;
+            return OpenTable("CHGSTATUSHDR2", strBuilder, ref dsUser);
         }
 
         public bool OpenChgStatusItemWithRef(string Refno)
@@ -196,8 +194,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
                              packinglistno, nopackage, packunit, cargotype, cargoDesc,newcontstatus,phyLocationRight,phyLocationLeft,marking "
                             + " FROM chgstatusitem "
                             + " WHERE refno='" + SqlText(Refno) + "'";
-            bool blnFlag = OpenTable("CHGSTATUSITEM", strBuilder, ref dsUser);
-            return blnFlag;
+            return OpenTable("CHGSTATUSITEM", strBuilder, ref dsUser);
         } 
 
         public bool OpenChgStatusItem(string Refno, string ContainerNo)
@@ -206,15 +203,13 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
                              packinglistno, nopackage, packunit, cargotype, cargoDesc,newcontstatus,phyLocationRight,phyLocationLeft,marking "
                             + " FROM chgstatusitem "
                             + " WHERE refno='" + SqlText(Refno) + "' AND containerno='" + SqlText(ContainerNo) + "'";
-            bool blnFlag = OpenTable("CHGSTATUSITEM", strBuilder, ref dsUser);
-            return blnFlag;
+            return OpenTable("CHGSTATUSITEM", strBuilder, ref dsUser);
         }
 
         public bool OpenTrader()
         {
             string strBuilder="Select distinct Trader_Name as Name,Trader_Code as Code,Short_Name from " + sreftbl + ".dbo.REF_TRADER_PROFILE order by Trader_name" ;
-            bool blnFlag = OpenTable("TRADER", strBuilder, ref dsUser);
-            return blnFlag;
+            return OpenTable("TRADER", strBuilder, ref dsUser);
         }
 
         public bool OpenChgStatusItem(string Filter)
@@ -224,8 +219,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
                              packinglistno, nopackage, packunit, cargotype, cargoDesc,newcontstatus,phyLocationRight,phyLocationLeft,marking "
                             + " FROM chgstatusitem "
                             + Filter;
-            bool blnFlag = OpenTable("CHGSTATUSITEM", strBuilder, ref dsUser);
-            return blnFlag;
+            return OpenTable("CHGSTATUSITEM", strBuilder, ref dsUser);
         }
 
         public bool LoadChgStatusTb(string sRef)
@@ -279,8 +273,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
         public bool Openhdr(DataSet ds)
         {
             string strBuilder = "SELECT refno from CHGSTATUSHDR";
-            bool blnFlag = OpenTable("changeStatusHdr", strBuilder, ref ds);
-            return blnFlag;
+            return OpenTable("changeStatusHdr", strBuilder, ref ds);
         }
 
         public bool LoadChgStatusVoucher(string Filter, string Filter1)
