@@ -332,7 +332,6 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
             bool blnFlag = false;
             try
             {
-                SqlCommand sqlCmd;
                 switch (TableName.Trim().ToUpper())
                 {
                     case "CHGSTATUSHDR":
@@ -343,8 +342,6 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
                             SetErrorMsg = GetErrorMsg;
                         break;
                     case "CHGSTATUSITEM":
-                        sqlCmd = new SqlCommand();
-                        sqlCmd.Parameters.Clear();
                         SetChgStatusItemSqlCommand();
                         if (UpdateTable(TableName, ref ad, ref dsUser))
                             blnFlag = true;
