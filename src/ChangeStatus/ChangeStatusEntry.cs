@@ -1978,20 +1978,20 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 		/// </summary>
 		private bool update() {
 			bool bStatus = false;
-			SqlCommand cmdLens = new SqlCommand();
-			cmdLens.Parameters.Add(new SqlParameter("@refno",SqlDbType.NVarChar,10,"refno"));
-			cmdLens.Parameters.Add(new SqlParameter("@scn",SqlDbType.NVarChar,10,"scn"));
-			cmdLens.Parameters.Add(new SqlParameter("@oldStatus",SqlDbType.NVarChar,3,"oldStatus"));
-			cmdLens.Parameters.Add(new SqlParameter("@changeOn",SqlDbType.DateTime,8,"changeOn"));
-			cmdLens.Parameters["@refno"].Value = this.txtVoucherno.Text;
-			cmdLens.Parameters["@scn"].Value   = this.txtSCN.Text;
-			cmdLens.Parameters["@oldStatus"].Value = this.cmbStatusOld.Text;
-			cmdLens.Parameters["@changeOn"].Value = DateTime.Now;
-			cmdLens.CommandType   = CommandType.StoredProcedure;
-			cmdLens.CommandText   = "UDF_ChangeContStatus_Insert";
-			cmdLens.Connection = sql.GetConnection;
+			SqlCommand sqlCmd = new SqlCommand();
+			sqlCmd.Parameters.Add(new SqlParameter("@refno",SqlDbType.NVarChar,10,"refno"));
+			sqlCmd.Parameters.Add(new SqlParameter("@scn",SqlDbType.NVarChar,10,"scn"));
+			sqlCmd.Parameters.Add(new SqlParameter("@oldStatus",SqlDbType.NVarChar,3,"oldStatus"));
+			sqlCmd.Parameters.Add(new SqlParameter("@changeOn",SqlDbType.DateTime,8,"changeOn"));
+			sqlCmd.Parameters["@refno"].Value = this.txtVoucherno.Text;
+			sqlCmd.Parameters["@scn"].Value   = this.txtSCN.Text;
+			sqlCmd.Parameters["@oldStatus"].Value = this.cmbStatusOld.Text;
+			sqlCmd.Parameters["@changeOn"].Value = DateTime.Now;
+			sqlCmd.CommandType   = CommandType.StoredProcedure;
+			sqlCmd.CommandText   = "UDF_ChangeContStatus_Insert";
+			sqlCmd.Connection = sql.GetConnection;
 			try { 
-				cmdLens.ExecuteNonQuery(); 
+				sqlCmd.ExecuteNonQuery(); 
 				bStatus = true;
 			}
 			catch(Exception eq) {
