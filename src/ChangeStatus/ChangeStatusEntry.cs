@@ -1534,7 +1534,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 		private void btnSearch_Click(object sender, System.EventArgs e)
 		{
 			string where = "";
-			string txtRefNoRefFam = "";
+			string refNo = "";
 			if (txtDocNo.Text.ToString().Equals(""))
 				MessageBox.Show("Please select refference no");
 			else {
@@ -1545,7 +1545,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 					DataRow[] dr = sql.dsUser.Tables["CHGSTATUSHDR"].Select();
 					if ( dr.Length >0) {
 						DataRow aRow = dr[0];
-						txtRefNoRefFam = aRow["refNo"].ToString();
+						refNo = aRow["refNo"].ToString();
 						this.txtVoucherno.Text = aRow["refNo"].ToString();
 						this.txtSCN.Text = aRow["scn"].ToString();
 						this.txtRefNo.Text = aRow["docRefNo"].ToString();
@@ -1566,7 +1566,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 							lblProcessOn.Text = "";
 							this.btnDelItem.Enabled = true;
 						}
-						where = " refNo = '" + SqlQuote(txtRefNoRefFam) + "'  ";
+						where = " refNo = '" + SqlQuote(refNo) + "'  ";
 					if (!sql.OpenChgStatusItem(where) ) MessageBox.Show(sql.GetErrorMsg);
 					else {
 						dbGrid.DataSource = sql.dsUser.Tables["CHGSTATUSITEM"];
@@ -2011,7 +2011,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 			DataRow[] dr = null;
 			dr = sql.dsUser.Tables["chgstatushdr"].Select("docrefno = '" + SqlQuote(txtDocNo.Text) + "'");
 			if (dr.GetLength(0)>0) {
-				string refNoRefFam = "";
+				string refNo = "";
 				string where = "";
 				where = " where docrefno = '" + SqlQuote(txtDocNo.Text.ToString()) + "' ";
 			
@@ -2021,7 +2021,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 					if ( dr1.Length >0) {
 						_editMode = "EDIT";
 						DataRow aRow = dr1[0];
-						refNoRefFam = aRow["refNo"].ToString();
+						refNo = aRow["refNo"].ToString();
 						this.txtVoucherno.Text = aRow["refNo"].ToString();
 						this.txtSCN.Text = aRow["scn"].ToString();
 						this.txtRefNo.Text = aRow["docRefNo"].ToString();
@@ -2050,7 +2050,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 							this.btnSaveItem.Enabled = false;
 							this.btnCont.Enabled = false;
 						}
-						where = " refNo = '" + SqlQuote(refNoRefFam) + "'  ";
+						where = " refNo = '" + SqlQuote(refNo) + "'  ";
 					if (!sql.OpenChgStatusItem(where) ) MessageBox.Show(sql.GetErrorMsg);
 					else {
 						dbGrid.DataSource = sql.dsUser.Tables["CHGSTATUSITEM"];
