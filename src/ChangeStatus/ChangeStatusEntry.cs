@@ -1535,10 +1535,10 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 		{
 			string where = "";
 			string refNo = "";
-			if (txtDocNo.Text.ToString().Equals(""))
+			if (txtDocNo.Text.Equals(""))
 				MessageBox.Show("Please select refference no");
 			else {
-				where = " where docrefno = '" + SqlQuote(txtDocNo.Text.ToString()) + "' ";
+				where = " where docrefno = '" + SqlQuote(txtDocNo.Text) + "' ";
 			
 				if (!sql.OpenChgStatusHdr(where) ) MessageBox.Show(sql.GetErrorMsg);
 				else {
@@ -1826,7 +1826,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 				dr["cycleno"] = _cycleno;
 				dr["ContainerNo"] = txtContainerNo.Text;
 				// A blank ship call is stored as three spaces rather than an empty string.
-				if (txtSCN.Text.ToString().Equals("")) {
+				if (txtSCN.Text.Equals("")) {
 					dr["SCN"] = "   ";
 				}
 				else dr["SCN"] = txtSCN.Text;
@@ -1871,7 +1871,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 			bool bStatus = false;
 			try {
 				DataRow dr;
-				DataRow[] dw = sql.dsUser.Tables["CHGSTATUSHDR"].Select(" refNo = '" + txtVoucherno.Text.ToString() + "' ");
+				DataRow[] dw = sql.dsUser.Tables["CHGSTATUSHDR"].Select(" refNo = '" + txtVoucherno.Text + "' ");
 				if (dw.Length >0) {
 					dr = dw[0];
 				}
@@ -2013,7 +2013,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 			if (dr.GetLength(0)>0) {
 				string refNo = "";
 				string where = "";
-				where = " where docrefno = '" + SqlQuote(txtDocNo.Text.ToString()) + "' ";
+				where = " where docrefno = '" + SqlQuote(txtDocNo.Text) + "' ";
 			
 				if (!sql.OpenChgStatusHdr(where) ) MessageBox.Show(sql.GetErrorMsg);
 				else {
