@@ -1534,18 +1534,18 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 		private void btnSearch_Click(object sender, System.EventArgs e)
 		{
 			string where = "";
-			string txtRefNoRefFam = "";
-			if (txtDocNo.Text.ToString().Equals(""))
+			string refNo = "";
+			if (txtDocNo.Text.Equals(""))
 				MessageBox.Show("Please select refference no");
 			else {
-				where = " where docrefno = '" + SqlQuote(txtDocNo.Text.ToString()) + "' ";
+				where = " where docrefno = '" + SqlQuote(txtDocNo.Text) + "' ";
 			
 				if (!sql.OpenChgStatusHdr(where) ) MessageBox.Show(sql.GetErrorMsg);
 				else {
 					DataRow[] dr = sql.dsUser.Tables["CHGSTATUSHDR"].Select();
 					if ( dr.Length >0) {
 						DataRow aRow = dr[0];
-						txtRefNoRefFam = aRow["refNo"].ToString();
+						refNo = aRow["refNo"].ToString();
 						this.txtVoucherno.Text = aRow["refNo"].ToString();
 						this.txtSCN.Text = aRow["scn"].ToString();
 						this.txtRefNo.Text = aRow["docRefNo"].ToString();
@@ -1566,7 +1566,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 							lblProcessOn.Text = "";
 							this.btnDelItem.Enabled = true;
 						}
-						where = " refNo = '" + SqlQuote(txtRefNoRefFam) + "'  ";
+						where = " refNo = '" + SqlQuote(refNo) + "'  ";
 					if (!sql.OpenChgStatusItem(where) ) MessageBox.Show(sql.GetErrorMsg);
 					else {
 						dbGrid.DataSource = sql.dsUser.Tables["CHGSTATUSITEM"];
@@ -1826,7 +1826,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 				dr["cycleno"] = _cycleno;
 				dr["ContainerNo"] = txtContainerNo.Text;
 				// A blank ship call is stored as three spaces rather than an empty string.
-				if (txtSCN.Text.ToString().Equals("")) {
+				if (txtSCN.Text.Equals("")) {
 					dr["SCN"] = "   ";
 				}
 				else dr["SCN"] = txtSCN.Text;
@@ -1871,7 +1871,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 			bool bStatus = false;
 			try {
 				DataRow dr;
-				DataRow[] dw = sql.dsUser.Tables["CHGSTATUSHDR"].Select(" refNo = '" + txtVoucherno.Text.ToString() + "' ");
+				DataRow[] dw = sql.dsUser.Tables["CHGSTATUSHDR"].Select(" refNo = '" + txtVoucherno.Text + "' ");
 				if (dw.Length >0) {
 					dr = dw[0];
 				}
@@ -1978,20 +1978,20 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 		/// </summary>
 		private bool update() {
 			bool bStatus = false;
-			SqlCommand cmdLens = new SqlCommand();
-			cmdLens.Parameters.Add(new SqlParameter("@refno",SqlDbType.NVarChar,10,"refno"));
-			cmdLens.Parameters.Add(new SqlParameter("@scn",SqlDbType.NVarChar,10,"scn"));
-			cmdLens.Parameters.Add(new SqlParameter("@oldStatus",SqlDbType.NVarChar,3,"oldStatus"));
-			cmdLens.Parameters.Add(new SqlParameter("@changeOn",SqlDbType.DateTime,8,"changeOn"));
-			cmdLens.Parameters["@refno"].Value = this.txtVoucherno.Text;
-			cmdLens.Parameters["@scn"].Value   = this.txtSCN.Text;
-			cmdLens.Parameters["@oldStatus"].Value = this.cmbStatusOld.Text;
-			cmdLens.Parameters["@changeOn"].Value = DateTime.Now;
-			cmdLens.CommandType   = CommandType.StoredProcedure;
-			cmdLens.CommandText   = "UDF_ChangeContStatus_Insert";
-			cmdLens.Connection = sql.GetConnection;
+			SqlCommand sqlCmd = new SqlCommand();
+			sqlCmd.Parameters.Add(new SqlParameter("@refno",SqlDbType.NVarChar,10,"refno"));
+			sqlCmd.Parameters.Add(new SqlParameter("@scn",SqlDbType.NVarChar,10,"scn"));
+			sqlCmd.Parameters.Add(new SqlParameter("@oldStatus",SqlDbType.NVarChar,3,"oldStatus"));
+			sqlCmd.Parameters.Add(new SqlParameter("@changeOn",SqlDbType.DateTime,8,"changeOn"));
+			sqlCmd.Parameters["@refno"].Value = this.txtVoucherno.Text;
+			sqlCmd.Parameters["@scn"].Value   = this.txtSCN.Text;
+			sqlCmd.Parameters["@oldStatus"].Value = this.cmbStatusOld.Text;
+			sqlCmd.Parameters["@changeOn"].Value = DateTime.Now;
+			sqlCmd.CommandType   = CommandType.StoredProcedure;
+			sqlCmd.CommandText   = "UDF_ChangeContStatus_Insert";
+			sqlCmd.Connection = sql.GetConnection;
 			try { 
-				cmdLens.ExecuteNonQuery(); 
+				sqlCmd.ExecuteNonQuery(); 
 				bStatus = true;
 			}
 			catch(Exception eq) {
@@ -2011,9 +2011,9 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 			DataRow[] dr = null;
 			dr = sql.dsUser.Tables["chgstatushdr"].Select("docrefno = '" + SqlQuote(txtDocNo.Text) + "'");
 			if (dr.GetLength(0)>0) {
-				string refNoRefFam = "";
+				string refNo = "";
 				string where = "";
-				where = " where docrefno = '" + SqlQuote(txtDocNo.Text.ToString()) + "' ";
+				where = " where docrefno = '" + SqlQuote(txtDocNo.Text) + "' ";
 			
 				if (!sql.OpenChgStatusHdr(where) ) MessageBox.Show(sql.GetErrorMsg);
 				else {
@@ -2021,7 +2021,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 					if ( dr1.Length >0) {
 						_editMode = "EDIT";
 						DataRow aRow = dr1[0];
-						refNoRefFam = aRow["refNo"].ToString();
+						refNo = aRow["refNo"].ToString();
 						this.txtVoucherno.Text = aRow["refNo"].ToString();
 						this.txtSCN.Text = aRow["scn"].ToString();
 						this.txtRefNo.Text = aRow["docRefNo"].ToString();
@@ -2050,7 +2050,7 @@ namespace SolvoRio.SyriTia.Operations.ChangeStatus
 							this.btnSaveItem.Enabled = false;
 							this.btnCont.Enabled = false;
 						}
-						where = " refNo = '" + SqlQuote(refNoRefFam) + "'  ";
+						where = " refNo = '" + SqlQuote(refNo) + "'  ";
 					if (!sql.OpenChgStatusItem(where) ) MessageBox.Show(sql.GetErrorMsg);
 					else {
 						dbGrid.DataSource = sql.dsUser.Tables["CHGSTATUSITEM"];
