@@ -276,17 +276,13 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
         public bool OpenUnstuffingHeader(string Filter)
         {
             string strSQL = "Select * from unstuffHdr " + Filter;
-            bool bRet;
-            bRet = OpenTable("UNSTUFFINGHDR", strSQL, ref dsUser);
-            return bRet;
+            return OpenTable("UNSTUFFINGHDR", strSQL, ref dsUser);
         }
 
         public bool OpenUnstuffingItem(string Filter)
         {
             string strSQL = "Select * from unstuffItem " + Filter;
-            bool bRet;
-            bRet = OpenTable("UNSTUFFINGITEM", strSQL, ref dsUser);
-            return bRet;
+            return OpenTable("UNSTUFFINGITEM", strSQL, ref dsUser);
 
         }
         public bool OpenUnstuffHdr(string Filter)
@@ -295,68 +291,52 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
             strSQL = strSQL.Replace("BrinenoEgateway", sGateWay);
             strSQL = strSQL.Replace("BrinenoRefTable", sreftbl);
 
-            bool bRet;
-            bRet = OpenTable("UNSTUFFHDR", strSQL, ref dsUser);
-            return bRet;
+            return OpenTable("UNSTUFFHDR", strSQL, ref dsUser);
         }
         public bool OpenUnstuffHdr2(string Filter)
         {
             string strSQL = "Select * from UNSTUFFHDR " + Filter;
-            bool bRet;
-            bRet = OpenTable("UNSTUFFHDR2", strSQL, ref dsUser);
-            return bRet;
+            return OpenTable("UNSTUFFHDR2", strSQL, ref dsUser);
         }
         public bool OpenUnstuffhdrrr(string Filter)
         {
             string strSQL = "Select distinct doc_no, scn from unstuffhdr " + Filter + " order by doc_no";
-            bool bRet;
-            bRet = OpenTable("Unstuffhdrrr", strSQL, ref dsUser);
-            return bRet;
+            return OpenTable("Unstuffhdrrr", strSQL, ref dsUser);
         }
 
         public bool OpenUnstuffHdrLook(string Filter, ref DataSet ds)
         {
             string strSQL = "SELECT utf.doc_no as code, '' as name FROM UNSTUFFHDR utf Left Outer Join BrinenoRefTable.dbo.ref_trader_profile rtf On rtf.trader_code = utf.ShipAgent Left Outer Join BrinenoRefTable.dbo.ref_trader_profile rta On rta.trader_code = utf.AcctHolder " + Filter + " ORDER BY utf.refno desc";
             strSQL = strSQL.Replace("BrinenoRefTable", sreftbl);
-           bool bRet;
-            bRet = OpenTable("UNSTUFFHDRLook", strSQL, ref ds);
-            return bRet;
+            return OpenTable("UNSTUFFHDRLook", strSQL, ref ds);
         }
 
         public bool OpenUnstuffItem(string Refno, string SCN)
         {
             string strSQL = "SELECT refno, scn, cycleno, containerno, size, operator, location, tonnage, measurement, packinglistno, nopackage, packunit, cargotype, cargoDesc,marking,contstatus,phyLocationRight,phyLocationLeft,CFSLoc, newlocation FROM unstuffitem WHERE REFNO='" + EscapeSql(Refno) + "' AND SCN='" + EscapeSql(SCN) + "'";
             
-            bool bRet;
-            bRet = OpenTable("UNSTUFFITEM", strSQL, ref dsUser);
-            return bRet;
+            return OpenTable("UNSTUFFITEM", strSQL, ref dsUser);
         }
 
         public bool OpenUnstuffItemWithRef(string Refno)
         {
             string strSQL = "SELECT refno, scn, cycleno, containerno, size, operator, location, tonnage, measurement, packinglistno, nopackage, packunit, cargotype, cargoDesc,marking,contstatus,phyLocationRight,phyLocationLeft,CFSLoc, newlocation FROM unstuffitem WHERE REFNO='" + EscapeSql(Refno) + "'";
 
-            bool bRet;
-            bRet = OpenTable("UNSTUFFITEM", strSQL, ref dsUser);
-            return bRet;
+            return OpenTable("UNSTUFFITEM", strSQL, ref dsUser);
         }
         
         public bool OpenUnstuffItem(string Filter)
         {
             Filter = (Filter == "") ? Filter : " Where " + Filter;
             string strSQL = "SELECT refno, scn, cycleno, containerno, size, operator, location, tonnage, measurement, packinglistno, nopackage, packunit, cargotype, cargoDesc,marking,contstatus,phyLocationRight,phyLocationLeft,CFSLoc, newlocation, forwarder FROM unstuffitem " + Filter;
-            bool bRet;
-            bRet = OpenTable("UNSTUFFITEM", strSQL, ref dsUser);
-            return bRet;
+            return OpenTable("UNSTUFFITEM", strSQL, ref dsUser);
         }
         public bool OpenUnstuffItemLoc(string Filter)
         {
             string strSQL = "SELECT  i.refno, h.doc_no, i.scn,h.acctHolder, rta.short_name as acctName, mst.vsl_name,  i.cycleno, i.containerno, i.newlocation, i.tempLocation as new_location, i.location, i.[size],  i.operator,h.shipAgent, h.unstuffon, h.completedon, h.importer       FROM unstuffitem i INNER JOIN            unstuffhdr h ON i.refno = h.refno AND i.scn = h.scn   Left Outer Join BrinenoEgateway.dbo.master_scn mst On mst.Scn_no = h.scn   Left Outer Join BrinenoRefTable.dbo.ref_trader_profile rta On rta.trader_code = h.AcctHolder And ah_code is not null " + Filter + " Order by h.SubmitOn DESC, h.Scn";
             strSQL = strSQL.Replace("BrinenoEgateway", sGateWay);
             strSQL = strSQL.Replace("BrinenoRefTable", sreftbl);
-            bool bRet;
-            bRet = OpenTable("UNSTUFFITEM", strSQL, ref dsUser);
-            return bRet;
+            return OpenTable("UNSTUFFITEM", strSQL, ref dsUser);
         }
 
         public bool GetContItem(string refNo, string SCN)
@@ -399,23 +379,17 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
             string strSQL = "SELECT i.refno, h.doc_no, i.scn, i.containerno, i.location, c.shipAgent,i.size, i.contstatus, i.cycleno,c.mode " +
                             " FROM unstuffitem i INNER JOIN contCurrentCY c ON i.cycleno = c.cycleno " +
                             " AND i.containerno = c.containerno LEFT OUTER JOIN unstuffhdr h ON i.refno=h.refno " + Filter;
-            bool bRet;
-            bRet = OpenTable("CANCELSTUFF", strSQL, ref dsUser);
-            return bRet;
+            return OpenTable("CANCELSTUFF", strSQL, ref dsUser);
         }
         public bool OpenExtraMovement(string Filter)
         {
             string strSQL = "Select * from extraHdr " + Filter;
-            bool bRet;
-            bRet = OpenTable("ExtraHdr", strSQL, ref dsUser);
-            return bRet;
+            return OpenTable("ExtraHdr", strSQL, ref dsUser);
         }
         public bool OpenContActivities(string Filter)
         {
             string strSQL = "Select * from contActivities " + Filter;
-            bool bRet;
-            bRet = OpenTable("ExtraHdr", strSQL, ref dsUser);
-            return bRet;
+            return OpenTable("ExtraHdr", strSQL, ref dsUser);
         }
         #endregion
         public bool LoadUnstuffTb(string sRef, string sSCN)
@@ -485,13 +459,11 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
         public bool LoadUrgentCharge(string Filter1)
         {
             string strSQL = "";
-            bool bRet = false;
             strSQL = "select s.refno,s.SCN,s.containerno as contNo, s.size as contSize,s.marking as cargoMarking,  s.cargoDesc AS cargo_type, c.status as contStatus " +
                       ",cd.tariff_code, cd.rate ,cd.descr  from unstuffItem s " +
                       "LEFT OUTER JOIN  BRINENORefTable.dbo.Ref_Tariff_Code cd ON s.[size] = cd.[size] AND cd.type = 'URG' LEFT OUTER JOIN contCurrentCY c ON s.containerno = c.containerno " + Filter1;
             strSQL = strSQL.Replace("BRINENORefTable", sreftbl);
-            bRet = OpenTable("stuffingItm_1", strSQL, ref dsUser);
-            return bRet;
+            return OpenTable("stuffingItm_1", strSQL, ref dsUser);
         }
         public bool UpdateTable(string TableName)
         {
