@@ -1684,13 +1684,13 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 				btnLookCDCont.Enabled = true;
 				//		get tables data - header and items data
 				this.LoadNullData();
-				txtVouNo.Text = unstuffxml.Refno.ToString();
+				txtVouNo.Text = unstuffxml.Refno;
 				Filter = "where refno = '"+SqlQuote(_refno)+"' ";
 			}
 			else if (EditMode.Equals("EDIT"))
 			{
 				this.LoadXmlData();
-				Filter = "where    refno = '"+SqlQuote(unstuffxml.Refno.ToString())+"' ";
+				Filter = "where    refno = '"+SqlQuote(unstuffxml.Refno)+"' ";
 			}
 			
 			if(sql.OpenUnstuffingHeader(Filter))
@@ -2255,7 +2255,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 					dt.PrimaryKey = pk;
 				}
 
-				if (!sql.OpenUnstuffItemWithRef(txtVouNo.Text.ToString()))
+				if (!sql.OpenUnstuffItemWithRef(txtVouNo.Text))
 				{           
 					return false;
 				}
@@ -2282,10 +2282,10 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 					Row = Rows[0];
 				}
 
-				Row["SCN"] = txtSCNNo.Text.ToString();
+				Row["SCN"] = txtSCNNo.Text;
 				RefNo = Row["refno"].ToString();
 				Row["Type"] = "US";
-				Row["vesselID"] = txtVslID.Text.ToString();
+				Row["vesselID"] = txtVslID.Text;
 				Row["printed"] = 0;
 				Row["ref_no"] = txtUSHRefNo.Text;
 				if (uCmbSA.Text!="") Row["ShipAgent"] = uCmbSA.Value.ToString(); else Row["ShipAgent"] =" ";
@@ -2340,10 +2340,10 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 					else 
 						Row = Rows1[0]; 
 
-					Row["SCN"] = txtSCNNo.Text.ToString();
+					Row["SCN"] = txtSCNNo.Text;
 					Row["cycleno"] = r["cycleno"];
 					Row["type"] = "US";
-					Row["vesselID"] = txtVslID.Text.ToString();
+					Row["vesselID"] = txtVslID.Text;
 					Row["ContainerNo"] = r["containerno"];
 
 					Row["Location"] = r["location"];
@@ -2568,7 +2568,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 				btnLookCDCont.Enabled = false;			
 		
 				// Open the DB Tablen	to Update
-				if (!sql.UpdateUnStuffContStatusCmd(sStatus,txtVouNo.Text.ToString(),sLocation))
+				if (!sql.UpdateUnStuffContStatusCmd(sStatus,txtVouNo.Text,sLocation))
 				{
 					MessageBox.Show(sql.GetErrorMsg);		 			
 				}	
@@ -2699,7 +2699,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 					sString= " Delete from unstuffItem where refNo = '"+SqlQuote(txtVouNo.Text)+"' and containerno = '"+SqlQuote(txtCDContNo.Text)+"' ";
 					if(sql.ExecuteNonQuery(sString))
 					{
-						if (sql.OpenUnstuffingItem(" where refno = '"+SqlQuote(txtVouNo.Text.ToString())+"' "))
+						if (sql.OpenUnstuffingItem(" where refno = '"+SqlQuote(txtVouNo.Text)+"' "))
 						{
 							dbGrid.DataSource = sql.dsUser.Tables["UNSTUFFINGITEM"];
 							dbGrid.DataBind();
@@ -2786,7 +2786,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 			lComplete =  false;
 
 			EditMode = "NEW";
-			Filter = "Where refno = '"+SqlQuote(txtVouNo.Text.ToString())+"' ";
+			Filter = "Where refno = '"+SqlQuote(txtVouNo.Text)+"' ";
 			if (sql.OpenUnstuffingHeader(Filter))
 			{
 				if (sql.OpenUnstuffingItem(Filter))
@@ -2828,11 +2828,11 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 			string Filter="";
 			string scn="",refno="";
 
-			if(txtSCRefNo.Text.ToString().Equals(""))
+			if(txtSCRefNo.Text.Equals(""))
 				MessageBox.Show("Please select refference no");
 			else
 			{
-				Filter = " where doc_no = '"+SqlQuote(txtSCRefNo.Text.ToString())+"' ";
+				Filter = " where doc_no = '"+SqlQuote(txtSCRefNo.Text)+"' ";
 				if(!sql.OpenUnstuffingHeader(Filter))
 				{
 					MessageBox.Show(sql.GetErrorMsg);
