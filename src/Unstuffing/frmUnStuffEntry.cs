@@ -1671,7 +1671,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 			// table that has no primary key. The key is only set when the open succeeds.
 			if(refsql.OpenShipMoveIn(dsSCN))
 			{
-				DataTable dt = (DataTable) dsSCN.Tables["SHIPMOVEIN"];
+				DataTable dt = dsSCN.Tables["SHIPMOVEIN"];
 				DataColumn[] pk = new DataColumn[1];
 				pk[0] = dsSCN.Tables["SHIPMOVEIN"].Columns["Code"];
 				dt.PrimaryKey = pk;
@@ -2246,7 +2246,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 				}
 				else
 				{
-					DataTable dt = (DataTable) exsql.dsUser.Tables["EXTRAHDR"];
+					DataTable dt = exsql.dsUser.Tables["EXTRAHDR"];
 					// EXTRAHDR is keyed on REFNO and TYPE together, so the same refno can appear
 					// once for each movement type. This form always writes type "US".
 					DataColumn []pk = new DataColumn[2];
