@@ -240,7 +240,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
             this.Name = "cancelUnStuff";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Cancellation UnStuffing";
-            this.Load += new System.EventHandler(this.cancelStuff_Load);
+            this.Load += new System.EventHandler(this.cancelUnStuff_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dbGrid)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.uCmbBlock)).EndInit();
             this.ResumeLayout(false);
@@ -248,7 +248,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
         }
 		#endregion
 
-		private void cancelStuff_Load(object sender, System.EventArgs e)
+		private void cancelUnStuff_Load(object sender, System.EventArgs e)
 		{
 			refsql.SetConnection = sql.GetConnection;
 			sqlCY.SetConnection = sql.GetConnection;
