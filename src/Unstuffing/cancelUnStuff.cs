@@ -494,8 +494,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 			// block or slot.
 			if (spcloc.IsSpecialLocation(loc)) // when unload physical location assign
 			{
-				rst = SaveDirectRecord(uRow);
-				return rst;
+				return SaveDirectRecord(uRow);
 			}
 			 
 			string newloc_l=""; 
@@ -607,8 +606,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 			}
 			if (spcloc.IsSpecialLocation(loc)) // when unload physical location assign
 			{
-				rst = SaveDirectRecord(uRow);
-				return rst;
+				return SaveDirectRecord(uRow);
 			}
 			 
 			string newloc_l=""; 
