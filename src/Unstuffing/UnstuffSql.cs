@@ -121,7 +121,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
             cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@IED", System.Data.SqlDbType.NVarChar, 30, "IED"));
         }
 
-        public bool UpdateOutForStuffingSqlCmd(string EditMode, string scn, string refno, DateTime UnstuffOn)
+        public bool UpdateOutForUnstuffingSqlCmd(string EditMode, string scn, string refno, DateTime UnstuffOn)
         {
             System.Data.SqlClient.SqlCommand myCMD = new SqlCommand();
             myCMD.Parameters.Add(new System.Data.SqlClient.SqlParameter("@scn", System.Data.SqlDbType.NVarChar, 10, "scn"));

@@ -2655,7 +2655,7 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 				if(lProcess)
 				{
 					string sType = "INSERT";
-					if(!sql.UpdateOutForStuffingSqlCmd(sType,txtSCNNo.Text,txtVouNo.Text, System.DateTime.Now))
+					if(!sql.UpdateOutForUnstuffingSqlCmd(sType,txtSCNNo.Text,txtVouNo.Text, System.DateTime.Now))
 					{
 						MessageBox.Show(sql.GetErrorMsg);		 								
 					}
