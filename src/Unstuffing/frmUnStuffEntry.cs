@@ -2562,13 +2562,13 @@ namespace SolvoRio.SyriTia.Operations.Unstuffing
 			else
 			{
 				string sStatus = "DONE";
-				// The containers are set to status DONE with location code "07" through
+				// The containers are set to status DONE with activity code "07" through
 				// UpdateUnStuffContStatusCmd.
-				string sLocation = "07";
+				string sActivity = "07";
 				btnLookCDCont.Enabled = false;			
 		
 				// Open the DB Tablen	to Update
-				if (!sql.UpdateUnStuffContStatusCmd(sStatus,txtVouNo.Text,sLocation))
+				if (!sql.UpdateUnStuffContStatusCmd(sStatus,txtVouNo.Text,sActivity))
 				{
 					MessageBox.Show(sql.GetErrorMsg);		 			
 				}	
